@@ -2,19 +2,9 @@ using System;
 using System.Windows.Forms;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Bits;
-using Pelsaria.PPJ.Runtime.Graphics;
-using Pelsaria.PPJ.Runtime.Reflection;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.Sys;
 using Pelsaria.PPJ.Runtime.Vis;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Windows.Ex;
-using Pelsaria.PPJ.Runtime.Windows.Grid;
-using Pelsaria.PPJ.Runtime.Windows.QO;
-using Pelsaria.PPJ.Runtime.Windows.RadMenu;
-using Pelsaria.PPJ.Runtime.Windows.Ribb;
-using Pelsaria.PPJ.Runtime.Windows.TaskPane;
 using static Pelsaria.ProFI.Basis.Var.Statics;
 
 namespace Pelsaria.ProFI.Ap_instrw
@@ -325,7 +315,7 @@ INTO :cnModulID, :cnVersion, :cdtEinsatz, :csManipulator";
       oRep_Header.SetCharField(1, Int.RsModulBezeichnungX());
       oRep_Header.SetCharField(2, this.sRep_File);
       oRep_Header.SetCharField(3, SalDateTime.Current.ToString("hhhh:mm"));
-      oRep_Header.SetCharField(4, Sql.Sql.Database);
+      oRep_Header.SetCharField(4, Sql.Database);
       oRep_Header.SetCharField(5, this.sRep_Name);
       // sX receives the database name only for brands 8 and 28. For other brands it keeps its
       // previous content, which may be the last tab label from an earlier run. gnSqlFetch is
@@ -335,13 +325,13 @@ INTO :cnModulID, :cnVersion, :cdtEinsatz, :csManipulator";
         case 8:
           Var.Statics.gsSqlString = "SELECT db_name() INTO :sX";
           SalBoolean bFetchMs = Var.Statics.gnSqlFetch;
-          Sql.Sql.Exists(Var.Statics.gsSqlString, ref bFetchMs);
+          Sql.Exists(Var.Statics.gsSqlString, ref bFetchMs);
           gnSqlFetch = bFetchMs;
           break;
         case 28:
           Var.Statics.gsSqlString = "SELECT name FROM v$database INTO :sX";
           SalBoolean bFetchOra = Var.Statics.gnSqlFetch;
-          Sql.Sql.Exists(Var.Statics.gsSqlString, ref bFetchOra);
+          Sql.Exists(Var.Statics.gsSqlString, ref bFetchOra);
           gnSqlFetch = bFetchOra;
           break;
       }

@@ -2,7 +2,6 @@ namespace Pelsaria.ProFI.Fibuabgl {
 	using System;
 	using System.Threading;
 	using System.Windows.Forms;
-	using Pelsaria.ProFI.Basis.Var;
 	using Pelsaria.PPJ.Runtime.Windows;
 	using Pelsaria.PPJ.Runtime;
 

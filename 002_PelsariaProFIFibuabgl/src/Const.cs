@@ -1,6 +1,6 @@
 namespace Pelsaria.ProFI.Fibuabgl
 {
-    public static partial class Const
+    public partial class Const : Basis.Const
 	{
 		#region INI-Abschnitte
 

@@ -4,7 +4,7 @@ using Pelsaria.PPJ.Runtime.Sql;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {
-    public static class Int
+    public class Int : Basis.Int
     {
         /// <summary>
         /// Returns 1 only when at most one user is logged on to the current company, meaning the
@@ -14,7 +14,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         public static SalNumber __SingleUser(SalSqlHandle hPar_SQL, SalString sPar_Aktion)
         {
             SqlLocals.__SingleUserLocals __SingleUserLocals = new SqlLocals.__SingleUserLocals();
-            using (new SqlContext(__SingleUserLocals))
+            using (new SalContext(__SingleUserLocals))
                 {
                     
                     __SingleUserLocals.hPar_SQL = hPar_SQL;
@@ -78,7 +78,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         public static SalNumber KoreKorrektur(SalSqlHandle phSqlKore, SalSqlHandle phSqlUpdate, SalNumber pnBelegRefID, SalNumber pnZeilenRefID, SalNumber pnBetrag, ref SalString rpsFehlermeldung)
         {
             SqlLocals.KoreKorrekturLocals KoreKorrekturLocals = new SqlLocals.KoreKorrekturLocals();
-            using (new SqlContext(KoreKorrekturLocals))
+            using (new SalContext(KoreKorrekturLocals))
                 try
                 {
                     KoreKorrekturLocals.phSqlKore = phSqlKore;

@@ -1,6 +1,5 @@
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.SalXml;
 using Pelsaria.ProFI.Fibuabgl;
 using Pelsaria.ProFI.General;
 using Pelsaria.ProFI.Fibuabgl.Classes;
@@ -14,7 +13,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         /// <summary>
         /// Module-wide state shared by every menu handler and dialog of this module.
         /// </summary>
-        public static class Statics
+        public class Statics : Basis.Var.Statics
         {
             #region Private
 

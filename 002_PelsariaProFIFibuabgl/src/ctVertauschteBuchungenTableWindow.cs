@@ -2,6 +2,8 @@ using System.Runtime.CompilerServices;
 using Pelsaria.ProFI.General;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.PPJ.Runtime;
+using Pelsaria.PPJ.Runtime.Sql;
+using Pelsaria.PPJ.Runtime.Windows;
 using System.Windows.Forms;
 
 namespace Pelsaria.ProFI.Fibuabgl

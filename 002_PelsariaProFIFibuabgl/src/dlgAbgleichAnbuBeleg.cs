@@ -1,6 +1,5 @@
 namespace Pelsaria.ProFI.Fibuabgl {
 	using Pelsaria.ProFI.Basis;
-	using Pelsaria.ProFI.Basis.Var;
 	using Pelsaria.ProFI.General.Var;
 	using Pelsaria.PPJ.Runtime.Sql;
 	using Pelsaria.PPJ.Runtime.Windows;

@@ -1,10 +1,7 @@
-using App;
-using App.EventArgs;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
-using Pelsaria.ProFI.Basis.Const;
 using Pelsaria.ProFI.General;
 using System;
 using System.ComponentModel;

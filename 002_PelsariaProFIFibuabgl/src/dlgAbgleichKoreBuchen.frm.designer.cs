@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using C1.Win.C1Ribbon;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Visual;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;

@@ -1,11 +1,9 @@
 using System;
 using C1.Win.C1Ribbon;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Drawing;
-using Pelsaria.PPJ.Runtime.Persist;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
-using Pelsaria.ProFI.Basis.Var;
+using static Pelsaria.ProFI.Basis.Var;
 using Pelsaria.ProFI.General;
 using Int = Pelsaria.ProFI.Basis.Int;
 

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.PPJ.Runtime.Windows;
+using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
 using static Pelsaria.PPJ.Runtime.Sys;
 using static Pelsaria.ProFI.Basis.Int;
@@ -10,7 +11,6 @@ using static Pelsaria.ProFI.Basis.Var.Forms;
 using static Pelsaria.ProFI.Basis.Var.Table;
 using static Pelsaria.ProFI.Basis.Var.Statics;
 using static Pelsaria.ProFI.Basis.Var.Constants;
-using static Pelsaria.ProFI.Fibuabgl.Fibuabgl;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {

@@ -1,19 +1,9 @@
 using System;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Text;
-using Pelsaria.PPJ.Runtime.Design;
-using Pelsaria.PPJ.Runtime.Xml;
-using Pelsaria.PPJ.Runtime.Collections;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Data;
 using C1.Win.C1Ribbon;
 using Pelsaria.ProFI.Basis;
-using Pelsaria.ProFI.Bz15;
-using Pelsaria.ProFI.General.Dtx.ProFIDataSetTableAdapters;
-using Pelsaria.ProFI.General.Web;
 using Pelsaria.ProFI.General;
-using Pelsaria.ProFI.Set;
-using Pelsaria.ProFI.Fibu;
 using Pelsaria.PPJ.Runtime.Vis;
 namespace Pelsaria.ProFI.Fibuabgl
 {

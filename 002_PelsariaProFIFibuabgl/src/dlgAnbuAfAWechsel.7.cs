@@ -2,7 +2,7 @@ using System;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.ProFI.Basis;
-using Pelsaria.ProFI.Basis.Var;
+using static Pelsaria.ProFI.Basis.Var;
 using Pelsaria.ProFI.General;
 
 namespace Pelsaria.ProFI.Fibuabgl

@@ -2,11 +2,8 @@ using System;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Vis;
-using Pelsaria.PPJ.Runtime.Data;
-using Pelsaria.PPJ.Runtime.Classes;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Report;
-using Pelsaria.ProFI.Basis.Var;
+using static Pelsaria.ProFI.Basis.Var;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {

@@ -115,7 +115,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
           // Up and down arrows move focus through the buttons in screen order; each button's key
           // handler names its neighbours, so reordering or adding a button means updating the
           // handlers on both sides.
-          switch ( Sys.wParam )
+          switch ( (int)Sys.wParam )
           {
             case Sys_VIRTUAL.VK_UP:
               pbEsc.SetFocus();
@@ -162,7 +162,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
         private void pbEuroRundungsdifferenzen_OnWM_KEYUP( object sender, WindowActionsEventArgs e )
         {
           e.Handled = true;
-          switch ( Sys.wParam )
+          switch ( (int)Sys.wParam )
           {
             case Sys_VIRTUAL.VK_UP:
               pbFehlendeEuroWerte.SetFocus();
@@ -207,7 +207,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
         private void pbPeriodensalden_OnWM_KEYUP( object sender, WindowActionsEventArgs e )
         {
           e.Handled = true;
-          switch ( Sys.wParam )
+          switch ( (int)Sys.wParam )
           {
             case Sys_VIRTUAL.VK_UP:
               pbEuroRundungsdifferenzen.SetFocus();
@@ -273,7 +273,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
         private void pbEURPeko_OnWM_KEYUP( object sender, WindowActionsEventArgs e )
         {
           e.Handled = true;
-          switch ( Sys.wParam )
+          switch ( (int)Sys.wParam )
           {
             case Sys_VIRTUAL.VK_UP:
               pbPeriodensalden.SetFocus();
@@ -307,7 +307,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
         private void pbEsc_OnWM_KEYUP( object sender, WindowActionsEventArgs e )
         {
           e.Handled = true;
-          switch ( Sys.wParam )
+          switch ( (int)Sys.wParam )
           {
             case Sys_VIRTUAL.VK_UP:
               // Mirror of the down-arrow rule on pbPeriodensalden: moving up from Close goes to

@@ -1,23 +1,15 @@
 using System;
 using System.Runtime;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Platfm;
-using Pelsaria.PPJ.Runtime.Drawing;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Filesys;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
 using Pelsaria.ProFI.Fibuabgl;
-using Pelsaria.ProFI.Basis.Auswert;
-using Pelsaria.ProFI.Basis.Funcs;
-using Pelsaria.ProFI.Basis.Var;
 
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Pelsaria.ProFI.Basis.Var.Stc;
-using Pelsaria.PPJ.Runtime.Xml;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {
@@ -185,14 +177,14 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			//Prüfung Multiuser
 			if (!Int.__SingleUser(Var.Statics.ghSqlGlobal, /* pszTitle = */ (SalString) "Euro")) {
-				Int.FiBeep(Int.NLSTranslate("Eine Aktion kann nur erfolgen, wenn im gleichen Mandanten keine anderen Benutzer angemeldet sind und außer dem Abgleich kein anderes Modul geöffnet ist."));
+				General.Int.FiBeep(Int.NLSTranslate("Eine Aktion kann nur erfolgen, wenn im gleichen Mandanten keine anderen Benutzer angemeldet sind und außer dem Abgleich kein anderes Modul geöffnet ist."));
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
 
 			// The user must confirm before any account is changed; declining leaves everything as
 			// it was.
-			if (!Int.FiFrage(Int.NLSTranslate("Möchten Sie die Währung der Personenkonten aller EWS-Teilnehmer auf EUR umstellen?"))) {
+			if (!General.Int.FiFrage(Int.NLSTranslate("Möchten Sie die Währung der Personenkonten aller EWS-Teilnehmer auf EUR umstellen?"))) {
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
@@ -257,7 +249,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			Sal.WaitCursor(SalBoolean.False);
 
-			Int.FiBeep(Int.NLSTranslate("Die Personenkonten wurden erfolgreich auf EUR umgestellt."));
+			General.Int.FiBeep(Int.NLSTranslate("Die Personenkonten wurden erfolgreich auf EUR umgestellt."));
 		}
 
 

@@ -3,7 +3,6 @@ namespace Pelsaria.ProFI.Fibuabgl {
 	using Pelsaria.PPJ.Runtime.Sql;
 	using Pelsaria.PPJ.Runtime.Windows;
 	using Pelsaria.ProFI.Basis;
-	using Pelsaria.ProFI.Basis.Var;
 	using System.Windows.Forms;
 	using Pelsaria.ProFI.General.Var;
 	using Pelsaria.ProFI.General;

@@ -1,10 +1,8 @@
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.Text;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General.Var;
-using Pelsaria.PPJ.Runtime.Vom;
 using System.Windows.Forms;
 using Var = Pelsaria.ProFI.Basis.Var;
 

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.UI;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;

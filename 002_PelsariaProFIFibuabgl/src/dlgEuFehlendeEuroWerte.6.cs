@@ -1,13 +1,6 @@
 namespace Pelsaria.ProFI.Fibuabgl;
 
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.DataObjects;
-using Pelsaria.PPJ.Runtime.Dispatch;
-using Pelsaria.PPJ.Runtime.Dlg;
-using Pelsaria.PPJ.Runtime.DotNet;
-using Pelsaria.PPJ.Runtime.Help;
-using Pelsaria.PPJ.Runtime.Native;
-using Pelsaria.PPJ.Runtime.Ole;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.PPJ.Runtime.Windows;
 using System;

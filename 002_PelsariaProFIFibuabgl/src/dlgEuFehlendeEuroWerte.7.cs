@@ -4,7 +4,6 @@ namespace Pelsaria.ProFI.Fibuabgl
     using Pelsaria.PPJ.Runtime;
     using Pelsaria.PPJ.Runtime.Sql;
     using Pelsaria.PPJ.Runtime.Windows;
-    using Pelsaria.PPJ.Runtime.VisualBasic.CompilerServices;
     using SystemQuery=System.Linq.Enumerable;
     using Pelsaria.ProFI.Basis;
     using Pelsaria.ProFI.General;
@@ -24,6 +23,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.groupBox1 = new clsGlobalGroup();
             this.lbAuswahl = new clsGlobalListBox();
             this.cmbBuchungskreis = new cbcGlobal_Buchungskreis();

@@ -7,8 +7,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Diagnostics;
 using Pelsaria.ProFI.Basis;
-using Pelsaria.ProFI.Basis.Var;
-using Pelsaria.ProFI.General.Int;
 using C1.Win.C1Ribbon;
 namespace Pelsaria.ProFI.Fibuabgl
 {

@@ -4,7 +4,6 @@ namespace Pelsaria.ProFI.Fibuabgl
   using Pelsaria.ProFI.General;
   using Pelsaria.PPJ.Runtime;
   using Pelsaria.PPJ.Runtime.Windows;
-  using Pelsaria.PPJ.Runtime.Drawing;
   using Pelsaria.PPJ.Runtime.Sql;
   using System;
   using System.Windows.Forms;

@@ -1,5 +1,4 @@
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.DB;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.PPJ.Runtime.Vis;

@@ -6,7 +6,6 @@ namespace Pelsaria.ProFI.Fibuabgl
 	using Pelsaria.ProFI.Basis;
 	using Pelsaria.ProFI.General;
 	using static Pelsaria.ProFI.General.Var.Statics;
-	using Int = Pelsaria.ProFI.Basis.Int;
 	using Statics = Pelsaria.ProFI.Basis.Var.Statics;
 	
 	public partial class dlgFiKategorienNachtragen

@@ -6,7 +6,6 @@ using Sql = Pelsaria.PPJ.Runtime.Sql.Sql;
 using System.Windows.Forms;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.Basis.Enums;
-using Pelsaria.ProFI.Basis.FibuObjekte;
 
 
 namespace Pelsaria.ProFI.Fibuabgl

@@ -10,6 +10,8 @@ using static Pelsaria.PPJ.Runtime.Windows.SalWindow;
 using static Pelsaria.PPJ.Runtime.Vis.Vis;
 using static Pelsaria.ProFI.Basis.Int;
 using static Pelsaria.ProFI.Basis.Var.Statics;
+using static Pelsaria.ProFI.Fibuabgl.Var.Statics;
+using static Pelsaria.ProFI.General.Int;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using C1.Win.C1Ribbon;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.PPJ.Runtime;
+using Pelsaria.PPJ.Runtime.Windows;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {

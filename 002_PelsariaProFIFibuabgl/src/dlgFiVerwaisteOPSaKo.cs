@@ -1,13 +1,7 @@
 using System.Windows.Forms;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Client;
-using Pelsaria.PPJ.Runtime.Collections;
-using Pelsaria.PPJ.Runtime.DDEx;
-using Pelsaria.PPJ.Runtime.IO;
-using Pelsaria.PPJ.Runtime.Reflection;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.Threading;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.General;
 using System.Collections.Generic;

@@ -1,14 +1,11 @@
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.SalXml;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
 using Pelsaria.ProFI.Fibuabgl;
 using Pelsaria.PPJ.Runtime.Vis;
 using System.Windows.Forms;
 using C1.Win.C1Ribbon;
-using App;
-using Pelsaria.ProFI.General.Anbu;
 
 namespace Pelsaria.ProFI.Fibuabgl.Classes 
 {

@@ -32,35 +32,35 @@ namespace Pelsaria.ProFI.Fibuabgl.Classes
             // registered here, so that member may still be unset while the constructor runs.
             // Dictionary.Add throws ArgumentException on a duplicate key, so adding a number twice
             // makes construction fail.
-            aktionen.Add(1201, delegate() { return this.FibuabglOpenAction.menuItem_Buchungskorrektur_MenuActions(); });
-            aktionen.Add(1202, delegate() { return this.FibuabglOpenAction.menuItem__Saldenabgleich_MenuActions(); });
-            aktionen.Add(1203, delegate() { return this.FibuabglOpenAction.menuItem__Buchungsabgleich_MenuActions(); });
-            aktionen.Add(1204, delegate() { return this.FibuabglOpenAction.menuItem__Fehlende_MenuActions(); });
-            aktionen.Add(1205, delegate() { return this.FibuabglOpenAction.menuItem_Steuerinfos_MenuActions(); });
-            aktionen.Add(1206, delegate() { return this.FibuabglOpenAction.menuItem__NettoSkonti_MenuActions(); });
-            aktionen.Add(1207, delegate() { return this.FibuabglOpenAction.menuItem__Unbebuchte_MenuActions(); });
-            aktionen.Add(1208, delegate() { return this.FibuabglOpenAction.menuItem_EWZahlungen_MenuActions(); });
-            aktionen.Add(1209, delegate() { return this.FibuabglOpenAction.menuItem_ArchivFlags_MenuActions(); });
+            aktionen.Add(1201, delegate() { return FibuabglOpenAction.menuItem_Buchungskorrektur_MenuActions(); });
+            aktionen.Add(1202, delegate() { return FibuabglOpenAction.menuItem__Saldenabgleich_MenuActions(); });
+            aktionen.Add(1203, delegate() { return FibuabglOpenAction.menuItem__Buchungsabgleich_MenuActions(); });
+            aktionen.Add(1204, delegate() { return FibuabglOpenAction.menuItem__Fehlende_MenuActions(); });
+            aktionen.Add(1205, delegate() { return FibuabglOpenAction.menuItem_Steuerinfos_MenuActions(); });
+            aktionen.Add(1206, delegate() { return FibuabglOpenAction.menuItem__NettoSkonti_MenuActions(); });
+            aktionen.Add(1207, delegate() { return FibuabglOpenAction.menuItem__Unbebuchte_MenuActions(); });
+            aktionen.Add(1208, delegate() { return FibuabglOpenAction.menuItem_EWZahlungen_MenuActions(); });
+            aktionen.Add(1209, delegate() { return FibuabglOpenAction.menuItem_ArchivFlags_MenuActions(); });
             // 1227 and 1228 are listed between 1209 and 1210. The order of adding does not matter,
             // because the lookup is by key.
-            aktionen.Add(1227, delegate() { return this.FibuabglOpenAction.menuItem_VerwaisteOPSaKo_MenuActions(); });
-            aktionen.Add(1228, delegate() { return this.FibuabglOpenAction.menuItem__AZFaelleOhneFWSteuerbetrag_MenuActions(); });
-            aktionen.Add(1210, delegate() { return this.FibuabglOpenAction.menuItem__SaldenDebKred_MenuActions(); });
-            aktionen.Add(1211, delegate() { return this.FibuabglOpenAction.menuItem__Saldenabgleich_1_MenuActions(); });
-            aktionen.Add(1212, delegate() { return this.FibuabglOpenAction.menuItem__Buchungsabgleich_1_MenuActions(); });
-            aktionen.Add(1213, delegate() { return this.FibuabglOpenAction.menuItem__Fehlende_1_MenuActions(); });
-            aktionen.Add(1214, delegate() { return this.FibuabglOpenAction.menuItem_Fehlende_MenuActions(); });
-            aktionen.Add(1215, delegate() { return this.FibuabglOpenAction.menuItem__Abstimmung_MenuActions(); });
-            aktionen.Add(1216, delegate() { return this.FibuabglOpenAction.menuItem_AfAMethoden_MenuActions(); });
-            aktionen.Add(1217, delegate() { return this.FibuabglOpenAction.menuItem__Kalkulatorische_MenuActions(); });
+            aktionen.Add(1227, delegate() { return FibuabglOpenAction.menuItem_VerwaisteOPSaKo_MenuActions(); });
+            aktionen.Add(1228, delegate() { return FibuabglOpenAction.menuItem__AZFaelleOhneFWSteuerbetrag_MenuActions(); });
+            aktionen.Add(1210, delegate() { return FibuabglOpenAction.menuItem__SaldenDebKred_MenuActions(); });
+            aktionen.Add(1211, delegate() { return FibuabglOpenAction.menuItem__Saldenabgleich_1_MenuActions(); });
+            aktionen.Add(1212, delegate() { return FibuabglOpenAction.menuItem__Buchungsabgleich_1_MenuActions(); });
+            aktionen.Add(1213, delegate() { return FibuabglOpenAction.menuItem__Fehlende_1_MenuActions(); });
+            aktionen.Add(1214, delegate() { return FibuabglOpenAction.menuItem_Fehlende_MenuActions(); });
+            aktionen.Add(1215, delegate() { return FibuabglOpenAction.menuItem__Abstimmung_MenuActions(); });
+            aktionen.Add(1216, delegate() { return FibuabglOpenAction.menuItem_AfAMethoden_MenuActions(); });
+            aktionen.Add(1217, delegate() { return FibuabglOpenAction.menuItem__Kalkulatorische_MenuActions(); });
             // No entries exist for 1218, 1221 and 1222, so those numbers are not handled by this
             // class and fall through to the base class.
-            aktionen.Add(1219, delegate() { return this.FibuabglOpenAction.menuItem__Buchungsabgleich_2_MenuActions(); });
-            aktionen.Add(1220, delegate() { return this.FibuabglOpenAction.menuItem__Abstimmung_1_MenuActions(); });
-            aktionen.Add(1223, delegate() { return this.FibuabglOpenAction.menuItem__Fehlende_2_MenuActions(); });
-            aktionen.Add(1224, delegate() { return this.FibuabglOpenAction.menuItem_EuroRundungsdifferenzen_MenuActions(); });
-            aktionen.Add(1225, delegate() { return this.FibuabglOpenAction.menuItem__Periodensalden_MenuActions(); });
-            aktionen.Add(1226, delegate() { return this.FibuabglOpenAction.menuItem__Währung_MenuActions(); });
+            aktionen.Add(1219, delegate() { return FibuabglOpenAction.menuItem__Buchungsabgleich_2_MenuActions(); });
+            aktionen.Add(1220, delegate() { return FibuabglOpenAction.menuItem__Abstimmung_1_MenuActions(); });
+            aktionen.Add(1223, delegate() { return FibuabglOpenAction.menuItem__Fehlende_2_MenuActions(); });
+            aktionen.Add(1224, delegate() { return FibuabglOpenAction.menuItem_EuroRundungsdifferenzen_MenuActions(); });
+            aktionen.Add(1225, delegate() { return FibuabglOpenAction.menuItem__Periodensalden_MenuActions(); });
+            aktionen.Add(1226, delegate() { return FibuabglOpenAction.menuItem__Währung_MenuActions(); });
         }
 
         private bool MitAnbuRecht()

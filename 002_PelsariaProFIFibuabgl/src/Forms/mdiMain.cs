@@ -5,6 +5,7 @@ using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
+using Pelsaria.ProFI.General;
 
 namespace Pelsaria.ProFI.Fibuabgl.Forms;
 

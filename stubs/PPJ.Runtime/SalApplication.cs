@@ -1,0 +1,66 @@
+// Stand-in for the runtime library (Pelsaria.PPJ.Runtime): SalApplication, the application object
+// (startup, message loop, exit, SQL error and unhandled exception hooks).
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Pelsaria.PPJ.Runtime.Sql;
+
+namespace Pelsaria.PPJ.Runtime
+{
+	public class SalApplication
+	{
+		public static bool VisualStyles;
+		public static bool UseCompatibleTextRendering;
+		/// <summary>The running application (for the SQL error hook).</summary>
+		public static SalApplication Current { get; private set; }
+
+		/// <summary>Startup, the message loop while a form exists, then exit; returns OnAppExit's code.</summary>
+		public int Run(string[] args)
+		{
+			Current = this;
+			var a = new SalArray<SalString>();
+			a[0] = Application.ExecutablePath;
+			for (int i = 0; i < args.Length; i++) a[i + 1] = args[i];
+			Sys.strArgArray = a;
+			if (VisualStyles) Application.EnableVisualStyles();
+			try { Application.SetCompatibleTextRenderingDefault(UseCompatibleTextRendering); } catch (InvalidOperationException) { }
+			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+			Application.ThreadException += (s, e) => OnUnhandledException(Thread.CurrentThread, e);
+			OnAppCreateAutomaticForms();
+			OnAppStartup();
+			if (!quit && Application.OpenForms.Count > 0)
+			{
+				var ctx = new ApplicationContext();
+				EventHandler idle = (s, e) => { if (quit || Application.OpenForms.Count == 0) ctx.ExitThread(); };
+				Application.Idle += idle;
+				Application.Run(ctx);
+				Application.Idle -= idle;
+			}
+			return OnAppExit();
+		}
+
+		static bool quit;
+		/// <summary>Sal.Quit: closes all forms and ends the message loop.</summary>
+		internal static void Quit()
+		{
+			quit = true;
+			for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+				if (i < Application.OpenForms.Count) Application.OpenForms[i].Close();
+		}
+
+		protected virtual void OnAppStartup() { }
+		protected virtual int OnAppExit() { return 0; }
+		protected virtual void OnAppCreateAutomaticForms() { }
+		protected virtual void OnSqlError(SalSqlError sqlError) { }
+		protected virtual void OnUnhandledException(Thread thread, ThreadExceptionEventArgs args) { MessageBox.Show(args.Exception.ToString()); }
+
+		/// <summary>Called by the SQL part when a statement fails and no WhenSqlErrorHandler took it; returns the
+		/// SalSqlError's Return (false = the failing call reports false). Without an application: false.</summary>
+		public static bool RaiseSqlError(SalSqlError err)
+		{
+			if (Current == null) return false;
+			Current.OnSqlError(err);
+			return (bool)err.Return;
+		}
+	}
+}
