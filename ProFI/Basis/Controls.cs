@@ -83,15 +83,16 @@ namespace Pelsaria.ProFI.Basis
             else if (e.ActionType == Const.PM_Disable) { Enabled = false; e.Handled = true; }
         }
     }
-    /// <summary>Category list: fills itself with the categories (fibu_kategorie) when created.</summary>
+    /// <summary>Category list: fills itself with the firm's categories used on vouchers when created.</summary>
     public class clsGlobalKategorie : clsGlobalCombo
     {
         protected override void OnClassWindowActions(WindowActionsEventArgs e)
         {
             if (e.ActionType == Sys.SAM_Create)
             {
-                Items.Clear(); AddListItem("");
-                PopulateList(Var.Statics.ghSqlFind, "SELECT c_kategorie FROM fibu_kategorie WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " ORDER BY 1");
+                PopulateList(Var.Statics.ghSqlFind, "SELECT DISTINCT c_kategorie FROM fibu_belegkopf WHERE i_firm_refid = " + Var.Statics.gsFirmRefID
+                    + " AND c_kategorie IS NOT NULL ORDER BY 1");
+                InsertListItem(0, "");
                 Int.GlobalSqlCommit(Var.Statics.ghSqlFind);
             }
             else base.OnClassWindowActions(e);

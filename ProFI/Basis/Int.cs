@@ -18,6 +18,11 @@ namespace Pelsaria.ProFI.Basis
         // ---------------- startup ----------------
         /// <summary>Name of the settings file that ships next to the program.</summary>
         public const string SettingsFile = "profi.ini";
+        /// <summary>Its path: beside the program, or the file named by the environment variable PROFI_INI (tests).</summary>
+        public static string SettingsPfad => Environment.GetEnvironmentVariable("PROFI_INI") is string e && e != ""
+            ? e : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SettingsFile);
+        /// <summary>The settings file beside the program's libraries.</summary>
+        public static string SettingsPath => Path.Combine(Path.GetDirectoryName(typeof(Int).Assembly.Location), SettingsFile);
         static Dictionary<string, Dictionary<string, string>> settings;
 
         /// <summary>Reads a key of the shipped settings file (section [Datenbank] unless given).</summary>
@@ -25,7 +30,7 @@ namespace Pelsaria.ProFI.Basis
         {
             if (settings == null)
             {
-                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SettingsFile);
+                string path = SettingsPath;
                 settings = File.Exists(path) ? IniRead(path) : new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
             }
             return settings.TryGetValue(section, out var s) && s.TryGetValue(key, out var v) ? v : def;
@@ -35,7 +40,7 @@ namespace Pelsaria.ProFI.Basis
         public static bool GlobalStartup(SalNumber nModul, SalNumber nVersion, SalNumber nBuild, SalNumber nFlags)
         {
             Var.Statics.PRODUKT_Modul = nModul;
-            if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SettingsFile)))
+            if (!File.Exists(SettingsPath))
                 return StartFehler("Die Einstellungsdatei ##1 fehlt neben dem Programm.", SettingsFile);
             Sql.Host = Setting("Datenbank", "Host", "localhost");
             Sql.Port = int.TryParse(Setting("Datenbank", "Port", "5432"), out int port) ? port : 5432;
@@ -67,7 +72,9 @@ namespace Pelsaria.ProFI.Basis
             Var.Statics.gnFibuRechte1 = N(r[1]); Var.Statics.gnFibuRechte2 = N(r[2]); Var.Statics.gnFibuRechte3 = N(r[3]);
             // the firm's values
             if (!GlobalFirmenwerteHolen()) return StartFehler("Die Firmenwerte der Firma ##1 fehlen (fibu_firmenwerte).", firm);
-            Var.Statics.gsFehlerVerzeichnis = Path.Combine(Path.GetTempPath(), "profi") + Path.DirectorySeparatorChar;
+            // error and protocol files: in the firm's directory when it has one, else in the temp folder
+            string dir = ((string)Var.Statics.gsFirmaVerzeichnis).Replace('\\', Path.DirectorySeparatorChar);
+            Var.Statics.gsFehlerVerzeichnis = (dir != "" && Directory.Exists(dir) ? dir : Path.Combine(Path.GetTempPath(), "profi")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Var.Statics.gsFehlerVerzeichnis);
             Var.Statics.ghSqlGlobal.Commit();
             return true;
@@ -76,7 +83,7 @@ namespace Pelsaria.ProFI.Basis
         static bool StartFehler(string text, string args)
         {
             MessageCancel(NLSStrReplaceX(NLSTranslate(text), args));
-            Var.Statics.ghSqlGlobal.Disconnect(); Var.Statics.ghSqlFind.Disconnect();
+            GlobalSchließeApplikation();
             return false;
         }
 
@@ -117,12 +124,15 @@ namespace Pelsaria.ProFI.Basis
                 f.GetField("BUCH_Periode" + p + "_Str").SetValue(null, (SalString)CultureInfo.GetCultureInfo("de-DE").DateTimeFormat.GetMonthName((m + p - 2) % 12 + 1));
         }
 
+        /// <summary>The customer's adaptations: there are none in this installation.</summary>
         public static void Customizer_Init() { }
+        /// <summary>Language of the texts: German, the texts stand as written (no translation table).</summary>
         public static void NLSInit() { }
 
         /// <summary>Closes the connections at the end of the program.</summary>
         public static void GlobalSchließeApplikation()
         {
+            hIntern?.Disconnect(); hIntern = null; euroKurse = null;
             Var.Statics.ghSqlFind.Disconnect();
             Var.Statics.ghSqlGlobal.Disconnect();
         }

@@ -24,7 +24,7 @@ namespace Pelsaria.PPJ.Runtime
 			Sys.strArgArray = a;
 			if (VisualStyles) Application.EnableVisualStyles();
 			try { Application.SetCompatibleTextRenderingDefault(UseCompatibleTextRendering); } catch (InvalidOperationException) { }
-			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+			try { Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException); } catch (InvalidOperationException) { }
 			Application.ThreadException += (s, e) => OnUnhandledException(Thread.CurrentThread, e);
 			OnAppCreateAutomaticForms();
 			OnAppStartup();

@@ -56,22 +56,18 @@ namespace Pelsaria.PPJ.Runtime
         /// as written is matched case-insensitively.</summary>
         public static string MapPath(string path)
         {
-            string p = (path ?? "").Replace('\\', Path.DirectorySeparatorChar);
-            if (Path.DirectorySeparatorChar == '\\' || File.Exists(p) || Directory.Exists(p)) return p;
-            var parts = p.Split(Path.DirectorySeparatorChar);
-            string cur = p.StartsWith("/") ? "/" : ".";
+            char sep = Path.DirectorySeparatorChar;
+            string p = (path ?? "").Replace('\\', sep);
+            if (sep == '\\' || File.Exists(p) || Directory.Exists(p)) return p;
+            var parts = p.Split(sep);
             for (int i = 0; i < parts.Length; i++)
             {
-                if (parts[i] == "" || parts[i] == ".") continue;
-                string next = Path.Combine(cur, parts[i]);
-                if (!File.Exists(next) && !Directory.Exists(next) && Directory.Exists(cur))
-                {
-                    var hit = Directory.EnumerateFileSystemEntries(cur).FirstOrDefault(e => string.Equals(Path.GetFileName(e), parts[i], StringComparison.OrdinalIgnoreCase));
-                    if (hit != null) next = hit;
-                }
-                cur = next;
+                string dir = i == 0 ? "." : i == 1 && parts[0] == "" ? "/" : string.Join(sep.ToString(), parts, 0, i);
+                string full = Path.Combine(dir, parts[i]);
+                if (parts[i] == "" || parts[i] == "." || parts[i] == ".." || File.Exists(full) || Directory.Exists(full) || !Directory.Exists(dir)) continue;
+                parts[i] = Directory.EnumerateFileSystemEntries(dir).Select(Path.GetFileName).FirstOrDefault(e => string.Equals(e, parts[i], StringComparison.OrdinalIgnoreCase)) ?? parts[i];
             }
-            return p.StartsWith("./") || p.StartsWith("/") || cur.StartsWith("/") ? cur : cur.StartsWith("./") ? cur.Substring(2) : cur;
+            return string.Join(sep.ToString(), parts);
         }
     }
 }

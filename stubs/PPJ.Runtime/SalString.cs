@@ -49,11 +49,14 @@ namespace Pelsaria.PPJ.Runtime
         public SalNumber Replace(SalNumber p, SalNumber n, SalString with, ref SalString target) { target = Replace(p, n, with); return target.Length; }
         /// <summary>SalStrScan: position of a pattern (% any run, _ one char), case-insensitive; -1 when absent.</summary>
         public SalNumber Scan(SalString pattern) => Sal.StrScan(this, pattern);
-        /// <summary>SalStrToNumber: the leading number of the text (',' or '.' as separator), 0 when none.</summary>
+        /// <summary>SalStrToNumber: the leading number of the text, 0 when none. ',' or '.' is the decimal separator; when
+        /// both occur, the last one is (the other groups thousands).</summary>
         public SalNumber ToNumber()
         {
-            var m = System.Text.RegularExpressions.Regex.Match(Value.Trim(), @"^[-+]?\d*([.,]\d*)?");
-            var t = m.Value.Replace(',', '.');
+            string t = System.Text.RegularExpressions.Regex.Match(Value.Trim(), @"^[-+]?[\d.,]*").Value;
+            int dot = t.LastIndexOf('.'), comma = t.LastIndexOf(',');
+            char dec = comma > dot ? ',' : dot >= 0 && t.IndexOf('.') == dot ? '.' : ',';
+            t = t.Replace(dec == ',' ? "." : ",", "").Replace(dec, '.');
             return decimal.TryParse(t, NumberStyles.Number, CultureInfo.InvariantCulture, out var d) ? d : 0m;
         }
         // Strings passed by number through a message's lParam (SalStrToHandle / SalStrFromHandle)

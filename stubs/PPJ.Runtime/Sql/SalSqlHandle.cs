@@ -188,6 +188,7 @@ namespace Pelsaria.PPJ.Runtime.Sql
                 Error = pe == null ? 1 : pe.SqlState == "23505" ? 805 : pe.SqlState == "42P01" ? 207 : pe.SqlState.StartsWith("42") ? 1 : 2,
             };
             LastError = Sql.LastError = err;
+            Console.Error.WriteLine(err);       // a trace for runs without a screen
             if (when != null) return when(this);
             return Sql.ErrorHook != null ? Sql.ErrorHook(err) : SalApplication.RaiseSqlError(err);
         }

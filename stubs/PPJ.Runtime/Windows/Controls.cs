@@ -136,7 +136,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			base.OnValidating(e);
 			if (!Modified) return;
 			var r = SalWindow.SendArgs(this, Sys.SAM_Validate);
-			if (r.Handled && r.ReturnSet && !(bool)r.Return) e.Cancel = true; else Modified = false;
+			if (r.ReturnSet && !(bool)r.Return) e.Cancel = true; else Modified = false;
 		}
 	}
 
@@ -154,6 +154,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		public SalNumber SendMessage(SalNumber msg, SalNumber wParam = default(SalNumber), SalNumber lParam = default(SalNumber)) => SalWindow.Send(this, msg, wParam, lParam);
 		public SalBoolean PostMessage(SalNumber msg, SalNumber wParam = default(SalNumber), SalNumber lParam = default(SalNumber)) => SalWindow.Post(this, msg, wParam, lParam);
 		public SalPushbutton() { SalWindow.Hook(this, true); }
+		/// <summary>Arrow keys go to the button's handlers (WM_KEYUP), not to the dialog's focus navigation.</summary>
+		protected override bool IsInputKey(Keys k) { var c = k & Keys.KeyCode; return c == Keys.Up || c == Keys.Down || c == Keys.Left || c == Keys.Right || base.IsInputKey(k); }
 		/// <summary>A key that clicks the button when pressed in its form.</summary>
 		public Keys AcceleratorKey { get; set; }
 		/// <summary>Makes this the form's default (Enter) button.</summary>

@@ -36,7 +36,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			base.OnFormClosing(e);
 			if (e.Cancel || ended || e.CloseReason == CloseReason.ApplicationExitCall) return;
 			var r = SalWindow.SendArgs(this, Sys.SAM_Close);
-			if (r.ReturnSet && !(bool)r.Return && r.Handled) e.Cancel = true;
+			if (r.ReturnSet && !(bool)r.Return) e.Cancel = true;
 		}
 
 		bool destroyed;
@@ -48,8 +48,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		/// (closed without EndDialog: 0).</summary>
 		public DialogResult ShowDialog(Control owner)
 		{
-			Form o = owner?.FindForm() ?? owner as Form;
-			while (o != null && o.MdiParent != null && !o.Visible) o = o.MdiParent;
+			Form o = owner?.TopLevelControl as Form ?? owner?.FindForm();
 			if (o != null && (!o.Visible || o.IsDisposed || o == this)) o = null;
 			ended = false;
 			var r = o == null ? base.ShowDialog() : base.ShowDialog(o);

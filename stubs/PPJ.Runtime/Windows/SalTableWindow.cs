@@ -122,7 +122,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		}
 
 		/// <summary>Deletes all (not split) rows.</summary>
-		public SalBoolean ResetTable() { Quiet(() => { while (N > 0) Rows.RemoveAt(0); }); ctx = -1; return true; }
+		public SalBoolean ResetTable() { Quiet(() => { while (N > 0) Rows.RemoveAt(0); }); before.Clear(); ctx = -1; return true; }
 
 		/// <summary>The row's flags; ROW_Selected is kept here and shown as the grid's selection.</summary>
 		public SalNumber GetRowFlags(SalNumber row)
@@ -274,8 +274,28 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		public SalBoolean DefineSplitWindow(SalNumber rows, SalBoolean drag) { splitRows = (int)rows; splitDrag = (bool)drag; return true; }
 		public SalBoolean QuerySplitWindow(ref SalNumber rows, ref SalBoolean drag) { rows = splitRows; drag = splitDrag; return true; }
 
-		/// <summary>Undoes the edit of the focus cell.</summary>
-		public SalBoolean TblUndoEdit() { CancelEdit(); EndEdit(); return true; }
+		// the values a row had before the user's first edit of it
+		readonly Dictionary<DataGridViewRow, object[]> before = new Dictionary<DataGridViewRow, object[]>();
+		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+		{
+			base.OnCellBeginEdit(e);
+			var x = Rows[e.RowIndex];
+			if (!before.ContainsKey(x)) { var v = new object[Columns.Count]; for (int i = 0; i < v.Length; i++) v[i] = x.Cells[i].Value; before[x] = v; }
+		}
+		/// <summary>Undoes the user's edits of the focus row (else the context row): its values from before the
+		/// first edit come back and the edited flag goes.</summary>
+		public SalBoolean TblUndoEdit()
+		{
+			CancelEdit(); EndEdit();
+			int i = CurrentCell?.RowIndex ?? Idx(ctx);
+			if (i < 0) return false;
+			var x = Rows[i];
+			object[] v;
+			if (before.TryGetValue(x, out v)) Quiet(() => { for (int k = 0; k < v.Length && k < Columns.Count; k++) x.Cells[k].Value = v[k]; });
+			before.Remove(x);
+			SetRowFlags(Num(i), Sys.ROW_Edited, false);
+			return true;
+		}
 
 		/// <summary>Sorts the (not split) rows by a column (ID).</summary>
 		public SalBoolean SortRows(SalNumber colId, SalNumber order)
@@ -444,7 +464,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			if (((int)GetRowFlags(r) & (Sys.ROW_Edited | Sys.ROW_New)) == 0) return;
 			ctx = r;
 			var a = SalWindow.SendArgs(this, Sys.SAM_RowValidate, 0, r);
-			if (a.Handled && a.ReturnSet && !(bool)a.Return) e.Cancel = true;
+			if (a.ReturnSet && !(bool)a.Return) e.Cancel = true;
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)

@@ -43,7 +43,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 	/// <summary>Dispatches messages to windows.</summary>
 	public static class SalWindow
 	{
-		class Frame { public ISalWindow W; public Delegate[] List; public int Index; }
+		class Frame { public ISalWindow W; public Delegate[] List; public int Index; public SalContext Ctx; }
 		[ThreadStatic] static Stack<Frame> frames;
 		static Stack<Frame> Frames => frames ?? (frames = new Stack<Frame>());
 
@@ -56,12 +56,18 @@ namespace Pelsaria.PPJ.Runtime.Windows
 
 		/// <summary>The window whose handler is running (Sys.hWndItem).</summary>
 		internal static Control Current => Frames.Count > 0 ? Frames.Peek().W as Control : null;
+		/// <summary>The SalContext opened by the running handler (or outside any handler); null when the innermost
+		/// context belongs to a caller further out (e.g. the handler that opened this modal dialog).</summary>
+		internal static SalContext ContextInForce
+		{
+			get { var c = SalContext.Current; return c == null || Frames.Count == 0 || c != Frames.Peek().Ctx ? c : null; }
+		}
 		/// <summary>The form of the running handler's window (Sys.hWndForm).</summary>
 		internal static Control CurrentForm
 		{
 			get
 			{
-				if (SalContext.Current?.Owner is Control o && !o.IsDisposed)
+				if (ContextInForce?.Owner is Control o && !o.IsDisposed)
 					return o is Form || o is SalTableWindow ? o : o.FindForm();
 				for (Control c = Current; c != null; c = c.Parent)
 					if (c is Form || (c is SalTableWindow && c.Parent == null)) return c;
@@ -100,7 +106,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		{
 			var e = new WindowActionsEventArgs(msg, w, l);
 			SalNumber ow = Sys.wParam, ol = Sys.lParam;
-			var f = new Frame { W = win, List = list };
+			var f = new Frame { W = win, List = list, Ctx = SalContext.Current };
 			Frames.Push(f);
 			try
 			{

@@ -1,0 +1,134 @@
+// Test support: a database of the tests' own (abgleich_test, the schema loaded fresh), the program
+// started through App.Run as the user starts it, and dialogs driven from the message loop.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Npgsql;
+using Pelsaria.PPJ.Runtime.Windows;
+using Pelsaria.ProFI.Fibuabgl;
+using Pelsaria.ProFI.Fibuabgl.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Abgleich.Tests
+{
+    public static class Db
+    {
+        public const string Name = "abgleich_test";
+        static bool schemaLoaded;
+
+        static Db()
+        {
+            // the shipped settings file, pointed at the tests' own database
+            string ini = Pelsaria.ProFI.Basis.Int.SettingsPath;
+            File.WriteAllText(ini, File.ReadAllText(ini).Replace("Database=abgleich\n", "Database=" + Name + "\n").Replace("Database=abgleich\r\n", "Database=" + Name + "\r\n"));
+        }
+
+        public static NpgsqlConnection Open()
+        {
+            var c = new NpgsqlConnection("Host=localhost;Username=abgleich;Password=abgleich;Database=" + Name);
+            c.Open();
+            return c;
+        }
+
+        public static void Exec(string sql, params object[] args)
+        {
+            using (var c = Open())
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("p" + i, args[i] ?? DBNull.Value);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        public static object Scalar(string sql, params object[] args)
+        {
+            using (var c = Open())
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("p" + i, args[i] ?? DBNull.Value);
+                var v = cmd.ExecuteScalar();
+                return v is DBNull ? null : v;
+            }
+        }
+
+        /// <summary>Empties every table (the schema loaded once per run) and inserts firm 1, its user with the
+        /// given rights and the firm's values.</summary>
+        public static void Reset(int rechte3 = 0x400000, string waehrung = "EUR")
+        {
+            if (!schemaLoaded)
+            {
+                string dir = Path.GetDirectoryName(typeof(Db).Assembly.Location);
+                while (!File.Exists(Path.Combine(dir, "db", "schema.sql"))) dir = Path.GetDirectoryName(dir);
+                Exec(File.ReadAllText(Path.Combine(dir, "db", "schema.sql")));
+                schemaLoaded = true;
+            }
+            Exec("DO $$ DECLARE t text; BEGIN FOR t IN SELECT schemaname||'.'||tablename FROM pg_tables WHERE schemaname IN ('public','dbo','kw') LOOP EXECUTE 'TRUNCATE ' || t; END LOOP; END $$");
+            Exec("INSERT INTO firm (i_firm_refid, c_name, d_start) VALUES (1, 'Testfirma', DATE '2020-01-01')");
+            Exec("INSERT INTO fibu_benutzerrechte (i_firm_refid, c_name, i_rechte1, i_rechte2, i_rechte3) VALUES (1, 'abgleich', -1, -1, @p0)", rechte3);
+            Exec("INSERT INTO fibu_firmenwerte (i_firm_refid, si_jahr, d_jahr, c_waehrung, d_letzter_abschluss, d_periode_von, d_periode_bis, si_periode) "
+                + "VALUES (1, 2024, DATE '2024-01-01', @p0, DATE '2023-12-31', DATE '2024-01-01', DATE '2024-01-31', 1)", waehrung);
+        }
+    }
+
+    /// <summary>Starts the program as its user does (App.Main's App.Run) and runs a body once the main window
+    /// stands; message boxes are answered by the test.</summary>
+    public static class Program
+    {
+        public static readonly List<string> Messages = new List<string>();
+        /// <summary>The answer the next message boxes get (IDOK = 1, IDYES = 6, IDNO = 7).</summary>
+        public static int Answer = 1;
+
+        /// <summary>Runs the program; the body gets the main window once it stands. False when no main window opened.</summary>
+        public static bool Run(Action<mdiMain> body)
+        {
+            Messages.Clear();
+            SalMessageBox.TestAnswer = (text, caption, style) => { Messages.Add(text); return Answer; };
+            Exception error = null;
+            bool done = false;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                var m = App.Statics.mdiMain;
+                if (done || m == null || !m.Visible) return;
+                done = true;
+                Application.Idle -= idle;
+                try { body?.Invoke(m); } catch (Exception ex) { error = ex; }
+                finally { m.Close(); }
+            };
+            Application.Idle += idle;
+            try { new App().Run(new string[0]); }
+            finally { Application.Idle -= idle; Answer = 1; }
+            if (error != null) throw new Exception("in the program: " + error.Message, error);
+            if (body != null && !done) throw new Exception("no main window: " + string.Join(" | ", Messages));
+            return done;
+        }
+
+        /// <summary>Runs the action on the first open form of type T once it shows (from inside its modal loop),
+        /// then closes it if the action left it open.</summary>
+        public static void OnDialog<T>(Action<T> action) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                var f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (f == null) return;
+                Application.Idle -= idle;
+                try { action(f); }
+                finally { if (!f.IsDisposed && f.Visible) f.Close(); }
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary>Sends the ribbon's action message 16585 with the action id to the main window.</summary>
+        public static void Aktion(mdiMain m, int id) => m.SendMessage(16585, id, 0);
+
+        public static void Pump()
+        {
+            for (int i = 0; i < 20; i++) Application.DoEvents();
+        }
+    }
+}
