@@ -17,7 +17,7 @@ namespace Abgleich.Tests
 {
     public static class Db
     {
-        public const string Name = "abgleich_test";
+        public static readonly string Name = Environment.GetEnvironmentVariable("ABGLEICH_TEST_DB") ?? "abgleich_test";
         static bool schemaLoaded;
 
         static Db()
@@ -62,7 +62,8 @@ namespace Abgleich.Tests
             if (!schemaLoaded)
             {
                 string dir = Path.GetDirectoryName(typeof(Db).Assembly.Location);
-                while (!File.Exists(Path.Combine(dir, "db", "schema.sql"))) dir = Path.GetDirectoryName(dir);
+                while (dir != null && !File.Exists(Path.Combine(dir, "db", "schema.sql"))) dir = Path.GetDirectoryName(dir);
+                dir = dir ?? Environment.GetEnvironmentVariable("ABGLEICH_ROOT");
                 Exec(File.ReadAllText(Path.Combine(dir, "db", "schema.sql")));
                 schemaLoaded = true;
             }

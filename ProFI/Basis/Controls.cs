@@ -118,8 +118,16 @@ namespace Pelsaria.ProFI.Basis
         }
     }
     public class clsGlobalPbLöschen : clsGlobalPushbutton { public clsGlobalPbLöschen() { Text = "&Löschen"; } }
-    /// <summary>Print button: a click with wParam 1 means preview, else print.</summary>
-    public class clsGlobalPbDrucken : clsGlobalPushbutton { public clsGlobalPbDrucken() { Text = "&Drucken"; } }
+    /// <summary>Print button: a click prints (wParam 0); a right click asks for the preview (SAM_Click with wParam 1).</summary>
+    public class clsGlobalPbDrucken : clsGlobalPushbutton
+    {
+        public clsGlobalPbDrucken() { Text = "&Drucken"; }
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Right && Enabled) SendMessage(Sys.SAM_Click, 1, 0);
+        }
+    }
     /// <summary>Flat picture button with tool tip.</summary>
     public class clsGlobalPBFlat : clsGlobalPushbutton
     {

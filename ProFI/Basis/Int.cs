@@ -18,21 +18,15 @@ namespace Pelsaria.ProFI.Basis
         // ---------------- startup ----------------
         /// <summary>Name of the settings file that ships next to the program.</summary>
         public const string SettingsFile = "profi.ini";
-        /// <summary>Its path: beside the program, or the file named by the environment variable PROFI_INI (tests).</summary>
-        public static string SettingsPfad => Environment.GetEnvironmentVariable("PROFI_INI") is string e && e != ""
-            ? e : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SettingsFile);
-        /// <summary>The settings file beside the program's libraries.</summary>
-        public static string SettingsPath => Path.Combine(Path.GetDirectoryName(typeof(Int).Assembly.Location), SettingsFile);
+        /// <summary>The settings file beside the program's libraries, or the file named by the environment variable PROFI_INI.</summary>
+        public static string SettingsPath => Environment.GetEnvironmentVariable("PROFI_INI") is string e && e != ""
+            ? e : Path.Combine(Path.GetDirectoryName(typeof(Int).Assembly.Location), SettingsFile);
         static Dictionary<string, Dictionary<string, string>> settings;
 
-        /// <summary>Reads a key of the shipped settings file (section [Datenbank] unless given).</summary>
+        /// <summary>Reads a key of a section of the settings file; def when it is missing.</summary>
         public static string Setting(string section, string key, string def = "")
         {
-            if (settings == null)
-            {
-                string path = SettingsPath;
-                settings = File.Exists(path) ? IniRead(path) : new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
-            }
+            if (settings == null) settings = IniRead(SettingsPath);
             return settings.TryGetValue(section, out var s) && s.TryGetValue(key, out var v) ? v : def;
         }
 
@@ -40,8 +34,8 @@ namespace Pelsaria.ProFI.Basis
         public static bool GlobalStartup(SalNumber nModul, SalNumber nVersion, SalNumber nBuild, SalNumber nFlags)
         {
             Var.Statics.PRODUKT_Modul = nModul;
-            if (!File.Exists(SettingsPath))
-                return StartFehler("Die Einstellungsdatei ##1 fehlt neben dem Programm.", SettingsFile);
+            settings = null;
+            if (!File.Exists(SettingsPath)) return StartFehler("Die Einstellungsdatei ##1 fehlt.", SettingsPath);
             Sql.Host = Setting("Datenbank", "Host", "localhost");
             Sql.Port = int.TryParse(Setting("Datenbank", "Port", "5432"), out int port) ? port : 5432;
             Sql.Database = Setting("Datenbank", "Database");

@@ -12,14 +12,12 @@ namespace Pelsaria.PPJ.Runtime
 			SAM_KillFocus = Sys.SAM_KillFocus, SAM_DoubleClick = Sys.SAM_DoubleClick, SAM_Validate = Sys.SAM_Validate,
 			SAM_CreateComplete = Sys.SAM_CreateComplete, SAM_Close = Sys.SAM_Close, SAM_FetchRowDone = Sys.SAM_FetchRowDone;
 
-		static int waitDepth;
-		/// <summary>Switches the wait cursor on or off.</summary>
+		/// <summary>Switches the wait cursor on or off (not counted: FALSE always switches it off).</summary>
 		public static SalNumber WaitCursor(SalBoolean on)
 		{
 			bool b = (bool)on;
-			waitDepth = b ? waitDepth + 1 : Math.Max(0, waitDepth - 1);
-			Application.UseWaitCursor = waitDepth > 0;
-			Cursor.Current = waitDepth > 0 ? Cursors.WaitCursor : Cursors.Default;
+			if (Application.UseWaitCursor != b) Application.UseWaitCursor = b;
+			Cursor.Current = b ? Cursors.WaitCursor : Cursors.Default;
 			return 1;
 		}
 		public static SalNumber WaitCursor(bool on) => WaitCursor((SalBoolean)on);

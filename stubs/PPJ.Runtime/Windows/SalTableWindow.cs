@@ -347,7 +347,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			ResetTable();
 			string s = sql;
 			// binds and INTO names resolve against this table first (its columns), then the caller's locals and form
-			using (new SalContext(this, SalContext.Current?.Locals))
+			using (new SalContext(this, SalWindow.ContextInForce?.Locals))
 			{
 				if (!string.IsNullOrEmpty(s) && !hSql.Prepare(s, when)) return false;
 				if (!hSql.Execute(when)) return false;
@@ -391,7 +391,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		public SalBoolean DoUpdates(SalSqlHandle hSql, SalBoolean clearFlags)
 		{
 			int keep = ctx;
-			using (new SalContext(this, SalContext.Current?.Locals))
+			using (new SalContext(this, SalWindow.ContextInForce?.Locals))
 			try
 			{
 				for (int r = 0; r < N; r++)
