@@ -115,12 +115,13 @@ namespace Pelsaria.ProFI.Basis
         // ---------------- populate column lists ----------------
         /// <summary>Starts a column list for a populate query (gsSqlColumns / gsSqlIntoVars).</summary>
         public static void SqlStart() { Var.Statics.gsSqlColumns = ""; Var.Statics.gsSqlIntoVars = ""; }
-        /// <summary>Appends the database column and the table column as INTO target (":table.column").</summary>
+        /// <summary>Appends the database column and the table column as INTO target (":table.column"), comma-separated.</summary>
         public static void SqlBuild(SalNumber wParam, SalWindowHandle hCol, SalString sDbCol)
         {
             Control c = hCol; string tbl = c?.Parent?.Name ?? "";
-            Var.Statics.gsSqlColumns = (string)Var.Statics.gsSqlColumns + ", " + sDbCol;
-            Var.Statics.gsSqlIntoVars = (string)Var.Statics.gsSqlIntoVars + ", :" + (tbl == "" ? "" : tbl + ".") + (c?.Name ?? "");
+            string k = Var.Statics.gsSqlColumns, i = Var.Statics.gsSqlIntoVars;
+            Var.Statics.gsSqlColumns = k + (k == "" ? "" : ", ") + sDbCol;
+            Var.Statics.gsSqlIntoVars = i + (i == "" ? "" : ", ") + ":" + (tbl == "" ? "" : tbl + ".") + (c?.Name ?? "");
         }
     }
 }

@@ -91,10 +91,14 @@ namespace Pelsaria.ProFI.Basis
             Var.Statics.gdtGeschäftsjahresbeginn = D(r[1]);
             Var.Statics.gdtFirmaInEuro = D(r[2]);
             Var.Statics.gsFirmaWährung = S(r[3]);
-            Var.Statics.gdtFirmaLetzterAbschluß = D(r[4]);
-            Var.Statics.gdtFirmaAktuellePeriodeVon = D(r[5]);
-            Var.Statics.gdtFirmaAktuellePeriodeBis = D(r[6]);
-            Var.Statics.gnFirmaAktuellePeriode = N(r[7]);
+            // no closing yet: the last closed day is the one before the firm's start
+            Var.Statics.gdtFirmaLetzterAbschluß = r[4] != null || Var.Statics.gdtFirmaStart.IsNull ? D(r[4]) : Var.Statics.gdtFirmaStart - 1;
+            // current period: as stored, else the first period of the current fiscal year
+            SalDateTime von = r[5] != null ? D(r[5]) : D(r[1]);
+            Var.Statics.gdtFirmaAktuellePeriodeVon = von;
+            Var.Statics.gdtFirmaAktuellePeriodeBis = r[6] != null || von.IsNull ? D(r[6]) : (SalDateTime)((DateTime)von).AddMonths(1).AddDays(-1);
+            Var.Statics.gnFirmaAktuellePeriode = r[7] != null || von.IsNull || r[1] == null ? N(r[7])
+                : (SalNumber)(((DateTime)von).Year * 12 + ((DateTime)von).Month - ((DateTime)r[1]).Year * 12 - ((DateTime)r[1]).Month + 1);
             Var.Statics.gbFirmaPeriodenBestimmt = N(r[8]);
             Var.Statics.gdtBebuchbarePeriodeVon = D(r[9]);
             Var.Statics.gnFirmaWährungsverlustkonto = N(r[10]);
@@ -216,7 +220,7 @@ namespace Pelsaria.ProFI.Basis
         }
         public static SalDateTime DateTimeMin(SalDateTime a, SalDateTime b) => a.IsNull ? b : b.IsNull ? a : ((DateTime)a <= (DateTime)b ? a : b);
         public static SalDateTime DateTimeMax(SalDateTime a, SalDateTime b) => a.IsNull ? b : b.IsNull ? a : ((DateTime)a >= (DateTime)b ? a : b);
-        public static SalNumber DateLeapYear(SalNumber year) => DateTime.IsLeapYear((int)year) ? 1 : 0;
+        public static SalNumber DateLeapYear(SalNumber year) => !year.IsNull && (int)year >= 1 && (int)year <= 9999 && DateTime.IsLeapYear((int)year) ? 1 : 0;
         /// <summary>Month in which the firm's fiscal year begins, and si_jahr minus the calendar year of d_jahr (fibu_firmenwerte).</summary>
         static int GJMonat => Var.Statics.gdtGeschäftsjahresbeginn.IsNull ? 1 : ((DateTime)Var.Statics.gdtGeschäftsjahresbeginn).Month;
         internal static int gjVersatz;
