@@ -17,7 +17,7 @@ DROP TABLE IF EXISTS
   fibu_steuerart, fibu_steuertabelle, fibu_sopkopf, fibu_sopzeile,
   op_debitor, op_kreditor, op_vorgang_deb, op_vorgang_kred, op_wechseltransit,
   kr_beleg, kr_kostenstelle, kr_kostenart, kr_einstellung, kr_buchparam, kr_parsaldo,
-  an19_einstellung, an19_stamm, an19_stamm_bk, an19_afaart, an19_beleg
+  an19_einstellung, an19_stamm, an19_stamm_bk, an19_afaart, an19_beleg, an19_bewegart, an19_afastaffel, an19_stammhistorie
   CASCADE;
 DROP SEQUENCE IF EXISTS rowid_seq;
 CREATE SEQUENCE rowid_seq;
@@ -236,8 +236,14 @@ CREATE TABLE an19_stamm_bk (
   dec_afa_basis numeric, dec_afa_kum numeric, dec_afa_rest numeric, d_afa_beginn date, d_afa_ende date,
   si_sonderid smallint, d_sonder_beginn date, si_sonder_dauer smallint, dec_sonder_proz numeric,
   dec_sonder_betrag numeric, dec_sonder_kum numeric);
-CREATE TABLE an19_afaart (i_firmid integer, si_afa_refid smallint, si_art smallint);
+-- depreciation methods: si_art 0 normal, 1 special, 2 excluded; si_methode the kind (1 linear, 2 declining, ... 13), rates as fractions
+CREATE TABLE an19_afaart (i_firmid integer, si_afa_refid smallint, si_art smallint, c_name varchar, si_methode smallint,
+  dec_afasatz numeric, dec_faktor numeric, dec_hoechstsatz numeric, d_gueltig_von date);
+CREATE TABLE an19_afastaffel (i_firmid integer, si_afa_refid smallint, si_jahr_von smallint, si_jahr_bis smallint, dec_prozent numeric);
+CREATE TABLE an19_stammhistorie (i_firmid integer, i_inv_refid integer, d_gueltig_ab date, c_feld varchar, c_alt varchar, c_neu varchar,
+  dt_geaendert timestamp, c_benutzer varchar);
 CREATE TABLE an19_beleg (
   i_firmid integer, i_beleg_refid integer, si_zeilen_refid smallint, i_bewegart integer,
   c_inventarid varchar, si_unternr smallint, i_sollkonto integer, i_habenkonto integer,
   si_jahr smallint, si_rel_periode smallint, c_kategorie varchar, dec_betrag numeric);
+CREATE TABLE an19_bewegart (i_bewegart integer PRIMARY KEY, c_bezeichnung varchar, si_umbuchung smallint DEFAULT 0);

@@ -101,8 +101,20 @@ namespace Abgleich.Tests
                 finally { m.Close(); }
             };
             Application.Idle += idle;
+            // a watchdog on the message loop: a job that doesn't end closes its windows after 90 s and fails
+            var started = DateTime.Now;
+            bool timedOut = false;
+            var watchdog = new Timer { Interval = 1000 };
+            watchdog.Tick += (s, e) =>
+            {
+                if ((DateTime.Now - started).TotalSeconds < 90) return;
+                timedOut = true;
+                foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
+            };
+            watchdog.Start();
             try { new App().Run(new string[0]); }
-            finally { Application.Idle -= idle; Answer = 1; }
+            finally { Application.Idle -= idle; Answer = 1; watchdog.Dispose(); }
+            if (timedOut) throw new TimeoutException("the program did not end: " + string.Join(" | ", Messages));
             if (error != null) throw new Exception("in the program: " + error.Message, error);
             if (body != null && !done) throw new Exception("no main window: " + string.Join(" | ", Messages));
             return done;

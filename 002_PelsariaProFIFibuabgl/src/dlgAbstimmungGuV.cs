@@ -486,6 +486,7 @@ namespace Pelsaria.ProFI.Fibuabgl
       }//end_if
 
       this.ctPeriodensalden.nKoArt = SalNumber.Null;
+      bool bKoArtOffen = false;  // a cost type fetched beyond the last account and not yet shown
       // The loop walks the accounts and the cost types as two sorted lists side by side, both
       // ordered by number, like a merge. Each account is matched to the cost type with the same
       // number. Any cost type with a lower number than the current account becomes a row of its
@@ -498,8 +499,9 @@ namespace Pelsaria.ProFI.Fibuabgl
         // or above the account is kept for the next comparison.
         while ((this.ctPeriodensalden.nKoArt < this.ctPeriodensalden.nKonto))
         {
-          if (!(bool)Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+          if (!bKoArtOffen && !(bool)Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
             break;
+          bKoArtOffen = false;
 
           // The cost type just fetched can already equal or pass the account. In that case it must
           // not become an unmatched row here. It is compared against the account below.
@@ -546,6 +548,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         }//end_inner_Fetchschleife
 
         #endregion "Konto komplett ist nicht als Kostenart vorhanden"
+        bKoArtOffen = this.ctPeriodensalden.nKoArt > this.ctPeriodensalden.nKonto;
         // Salden Konto holen
         this.ctPeriodensalden.SendMessage(16709, 0, 0);
         this.ctPeriodensalden.cnKonto.Number = this.ctPeriodensalden.nKonto;
@@ -605,8 +608,9 @@ namespace Pelsaria.ProFI.Fibuabgl
       #region "aber Kostenart ist vorhanden"
       // Cost types that come after the last account are still left in the cursor. Each one is
       // added as a row with no account.
-      while ((bool)Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch, onError3))
+      while (bKoArtOffen || (bool)Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch, onError3))
       {
+        bKoArtOffen = false;
         this.ctPeriodensalden.SendMessage(16709, 0, 0);
         this.ctPeriodensalden.cnKonto.Number = 0;
         this.ctPeriodensalden.cnKonto.SetCellTextColor(255, true);

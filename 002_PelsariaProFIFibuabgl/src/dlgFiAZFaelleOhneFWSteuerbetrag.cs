@@ -595,6 +595,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                 // With nothing to correct, the dialog closes itself right after it opens.
                 SendMessage(WindowActionID.WA_SAM_CLOSE, 0, 0);
             }
+            Sal.WaitCursor(false);
         }
 
         private void dlgFiAZFaelleOhneFWSteuerbetrag_OnUMSG_Destroy(object sender, WindowActionsEventArgs e)

@@ -300,7 +300,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                         }
                         else
                         {
-                            if ((bool)(nAnzahl) )
+                            // Only the listed years are closed: the list also stopped at a year with batches.
+                            if ((bool)(nAnzahl) || dtVon < dtZuletzt)
                             {
                                 dtVon = Var.Statics.gdtFirmaStart;
                             }

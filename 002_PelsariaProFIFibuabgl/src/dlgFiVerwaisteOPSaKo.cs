@@ -287,6 +287,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			verwaisteKonten = new List<VerwaistesKonto>();
 
 			this.mlAktion.Text = Int.NLSTranslate("Wenn bei Sachkonten die Kennung \"Finanzkonto (Transit-OPs)\" oder \"Sachkonten-OP\" nachträglich entfernt oder geändert wurde, bleiben ggf. verwaiste OPs zurück.\r\nMit dieser Funktion können Sie betroffene Konten anzeigen und die verwaisten OPs entfernen.\r\nZum Start der Prüfung klicken Sie auf das Füllen-Symbol oder nutzen Sie die F5-Taste.\r\nZum Löschen können einzelne, mehrere oder alle gefundenen Konten markiert werden.");
+			Sal.WaitCursor(false);
 		}
 
 

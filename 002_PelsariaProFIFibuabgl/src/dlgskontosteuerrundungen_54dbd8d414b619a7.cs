@@ -69,7 +69,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbTabelleFüllen_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			((SalTableWindow)ctFalscheBuchungen).SendMessage(UserAction.PM_Populate, 0, 0);
+			((SalTableWindow)ctFalscheBuchungen).SendMessage(UserActionType.USER+UserAction.PM_Populate, 0, 0);
 		}
 
 		private void ctFalscheBuchungen_WindowActions(object sender, WindowActionsEventArgs e)

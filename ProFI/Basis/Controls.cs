@@ -25,7 +25,7 @@ namespace Pelsaria.ProFI.Basis
     }
     public class clsGlobalEditString : clsGlobalEditChange { }
     public class clsGlobalEditNumber : clsGlobalEditChange { public clsGlobalEditNumber() { DataType = DataType.Number; TextAlign = HorizontalAlignment.Right; } }
-    public class clsGlobalEditDate : clsGlobalEditChange { public clsGlobalEditDate() { DataType = DataType.Date; Format = "dd.MM.yyyy"; } }
+    public class clsGlobalEditDate : clsGlobalEditChange { public clsGlobalEditDate() { DataType = DataType.Date; } }
     /// <summary>Date field (with the date picker's behaviour: InitDate sets the first date).</summary>
     public class clsGlobalEditDatePick : clsGlobalEditDate { public void InitDate(SalDateTime dt) { DateTime = dt; } }
     /// <summary>Selection field (a number or text chosen from a list).</summary>
@@ -51,7 +51,7 @@ namespace Pelsaria.ProFI.Basis
     public class clsGlobalAnzNumber : clsGlobalAnz { public clsGlobalAnzNumber() { DataType = DataType.Number; TextAlign = HorizontalAlignment.Right; } }
     /// <summary>Row counter display.</summary>
     public class clsGlobalAnzRow : clsGlobalAnzNumber { public clsGlobalAnzRow() { Format = "#,##0"; } }
-    public class clsGlobalAnzDate : clsGlobalAnz { public clsGlobalAnzDate() { DataType = DataType.Date; Format = "dd.MM.yyyy"; } }
+    public class clsGlobalAnzDate : clsGlobalAnz { public clsGlobalAnzDate() { DataType = DataType.Date; } }
     /// <summary>Amount display; i_Geldbetrag sets the currency format.</summary>
     public class clsGlobalAnzBetrag : clsGlobalAnzNumber
     {

@@ -71,8 +71,10 @@ namespace Pelsaria.ProFI.Basis
         public static SalString SqlIsNULL(SalString col, SalString def, SalString sAlias)
             => "COALESCE(" + col + ", " + def + ")" + ((string)sAlias);
         public static SalString SqlLENGTH(SalString col) => "LENGTH(" + col + ")";
-        public static SalString SqlSUBSTR(SalString col, SalNumber nStart) => "SUBSTR(" + col + ", " + ((int)nStart).ToString() + ")";
-        public static SalString SqlFormatNumber(SalNumber n) => SqlFormatNumber(n, 2);
+        /// <summary>The first nLength characters of col (the truncated 10-character keys compare with SUBSTR(:s, 10)).</summary>
+        public static SalString SqlSUBSTR(SalString col, SalNumber nLength) => "SUBSTR(" + col + ", 1, " + ((int)nLength).ToString() + ")";
+        /// <summary>The number as an SQL literal with its own decimals (2026, 12.5), so that a year reads as a year.</summary>
+        public static SalString SqlFormatNumber(SalNumber n) => n.IsNull ? "NULL" : ((decimal)n).ToString("0.##########", CultureInfo.InvariantCulture);
         public static SalString SqlFormatNumber(SalNumber n, SalNumber dec)
             => n.IsNull ? "NULL" : Math.Round((decimal)n, (int)dec, MidpointRounding.AwayFromZero).ToString("0." + new string('0', (int)dec), CultureInfo.InvariantCulture).TrimEnd('.');
         public static SalString SqlFormatInteger(SalNumber n) => SqlFormatNumber(n, 0);

@@ -70,9 +70,26 @@ namespace Pelsaria.ProFI.Basis
             string dir = ((string)Var.Statics.gsFirmaVerzeichnis).Replace('\\', Path.DirectorySeparatorChar);
             Var.Statics.gsFehlerVerzeichnis = (dir != "" && Directory.Exists(dir) ? dir : Path.Combine(Path.GetTempPath(), "profi")).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Var.Statics.gsFehlerVerzeichnis);
+            // the user's option: Enter moves to the next field
+            SalString v = ""; ProfileReadString("Optionen", "EnterToTab", "0", ref v, "ProFI", false);
+            Var.Statics.gbEnterToTab = v.ToNumber() != 0 ? 1 : 0;
+            // the session counts as logged on to the firm (single-user checks) until GlobalSchließeApplikation
+            var a = new Anmeldung { sName = Var.Statics.gsFibuBenutzer, sProgramm = Var.Statics.PRODUKT_Name, nModul = nModul, nFirm = nFirm };
+            using (new SalContext(a))
+                if (Var.Statics.ghSqlGlobal.PrepareAndExecute("INSERT INTO fibu_benutzer (c_name, c_programm, dt_login, si_modul, i_rechner, i_firm_refid) "
+                    + "VALUES (:sName, :sProgramm, :dtLogin, :nModul, :nRechner, :nFirm)")) anmeldung = a;
             Var.Statics.ghSqlGlobal.Commit();
             return true;
         }
+
+        /// <summary>The session's row in fibu_benutzer (i_rechner: the process).</summary>
+        class Anmeldung
+        {
+            public SalString sName = "", sProgramm = "";
+            public SalNumber nModul = 0, nFirm = 0, nRechner = System.Diagnostics.Process.GetCurrentProcess().Id;
+            public SalDateTime dtLogin = SalDateTime.Current;
+        }
+        static Anmeldung anmeldung;
 
         static bool StartFehler(string text, string args)
         {
@@ -108,8 +125,9 @@ namespace Pelsaria.ProFI.Basis
             Var.Statics.gbFirmaAbweichGeschäftsjahr = gj.HasValue && gj.Value.Month != 1 ? 1 : 0;
             gjVersatz = gj.HasValue && r[0] != null ? (int)N(r[0]) - gj.Value.Year : 0;
             PeriodenNamen(gj.HasValue ? gj.Value.Month : 1);
-            var eu = EuroKurse().FirstOrDefault(k => k.Teilnehmer);
-            Var.Statics.FIEU_dtEuroStart = eu != null && eu.Ab.HasValue ? (SalDateTime)eu.Ab.Value : (SalDateTime)new DateTime(1999, 1, 1);
+            // start of the euro: the earliest date from which a currency takes part (fibu_eurokurs, read anew with the firm's values)
+            euroKurse = null;
+            Var.Statics.FIEU_dtEuroStart = EuroKurse().Where(k => k.Teilnehmer && k.Ab.HasValue).Select(k => k.Ab).DefaultIfEmpty(null).Min();
             Var.Statics.gListBuchungskreis.Laden(); Var.Statics.gListBuchungskreisAll.Laden();
             return true;
         }
@@ -130,6 +148,11 @@ namespace Pelsaria.ProFI.Basis
         /// <summary>Closes the connections at the end of the program.</summary>
         public static void GlobalSchließeApplikation()
         {
+            if (anmeldung != null)
+                using (new SalContext(anmeldung))
+                    if (Var.Statics.ghSqlGlobal.PrepareAndExecute("DELETE FROM fibu_benutzer WHERE c_name = :sName AND si_modul = :nModul "
+                        + "AND i_rechner = :nRechner AND i_firm_refid = :nFirm")) Var.Statics.ghSqlGlobal.Commit();
+            anmeldung = null;
             hIntern?.Disconnect(); hIntern = null; euroKurse = null;
             Var.Statics.ghSqlFind.Disconnect();
             Var.Statics.ghSqlGlobal.Disconnect();
@@ -239,11 +262,11 @@ namespace Pelsaria.ProFI.Basis
 
         // ---------------- firm ----------------
         public static bool GlobalFirmaIsEWSTeilnehmer() => EuroKurse().Any(k => k.Teilnehmer && k.Währung == (string)Var.Statics.gsFirmaWährung);
-        /// <summary>Only the calling user logged on to the firm? Otherwise tells why the action sAktion is refused.</summary>
+        /// <summary>Only the calling user logged on to the firm (in module nModul, 0 = any)? Otherwise tells why the action sAktion is refused.</summary>
         public static SalNumber GlobalCheckSingleUser(SalSqlHandle h, SalString sAktion, SalNumber nModul)
         {
             var r = SqlRow("SELECT COUNT(*) FROM fibu_benutzer WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND c_name <> "
-                + SqlFormatNullString(Var.Statics.gsFibuBenutzer) + (nModul != 0 ? " AND si_modul <> " + (string)SqlFormatNumber(nModul, 0) : ""));
+                + SqlFormatNullString(Var.Statics.gsFibuBenutzer) + (nModul != 0 ? " AND si_modul = " + (string)SqlFormatNumber(nModul, 0) : ""));
             if (r != null && N(r[0]) == 0) return 1;
             return MessageCancel(NLSStrReplaceX(NLSTranslate("An dem Mandanten ##1 sind weitere Benutzer angemeldet.\r\nEs ist daher kein(e) ##2 möglich."), Var.Statics.gsFirmRefID + "~" + sAktion));
         }
@@ -256,7 +279,7 @@ namespace Pelsaria.ProFI.Basis
 
         // ---------------- helpers ----------------
         internal static string S(object o) => o == null ? "" : Convert.ToString(o, CultureInfo.InvariantCulture).TrimEnd();
-        internal static SalNumber N(object o) => o == null ? (SalNumber)0 : (SalNumber)Convert.ToDecimal(o, CultureInfo.InvariantCulture);
+        internal static SalNumber N(object o) => o == null || o is DBNull ? (SalNumber)0 : (SalNumber)Convert.ToDecimal(o, CultureInfo.InvariantCulture);
         internal static SalDateTime D(object o) => o is DateTime d ? (SalDateTime)d : SalDateTime.Null;
     }
 }

@@ -46,6 +46,9 @@ namespace Pelsaria.ProFI.Basis
         {
             string f = ((string)sFile).Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(f)) return 0;
+            // a definition file with sections must hold the report's section [id]
+            var secs = File.ReadAllLines(f).Select(l => l.Trim()).Where(l => l.StartsWith("[")).ToList();
+            if (secs.Count > 0 && !secs.Contains("[" + (string)sID + "]")) return 0;
             offen[nächste] = new Report { Datei = f, ReportID = sID };
             return nächste++;
         }

@@ -34,17 +34,20 @@ internal static class FiSql
     {
         using (new SalContext(binds))
         {
+            // the own handle goes again after use: left connected, the program's last disconnect would not close the connection
+            bool eigen = h == null;
             h = h ?? Intern;
-            if (!(bool)h.PrepareAndExecute(sql)) return null;
+            bool ok = (bool)h.PrepareAndExecute(sql);
             var l = new List<object[]>();
             SalNumber n = 0;
-            while ((bool)h.FetchNext(ref n))
+            while (ok && (bool)h.FetchNext(ref n))
             {
                 var r = new object[h.ColumnCount];
                 for (int i = 0; i < r.Length; i++) { object o = h.GetColumnValue(i); r[i] = o is DBNull ? null : o; }
                 l.Add(r);
             }
-            return l;
+            if (eigen) h.Disconnect();
+            return ok ? l : null;
         }
     }
 

@@ -15,12 +15,8 @@ public partial class Int : Pelsaria.ProFI.Basis.Int
     protected Int() { }
 
     // ---------------- messages and questions ----------------
-    /// <summary>Warns with a beep and a message box.</summary>
-    public static SalNumber FiBeep(SalString s)
-    {
-        System.Media.SystemSounds.Beep.Play();
-        return BInt.MessageCancel(s);
-    }
+    /// <summary>Warns with a message box (stop icon).</summary>
+    public static SalNumber FiBeep(SalString s) => BInt.MessageCancel(s);
     /// <summary>Yes/no question; true for yes.</summary>
     public static bool FiFrage(SalString s) => BInt.MessageAsk(s, 4) == 6;
     /// <summary>Safety question with "no" as the default button.</summary>
@@ -175,6 +171,10 @@ public partial class Int : Pelsaria.ProFI.Basis.Int
         BVar.Statics.gdtAnbu_Start = SalDateTime.Null;
         GVar.Statics.gnAnbu_Start = 0;
     }
-    /// <summary>Is the asset movement kind a transfer (Umbuchung: 30..39)?</summary>
-    public static bool AnbuIsUmbuchungBewegart(SalNumber n) => n >= 30 && n <= 39;
+    /// <summary>Is the asset movement kind a transfer (an19_bewegart.si_umbuchung)?</summary>
+    public static bool AnbuIsUmbuchungBewegart(SalNumber n)
+    {
+        var r = FiSql.Row(null, "SELECT si_umbuchung FROM an19_bewegart WHERE i_bewegart = :nNr", new FiSql.P { nNr = n });
+        return r != null && FiSql.N(r[0]) != 0;
+    }
 }

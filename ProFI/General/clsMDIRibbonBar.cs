@@ -60,6 +60,9 @@ public class clsMDIRibbonBar : SalMDIForm
         rbUeberlappend = Knopf(gFenster, "rbUeberlappend", AKT_Ueberlappend); rbNebeneinander = Knopf(gFenster, "rbNebeneinander", AKT_Nebeneinander);
         rbSymboleAnordnen = Knopf(gFenster, "rbSymboleAnordnen", AKT_SymboleAnordnen); rbMaximiertTabs = Knopf(gFenster, "rbMaximiertTabs", AKT_MaximiertTabs);
         rbSuchStart = Knopf(gFenster, "rbSuchStart", AKT_SuchStart);
+        var beenden = new RibbonButton { Name = "rbBeenden", Text = BInt.NLSTranslate("Beenden") };
+        beenden.Click += (s, e) => Close();
+        RibbonBar.ApplicationMenu.LeftPaneItems.Add(beenden);
         RibbonBar.Name = "RibbonBar";
         RibbonBar.Tabs.Add(rtAllgemein);
         StatusBar.Name = "StatusBar";

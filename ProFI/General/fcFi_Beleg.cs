@@ -34,7 +34,7 @@ public class fcFi_tBelegkopf : Pelsaria.ProFI.Basis.fcGlobal_SqlHandle
     public bool Prepare(SalString sTail)
     {
         string t = (string)sTail ?? "";
-        sql = Spalten + (t.Trim() == "" ? " FROM fibu_belegkopf WHERE i_firm_refid = :nFirm AND i_beleg_refid = :nParBelegRefID" : t);
+        sql = Spalten + (t.Trim() == "" ? " FROM fibu_belegkopf WHERE i_firm_refid = :nFirm AND i_beleg_refid = :nParBelegRefID" : " " + t);
         return true;
     }
 
@@ -93,7 +93,7 @@ public class fcFi_Belegzeile
     public bool Prepare(SalString sFromWhere)
     {
         string t = (string)sFromWhere ?? "";
-        sql = Spalten + (t.Trim() == "" ? " FROM fibu_belegzeile WHERE i_firm_refid = :nFirm AND i_beleg_refid = :nParBelegRefID ORDER BY i_zeilen_refid" : t);
+        sql = Spalten + (t.Trim() == "" ? " FROM fibu_belegzeile WHERE i_firm_refid = :nFirm AND i_beleg_refid = :nParBelegRefID ORDER BY i_zeilen_refid" : " " + t);
         return true;
     }
 

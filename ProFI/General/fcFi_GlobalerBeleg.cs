@@ -33,7 +33,7 @@ public class fcFi_GlobalerBeleg
         SalString sPekoKennung, SalNumber nPekoDB, SalNumber nBuchkreis)
         => KursDifferenz(h, dt, sUrBeleg, nBetragPar, nPekoKto, sPekoKennung, nPekoDB, nBuchkreis, true);
 
-    /// <summary>Books an exchange loss: the personal account in credit against the loss account.</summary>
+    /// <summary>Books an exchange loss (nBetragPar negative, as the callers give it): the personal account in credit against the loss account.</summary>
     public SalNumber KursVerlust(SalSqlHandle h, SalDateTime dt, SalString sUrBeleg, SalNumber nBetragPar, SalNumber nPekoKto, SalNumber nPekoKennung,
         SalString sPekoKennung, SalNumber nPekoDB, SalNumber nBuchkreis)
         => KursDifferenz(h, dt, sUrBeleg, nBetragPar, nPekoKto, sPekoKennung, nPekoDB, nBuchkreis, false);
@@ -48,7 +48,8 @@ public class fcFi_GlobalerBeleg
         dtBeleg = dt; dtGebucht = SalDateTime.Current; sUrBelegID = sUrBeleg; nBuchungskreis = nBuchkreis;
         nJahr = BInt.GlobalErmJahr(dt); nPeriode = dt.Month(); nRelPeriode = Int.FiPeriode_GetRel(nPeriode);
         sWährung = BVar.Statics.gsFirmaWährung; sBenutzer = BVar.Statics.gsFibuBenutzer;
-        nBetrag = nBetragPar;
+        // the callers give a gain as a positive and a loss as a negative amount; the voucher books its size
+        nBetrag = nBetragPar < 0 ? -nBetragPar : nBetragPar;
         nEurBetrag = 0;
         SalNumber nFre = 0;
         if (sWährung == "EUR") nEurBetrag = nBetrag;

@@ -18,6 +18,7 @@ namespace Pelsaria.PPJ.Runtime
 		public int Run(string[] args)
 		{
 			Current = this;
+			quit = false;
 			var a = new SalArray<SalString>();
 			a[0] = Application.ExecutablePath;
 			for (int i = 0; i < args.Length; i++) a[i + 1] = args[i];
@@ -25,19 +26,26 @@ namespace Pelsaria.PPJ.Runtime
 			if (VisualStyles) Application.EnableVisualStyles();
 			try { Application.SetCompatibleTextRenderingDefault(UseCompatibleTextRendering); } catch (InvalidOperationException) { }
 			try { Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException); } catch (InvalidOperationException) { }
-			Application.ThreadException += (s, e) => OnUnhandledException(Thread.CurrentThread, e);
-			OnAppCreateAutomaticForms();
-			OnAppStartup();
-			if (!quit && Application.OpenForms.Count > 0)
+			ThreadExceptionEventHandler onError = (s, e) => OnUnhandledException(Thread.CurrentThread, e);
+			Application.ThreadException += onError;
+			try
 			{
-				var ctx = new ApplicationContext();
-				EventHandler idle = (s, e) => { if (quit || Application.OpenForms.Count == 0) ctx.ExitThread(); };
-				Application.Idle += idle;
-				Application.Run(ctx);
-				Application.Idle -= idle;
+				OnAppCreateAutomaticForms();
+				OnAppStartup();
+				if (!quit && AnyForm())
+				{
+					var ctx = new ApplicationContext();
+					EventHandler idle = (s, e) => { if (quit || !AnyForm()) ctx.ExitThread(); };
+					Application.Idle += idle;
+					try { Application.Run(ctx); } finally { Application.Idle -= idle; }
+				}
+				return OnAppExit();
 			}
-			return OnAppExit();
+			finally { Application.ThreadException -= onError; }
 		}
+
+		/// <summary>Whether a form is still shown (hidden forms do not keep the application alive).</summary>
+		static bool AnyForm() { foreach (Form f in Application.OpenForms) if (f.Visible && !f.IsDisposed) return true; return false; }
 
 		static bool quit;
 		/// <summary>Sal.Quit: closes all forms and ends the message loop.</summary>

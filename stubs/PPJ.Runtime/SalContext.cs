@@ -17,10 +17,12 @@ namespace Pelsaria.PPJ.Runtime
         static List<SalContext> Stack => stack ?? (stack = new List<SalContext>());
         public object Owner { get; }
         public object Locals { get; }
-        public SalContext(object owner, object locals = null) { Owner = owner; Locals = locals; Stack.Add(this); }
+        readonly Control frame;                 // the window whose message handler opened the context
+        public SalContext(object owner, object locals = null) { Owner = owner; Locals = locals; frame = SalWindow.Current; Stack.Add(this); }
         public void Dispose() { Stack.Remove(this); }
-        /// <summary>The innermost context in force, or null.</summary>
-        public static SalContext Current => Stack.Count > 0 ? Stack[Stack.Count - 1] : null;
+        /// <summary>The innermost context in force, or null. A context opened by another window's handler (e.g. the
+        /// caller of a modal dialog whose handlers run now) is not in force.</summary>
+        public static SalContext Current => Stack.Count > 0 && Stack[Stack.Count - 1].frame == SalWindow.Current ? Stack[Stack.Count - 1] : null;
 
         /// <summary>A resolved bind variable: reads and writes the place the name stands for.</summary>
         internal sealed class Ref

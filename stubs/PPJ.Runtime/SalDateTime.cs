@@ -30,14 +30,15 @@ namespace Pelsaria.PPJ.Runtime
         public static SalDateTime operator -(SalDateTime a, SalNumber days) => a + (-days);
         /// <summary>Difference in days.</summary>
         public static SalNumber operator -(SalDateTime a, SalDateTime b) => a.IsNull || b.IsNull ? SalNumber.Null : (SalNumber)(decimal)(a.Value - b.Value).TotalDays;
-        // Null sorts before every date and equals only Null
+        // Null equals only Null; an order comparison with Null is FALSE (so loops over Null dates end)
         static int C(SalDateTime a, SalDateTime b) => a.IsNull ? (b.IsNull ? 0 : -1) : b.IsNull ? 1 : a.Value.CompareTo(b.Value);
+        static bool Both(SalDateTime a, SalDateTime b) => !a.IsNull && !b.IsNull;
         public static bool operator ==(SalDateTime a, SalDateTime b) => C(a, b) == 0;
         public static bool operator !=(SalDateTime a, SalDateTime b) => C(a, b) != 0;
-        public static bool operator <(SalDateTime a, SalDateTime b) => C(a, b) < 0;
-        public static bool operator >(SalDateTime a, SalDateTime b) => C(a, b) > 0;
-        public static bool operator <=(SalDateTime a, SalDateTime b) => C(a, b) <= 0;
-        public static bool operator >=(SalDateTime a, SalDateTime b) => C(a, b) >= 0;
+        public static bool operator <(SalDateTime a, SalDateTime b) => Both(a, b) && C(a, b) < 0;
+        public static bool operator >(SalDateTime a, SalDateTime b) => Both(a, b) && C(a, b) > 0;
+        public static bool operator <=(SalDateTime a, SalDateTime b) => Both(a, b) && C(a, b) <= 0;
+        public static bool operator >=(SalDateTime a, SalDateTime b) => Both(a, b) && C(a, b) >= 0;
         public override bool Equals(object o) => o is SalDateTime t && C(this, t) == 0;
         public override int GetHashCode() => d.GetHashCode();
         public int CompareTo(object o) => C(this, o is SalDateTime t ? t : Null);

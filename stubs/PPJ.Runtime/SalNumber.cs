@@ -21,24 +21,20 @@ namespace Pelsaria.PPJ.Runtime
         public static implicit operator SalNumber(bool b) => new SalNumber(b ? 1 : 0);
         public static implicit operator SalNumber(DialogResult r) => new SalNumber((int)r);
         public static explicit operator int(SalNumber n) => (int)n.v;
-        public static explicit operator long(SalNumber n) => (long)n.v;
         public static explicit operator decimal(SalNumber n) => n.v;
-        public static explicit operator double(SalNumber n) => (double)n.v;
         public static explicit operator bool(SalNumber n) => n.v != 0;
-        public static explicit operator DialogResult(SalNumber n) => (DialogResult)(int)n.v;
 
         public static bool operator true(SalNumber n) => n.v != 0;
         public static bool operator false(SalNumber n) => n.v == 0;
         public static SalBoolean operator !(SalNumber n) => n.v == 0;
-        public static SalNumber operator &(SalNumber a, SalNumber b) => (a.v != 0 && b.v != 0) ? 1 : 0;
-        public static SalNumber operator |(SalNumber a, SalNumber b) => (a.v != 0 || b.v != 0) ? 1 : 0;
+        /// <summary>SAL's & and | are bitwise (brand & 255, rights & 0x400000); && and || are the logical ones.</summary>
+        public static SalNumber operator &(SalNumber a, SalNumber b) => (long)a.v & (long)b.v;
+        public static SalNumber operator |(SalNumber a, SalNumber b) => (long)a.v | (long)b.v;
         public static SalNumber operator +(SalNumber a, SalNumber b) => a.v + b.v;
         public static SalNumber operator -(SalNumber a, SalNumber b) => a.v - b.v;
         public static SalNumber operator *(SalNumber a, SalNumber b) => a.v * b.v;
         public static SalNumber operator /(SalNumber a, SalNumber b) => b.v == 0 ? Null : (SalNumber)(a.v / b.v);
-        public static SalNumber operator %(SalNumber a, SalNumber b) => b.v == 0 ? Null : (SalNumber)(a.v % b.v);
         public static SalNumber operator -(SalNumber a) => -a.v;
-        public static SalNumber operator +(SalNumber a) => a;
         public static SalNumber operator ++(SalNumber a) => a.v + 1;
         public static SalNumber operator --(SalNumber a) => a.v - 1;
         public static bool operator ==(SalNumber a, SalNumber b) => a.isNull == b.isNull && a.v == b.v;

@@ -30,8 +30,6 @@ namespace Pelsaria.PPJ.Runtime
         public static bool operator !=(SalString a, string b) => a.Value != (b ?? "");
         public static bool operator ==(string a, SalString b) => (a ?? "") == b.Value;
         public static bool operator !=(string a, SalString b) => (a ?? "") != b.Value;
-        public static bool operator <(SalString a, SalString b) => string.CompareOrdinal(a.Value, b.Value) < 0;
-        public static bool operator >(SalString a, SalString b) => string.CompareOrdinal(a.Value, b.Value) > 0;
         public override bool Equals(object o) => o is SalString t ? t.Value == Value : o is string x && x == Value;
         public override int GetHashCode() => Value.GetHashCode();
         public int CompareTo(object o) => string.CompareOrdinal(Value, o?.ToString());
@@ -41,8 +39,6 @@ namespace Pelsaria.PPJ.Runtime
         /// <summary>SalStrMidX: n characters from position p (0-based).</summary>
         public SalString Mid(SalNumber p, SalNumber n) { var t = Value; int a = Math.Max(0, I(p)); if (a >= t.Length) return Empty; return t.Substring(a, Math.Max(0, Math.Min(I(n), t.Length - a))); }
         public SalString Left(SalNumber n) => Mid(0, n);
-        public SalString Right(SalNumber n) { var t = Value; int k = Math.Max(0, Math.Min(I(n), t.Length)); return t.Substring(t.Length - k); }
-        public SalString ToUpper() => Value.ToUpper();
         public SalString Trim() => System.Text.RegularExpressions.Regex.Replace(Value.Trim(), " {2,}", " ");
         public SalNumber Trim(ref SalString target) { target = Trim(); return target.Length; }
         public SalString Replace(SalNumber p, SalNumber n, SalString with) { var t = Value; int a = Math.Max(0, Math.Min(I(p), t.Length)); int k = Math.Max(0, Math.Min(I(n), t.Length - a)); return t.Substring(0, a) + with.Value + t.Substring(a + k); }
@@ -69,8 +65,6 @@ namespace Pelsaria.PPJ.Runtime
     public static class SalStringExtensions
     {
         public static SalString Left(this string s, SalNumber n) => new SalString(s).Left(n);
-        public static SalString Right(this string s, SalNumber n) => new SalString(s).Right(n);
-        public static SalString Mid(this string s, SalNumber p, SalNumber n) => new SalString(s).Mid(p, n);
         public static SalNumber Scan(this string s, SalString pattern) => new SalString(s).Scan(pattern);
         public static SalNumber ToNumber(this string s) => new SalString(s).ToNumber();
     }

@@ -40,6 +40,5 @@ namespace Pelsaria.PPJ.Runtime
             int i = (int)n - 1;
             return i >= 0 && i < numbered.Count ? new SalWindowHandle(numbered[i]) : Null;
         }
-        public static explicit operator SalNumber(SalWindowHandle h) => h.ToNumber();
     }
 }

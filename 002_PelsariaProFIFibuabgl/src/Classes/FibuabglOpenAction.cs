@@ -227,6 +227,21 @@ internal static SalNumber menuItem__Periodensalden_MenuActions()
 	Sal.WaitCursor(false);
 	return (SalNumber)0;
 }
+internal static SalNumber menuItem_AuswahlFibu_MenuActions()
+{
+	dlgAuswahlFibuAbgleich.ModalDialog(Sys.hWndMDI);
+	return (SalNumber)0;
+}
+internal static SalNumber menuItem_AuswahlKore_MenuActions()
+{
+	dlgAuswahlKoreAbgleich.ModalDialog(Sys.hWndMDI);
+	return (SalNumber)0;
+}
+internal static SalNumber menuItem_AuswahlEuro_MenuActions()
+{
+	dlgAuswahlEuroAbgleich.ModalDialog(Sys.hWndMDI);
+	return (SalNumber)0;
+}
 internal static SalNumber menuItem__Währung_MenuActions()
 {
 // Statements

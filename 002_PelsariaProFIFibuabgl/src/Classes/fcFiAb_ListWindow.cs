@@ -53,8 +53,10 @@ namespace Pelsaria.ProFI.Fibuabgl.Classes
             aktionen.Add(1215, delegate() { return FibuabglOpenAction.menuItem__Abstimmung_MenuActions(); });
             aktionen.Add(1216, delegate() { return FibuabglOpenAction.menuItem_AfAMethoden_MenuActions(); });
             aktionen.Add(1217, delegate() { return FibuabglOpenAction.menuItem__Kalkulatorische_MenuActions(); });
-            // No entries exist for 1218, 1221 and 1222, so those numbers are not handled by this
-            // class and fall through to the base class.
+            // 1218, 1221 and 1222 open the selection dialogs (Fibu, Kore, Euro).
+            aktionen.Add(1218, delegate() { return FibuabglOpenAction.menuItem_AuswahlFibu_MenuActions(); });
+            aktionen.Add(1221, delegate() { return FibuabglOpenAction.menuItem_AuswahlKore_MenuActions(); });
+            aktionen.Add(1222, delegate() { return FibuabglOpenAction.menuItem_AuswahlEuro_MenuActions(); });
             aktionen.Add(1219, delegate() { return FibuabglOpenAction.menuItem__Buchungsabgleich_2_MenuActions(); });
             aktionen.Add(1220, delegate() { return FibuabglOpenAction.menuItem__Abstimmung_1_MenuActions(); });
             aktionen.Add(1223, delegate() { return FibuabglOpenAction.menuItem__Fehlende_2_MenuActions(); });
@@ -285,6 +287,14 @@ namespace Pelsaria.ProFI.Fibuabgl.Classes
             Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1226].bReport = (Pelsaria.PPJ.Runtime.SalNumber)(0);
             Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1226].ImageId = (Pelsaria.ProFI.Basis.Enums.PIC_ID)(263);
             #endregion            
+            #region Auswahl Fibu, Kore, Euro
+            Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1218].CheckRecht = delegate() { return true; };
+            Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1218].sName = Pelsaria.ProFI.Basis.Int.NLSTranslate("Auswahl Fibu-Abgleich");
+            Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1221].CheckRecht = delegate() { return (bool)Pelsaria.ProFI.Basis.Var.Statics.gbFirmaMitKore; };
+            Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1221].sName = Pelsaria.ProFI.Basis.Int.NLSTranslate("Auswahl Kore-Abgleich");
+            Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1222].CheckRecht = delegate() { return true; };
+            Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[1222].sName = Pelsaria.ProFI.Basis.Int.NLSTranslate("Auswahl Euro-Abgleich");
+            #endregion
             #region Später einsetzbar
 
             #region 

@@ -619,6 +619,8 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         this.rgFibuSituativ.Items.Add(this.rbArchivFlags);
         this.rgFibuSituativ.Items.Add(this.rbVerwaisteOPSaKo);
         this.rgFibuSituativ.Items.Add(this.rbAZFaelleOhneFWSteuerbetrag);
+        this.rgFibuSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlFibuAbgleich", Tag = new ClickEventData(16585, 1218, 0) });
+        this.rgFibuSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlEuroAbgleich", Tag = new ClickEventData(16585, 1222, 0) });
         this.rgFibuSituativ.Name = "rgFibuSituativ";
         this.rgFibuSituativ.Text = "Situativ";
         //
@@ -691,6 +693,7 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         this.rgKoreSituativ.Items.Add(this.rbFehlendeKostenbuchung);
         this.rgKoreSituativ.Items.Add(this.rbFehlendeKostenbuchungenKontoart);
         this.rgKoreSituativ.Items.Add(this.rbKoreBuchungsabgleich);
+        this.rgKoreSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlKoreAbgleich", Tag = new ClickEventData(16585, 1221, 0) });
         this.rgKoreSituativ.Name = "rgKoreSituativ";
         this.rgKoreSituativ.Text = "Situativ";
         //

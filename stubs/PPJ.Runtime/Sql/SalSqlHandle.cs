@@ -73,6 +73,13 @@ namespace Pelsaria.PPJ.Runtime.Sql
             if (--handles <= 0) { handles = 0; try { tx?.Commit(); } catch (Exception) { } tx = null; conn?.Dispose(); conn = null; }
             return true;
         }
+        /// <summary>At the end of the application: rolls back what is not committed and closes the connection
+        /// (handles still connected reopen it on their next statement).</summary>
+        internal static void EndApplication()
+        {
+            try { tx?.Rollback(); } catch (Exception) { }
+            tx = null; conn?.Dispose(); conn = null;
+        }
         public SalBoolean Commit(WhenSqlErrorHandler when = null)
         {
             if (!connected) return false;
@@ -113,13 +120,15 @@ namespace Pelsaria.PPJ.Runtime.Sql
                     if (r == null) throw new InvalidOperationException("Unknown bind variable :" + names[i]);
                     values[i] = r.Get();
                 }
-                var t = Tx();
+                // a SELECT outside a pending transaction runs on its own (it holds no locks afterwards); other
+                // statements open the shared transaction, which stays open until a Commit or Rollback
+                var t = tx == null && Regex.IsMatch(text, @"^\s*(SELECT|WITH)\b", RegexOptions.IgnoreCase) ? null : Tx();
                 // untyped strings first; where the server cannot infer a type (":s IS NULL") once more as text
                 for (int pass = 0; ; pass++)
-                    using (var cmd = new NpgsqlCommand(text, conn, t))
+                    using (var cmd = new NpgsqlCommand(text, Conn(), t))
                     {
                         for (int i = 0; i < values.Length; i++) cmd.Parameters.Add(SqlValues.ToDb("p" + i, values[i], pass > 0));
-                        t.Save("sal");
+                        t?.Save("sal");
                         try
                         {
                             using (var rd = cmd.ExecuteReader())
@@ -127,17 +136,24 @@ namespace Pelsaria.PPJ.Runtime.Sql
                                 if (rd.FieldCount > 0)
                                 {
                                     rows = new List<object[]>();
-                                    while (rd.Read()) { var row = new object[rd.FieldCount]; rd.GetValues(row); rows.Add(row); }
+                                    // CHAR(n) comes padded; SQLBase gave the text without the trailing blanks
+                                    var pad = Enumerable.Range(0, rd.FieldCount).Where(i => rd.GetDataTypeName(i).StartsWith("character(")).ToArray();
+                                    while (rd.Read())
+                                    {
+                                        var row = new object[rd.FieldCount]; rd.GetValues(row);
+                                        foreach (int i in pad) if (row[i] is string x) row[i] = x.TrimEnd(' ');
+                                        rows.Add(row);
+                                    }
                                 }
                                 rd.Close();
                                 modified = Math.Max(0, rd.RecordsAffected);
                             }
-                            t.Release("sal");
+                            t?.Release("sal");
                             break;
                         }
                         catch (Exception e)
                         {
-                            t.Rollback("sal");
+                            t?.Rollback("sal");
                             if (pass > 0 || !(e is PostgresException pe && pe.SqlState == "42P18")) throw;
                         }
                     }

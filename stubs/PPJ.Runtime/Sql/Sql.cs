@@ -17,7 +17,7 @@ namespace Pelsaria.PPJ.Runtime.Sql
             Host = Host, Port = Port, Database = Database, Username = User, Password = Password, Enlist = false, Pooling = false,
         }.ConnectionString;
 
-        /// <summary>Runs a SELECT (binds from the context in force); bExists tells whether it gave a row. FALSE on error.</summary>
+        /// <summary>Runs a SELECT (binds from the context in force); bExists tells whether it gave a row (fetched into its INTO). FALSE on error.</summary>
         public static SalBoolean Exists(SalString statement, ref SalBoolean bExists)
         {
             var h = new SalSqlHandle();
@@ -27,6 +27,9 @@ namespace Pelsaria.PPJ.Runtime.Sql
             {
                 if (!h.Prepare(statement) || !h.Execute()) return false;
                 bExists = h.GetResultSetCount() > 0;
+                // the statement's INTO variables get the first row (the callers read them)
+                SalNumber n = 0;
+                if (bExists) h.FetchNext(ref n);
                 return true;
             }
             finally { h.Disconnect(); }

@@ -34,10 +34,14 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
 			base.OnFormClosing(e);
-			if (e.Cancel || ended || e.CloseReason == CloseReason.ApplicationExitCall) return;
+			if (e.Cancel || ended || closeSent || e.CloseReason == CloseReason.ApplicationExitCall) return;
 			var r = SalWindow.SendArgs(this, Sys.SAM_Close);
 			if (r.ReturnSet && !(bool)r.Return) e.Cancel = true;
 		}
+
+		bool closeSent;
+		/// <summary>A SAM_Close sent to the form was not refused: it closes without asking its handlers again.</summary>
+		internal void CloseBySend() { if (IsDisposed) return; closeSent = true; if (Modal) DialogResult = DialogResult.Cancel; else Close(); }
 
 		bool destroyed;
 		void Destroy() { if (created && !destroyed) { destroyed = true; SalWindow.Send(this, Sys.UMSG_DESTROY, 0, 0); } }

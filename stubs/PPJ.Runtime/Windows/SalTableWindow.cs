@@ -270,8 +270,14 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		}
 		public SalBoolean QueryTableFlags(SalNumber flags) => (tableFlags & (int)flags) != 0;
 
-		/// <summary>The split (lower) part: the number of rows it shows; its rows come from InsertRow(below -1).</summary>
-		public SalBoolean DefineSplitWindow(SalNumber rows, SalBoolean drag) { splitRows = (int)rows; splitDrag = (bool)drag; return true; }
+		/// <summary>The split (lower) part: the number of rows it shows; its rows come from InsertRow(below -1). Defining it
+		/// (anew) empties it: 0 removes it with its rows, a caller that fills its sum row after each populate defines it each time.</summary>
+		public SalBoolean DefineSplitWindow(SalNumber rows, SalBoolean drag)
+		{
+			splitRows = (int)rows; splitDrag = (bool)drag;
+			Quiet(() => { while (splitCount > 0) { Rows.RemoveAt(Rows.Count - 1); splitCount--; } });
+			return true;
+		}
 		public SalBoolean QuerySplitWindow(ref SalNumber rows, ref SalBoolean drag) { rows = splitRows; drag = splitDrag; return true; }
 
 		// the values a row had before the user's first edit of it
@@ -378,12 +384,12 @@ namespace Pelsaria.PPJ.Runtime.Windows
 
 		/// <summary>Makes the row the context row: TBL_RowFetched (1), or TBL_NoMoreRows (3) past the end.</summary>
 		public SalNumber FetchRow(SalNumber row) => SetContextRow(row) ? Sys.TBL_RowFetched : Sys.TBL_NoMoreRows;
-		/// <summary>Sets the context row's cell of the column (ID).</summary>
+		/// <summary>Sets the context row's cell of the column (ID) to the text as given (a number column shows it too, e.g. a sum row's label).</summary>
 		public SalBoolean SetColumnText(SalNumber colId, SalString text)
 		{
 			var c = ColumnById((int)colId);
 			if (c == null || ContextRowIndex < 0) return false;
-			c.Text = text; return true;
+			SetCell(c.GridColumn.Index, text); return true;
 		}
 
 		/// <summary>Runs the prepared statement of hSql (an UPDATE with binds to the columns) for each edited
@@ -410,7 +416,12 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
 		{
 			base.OnCellValueChanged(e);
-			if (loading == 0 && e.RowIndex >= 0) { ctx = Num(e.RowIndex); SetRowFlags(ctx, Sys.ROW_Edited, true); }
+			if (loading == 0 && e.RowIndex >= 0)
+			{
+				ctx = Num(e.RowIndex); SetRowFlags(ctx, Sys.ROW_Edited, true);
+				// the user's edit of a cell: SAM_AnyEdit to its column
+				if (e.ColumnIndex >= 0 && Columns[e.ColumnIndex].Tag is SalTableColumn c) SalWindow.Send(c, Sys.SAM_AnyEdit, 0, 0);
+			}
 		}
 
 		protected override void OnCurrentCellChanged(EventArgs e)

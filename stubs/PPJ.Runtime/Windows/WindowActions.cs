@@ -90,7 +90,10 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		{
 			var win = target as ISalWindow;
 			if (win == null || target.IsDisposed) return 0;
-			return SendArgs(target, (int)msg, w, l).Return;
+			var e = SendArgs(target, (int)msg, w, l);
+			// SAM_Close (WM_CLOSE) sent to a form closes it unless a handler returned FALSE, as the window's default processing does
+			if ((int)msg == Sys.SAM_Close && target is SalForm f && !(e.ReturnSet && !(bool)e.Return)) f.CloseBySend();
+			return e.Return;
 		}
 
 		/// <summary>Sends a message and returns its event data (Handled, Return).</summary>

@@ -1,0 +1,328 @@
+// Jobs of Anlagenbuchhaltung: 1216 AfA-Methoden ändern, 1217 kalkulatorische AfA, 1219 Buchungsabgleich, 1220 Abstimmung Anlagenkonto.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Pelsaria.PPJ.Runtime;
+using Pelsaria.PPJ.Runtime.Windows;
+using Pelsaria.ProFI.Fibuabgl;
+using Xunit;
+
+namespace Abgleich.Tests
+{
+    public class AnbuTests
+    {
+        /// <summary>Firm 1 with fixed assets: si_mit_anbu and its an19_einstellung row (setting kalk, last imputed run).</summary>
+        static void Reset(int kalk = 2, string letzteKalk = "2023-12-31")
+        {
+            Db.Reset();
+            Db.Exec("UPDATE firm SET si_mit_anbu = 1");
+            Db.Exec("INSERT INTO an19_einstellung (i_firmid, d_beginn, d_letzte_kalk, si_afakalk_12) VALUES (1, DATE '2020-01-01', @p0::date, @p1)", letzteKalk, kalk);
+        }
+
+        static void Stamm(int id, int status, string ende, string kalkBeginn, int? kalkDauer)
+            => Db.Exec("INSERT INTO an19_stamm (i_firmid, i_inv_refid, c_inv_refid, si_unternr, si_status, d_afa_beginn, d_afa_ende, dec_afa_kum, dec_afa_rest, "
+                + "dec_kalk_kum, dec_kalk_rest, d_kalk_beginn, si_kalk_dauer) VALUES (1, @p0, @p1, 0, @p2, DATE '2022-03-01', @p3::date, 300, 700, 0, 0, @p4::date, @p5)",
+                id, "INV" + id, status, ende, kalkBeginn, kalkDauer);
+
+        static object Kalk(int id)
+            => Db.Scalar("SELECT format('%s %s %s %s', dec_kalk_kum, dec_kalk_rest, d_kalk_beginn, si_kalk_dauer) FROM an19_stamm WHERE i_inv_refid = @p0", id);
+
+        /// <summary>Methods 0 "Keine AfA", 1 linear, 2 declining (factor 2, at most 25 %), 7 a special method; assets 1..n with method 1.</summary>
+        static void Anlagen(params int[] nutzdauer)
+        {
+            Db.Exec("INSERT INTO an19_afaart (i_firmid, si_afa_refid, si_art, c_name, si_methode, dec_faktor, dec_hoechstsatz) VALUES "
+                + "(1, 0, 0, 'Keine AfA', 0, 0, 0), (1, 1, 0, 'linear', 1, 0, 0), (1, 2, 0, 'degressiv', 2, 2, 0.25), (1, 7, 1, 'Sonder', 1, 0, 0)");
+            for (int i = 0; i < nutzdauer.Length; i++)
+                Db.Exec("INSERT INTO an19_stamm (i_firmid, i_inv_refid, c_inv_refid, si_unternr, si_status, c_name, si_afa, si_afaid, si_nutzdauer, dec_afa_proz, "
+                    + "dec_ahk, dec_buchwert, dec_schrottwert, dec_afa_basis, dec_afa_kum, dec_afa_rest, d_afa_beginn, si_sonderid, i_buchungskreis) "
+                    + "VALUES (1, @p0, @p1, 0, 1, @p2, 1, 1, @p3, 0.2, 1200, 1000, 0, 1200, 200, 1000, DATE '2023-01-01', 0, 0)",
+                    i + 1, "INV" + (i + 1), "Anlage " + (i + 1), nutzdauer[i]);
+        }
+
+        static object Afa(int id) => Db.Scalar("SELECT format('%s %s %s', si_afaid, dec_afa_proz, si_nutzdauer) FROM an19_stamm WHERE i_inv_refid = @p0", id);
+
+        // 1216: the selected assets get the new method, life and percent at once (bulk mode), with their history; the table is refilled
+        [Fact]
+        public void AfAMethoden_BulkChange()
+        {
+            Reset();
+            Anlagen(60, 60, 60);
+            Program.Answer = 6;
+            int zeilen = 0;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    var t = d.tblAuswahl;
+                    d.pbFüllen.PerformClick();
+                    zeilen = t.RowCount;
+                    t.SetRowFlags(0, 2, true); t.SetRowFlags(2, 2, true);
+                    d.dfnAfAProz.Number = 0.25m;
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal(3, zeilen);
+            Assert.Equal("2 0.25 60", Afa(1));
+            Assert.Equal("1 0.2 60", Afa(2));
+            Assert.Equal("2 0.25 60", Afa(3));
+            Assert.Contains("Die Änderung der AfA-Methode(n) wurde durchgeführt.", Program.Messages);
+            Assert.Equal(4L, Db.Scalar("SELECT COUNT(*) FROM an19_stammhistorie WHERE c_feld IN ('si_afaid', 'dec_afa_proz')"));
+        }
+
+        // 1216 per row: with the bulk mode off, an edited row gets the method of its cell (life and percent preset by the method,
+        // then edited) and the change is listed; the other rows stay
+        [Fact]
+        public void AfAMethoden_PerRow()
+        {
+            Reset();
+            Anlagen(60, 48);
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    var t = d.tblAuswahl;
+                    d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
+                    t.Rows[1].Cells["csAfAMethode"].Value = "2 - degressiv";
+                    Assert.Equal("48||", t.cnNutzdauer.Text + "|" + t.cnAfAProz.Text + "|" + t.cnAfAProz.Number.ToString());
+                    t.Rows[1].Cells["cnAfAProz"].Value = (SalNumber)0.25m;
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal("1 0.2 60", Afa(1));
+            Assert.Equal("2 0.25 48", Afa(2));
+            Assert.Contains("Geänderte Stammdaten:\r\nsi_afaid\r\ndec_afa_proz", Program.Messages);
+        }
+
+        // 1217: the depreciation values copied into the imputed ones of the active, not yet fully depreciated assets
+        [Fact]
+        public void KalkulatorischeAfA_CopiesValues()
+        {
+            Reset();
+            Stamm(1, 1, null, "2021-01-01", 60);
+            Stamm(2, 1, null, null, 48);
+            Stamm(3, 0, null, null, 48);
+            Stamm(4, 1, "2023-12-31", null, 48);
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichAnbuKalk>(d =>
+                {
+                    d.cbKalkDatumFüllen.Checked = true; d.cbKalkDatumFüllen.SendMessage(8198, 0, 0);
+                    d.cbNDLeeren.Checked = true; d.cbNDLeeren.SendMessage(8198, 0, 0);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1217);
+            });
+            Assert.Equal("300 700 2022-03-01 ", Kalk(1));
+            Assert.Equal("300 700 2022-03-01 ", Kalk(2));
+            Assert.Equal("0 0  48", Kalk(3));
+            Assert.Equal("0 0  48", Kalk(4));
+            Assert.Contains("Der Abgleich der Anlagenstammsätze wurde durchgeführt.", Program.Messages);
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM fibu_benutzer"));
+        }
+
+        // 1217 "Ändern" sets the start only where one was set and unchecks "Füllen"; without "ND leeren" the life stays
+        [Fact]
+        public void KalkulatorischeAfA_AendernOnlyWhereStartSet()
+        {
+            Reset();
+            Stamm(1, 1, null, "2021-01-01", 60);
+            Stamm(2, 1, null, null, 48);
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichAnbuKalk>(d =>
+                {
+                    d.cbKalkDatumFüllen.Checked = true; d.cbKalkDatumFüllen.SendMessage(8198, 0, 0);
+                    d.cbKalkDatumÄndern.Checked = true; d.cbKalkDatumÄndern.SendMessage(8198, 0, 0);
+                    Assert.False(d.cbKalkDatumFüllen.Checked);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1217);
+            });
+            Assert.Equal("300 700 2022-03-01 60", Kalk(1));
+            Assert.Equal("0 0  48", Kalk(2));
+        }
+
+        // 1217 refused: setting 0/1 (the message names the settings), imputed costs already run in the year (last run after the
+        // closing month, or an automatic batch of type 4 in the next year)
+        [Theory]
+        [InlineData(0, "2023-12-31", false, "Sie haben in den Einstellungen für die Anlagenbuchhaltung die Option 'Stammdaten' gewählt.")]
+        [InlineData(1, "2023-12-31", false, "Sie haben in den Einstellungen für die Anlagenbuchhaltung die Option 'normal' gewählt.")]
+        [InlineData(2, "2024-01-31", false, "In dem als nächstes abzuschließenden Geschäftsjahr wurden bereits kalkulatorische Kosten verbucht.")]
+        [InlineData(2, "2023-12-31", true, "In dem als nächstes abzuschließenden Geschäftsjahr wurden bereits kalkulatorische Kosten verbucht.")]
+        public void KalkulatorischeAfA_Refused(int kalk, string letzteKalk, bool stapel, string meldung)
+        {
+            Reset(kalk, letzteKalk);
+            if (stapel) Db.Exec("INSERT INTO fibu_stapel (i_firm_refid, i_stapel_refid, si_jahr, si_autoart) VALUES (1, 7, 2024, 4)");
+            bool offen = false;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichAnbuKalk>(d => offen = true);
+                Program.Aktion(m, 1217);
+            });
+            Assert.False(offen);
+            Assert.StartsWith(meldung, Program.Messages.Single());
+            if (kalk < 2) Assert.Contains("die Option 'AfA-Plan' neu eingestellt", Program.Messages[0]);
+        }
+
+        // 1217 refused while another user works in the asset accounting: nothing changes
+        [Fact]
+        public void KalkulatorischeAfA_OtherUserInAnbu()
+        {
+            Reset();
+            Stamm(1, 1, null, "2021-01-01", 60);
+            Db.Exec("INSERT INTO fibu_benutzer (c_name, c_programm, dt_login, si_modul, i_firm_refid) VALUES ('kollege', 'Anbu', now(), 1021, 1)");
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichAnbuKalk>(d => d.pbOk.PerformClick());
+                Program.Aktion(m, 1217);
+            });
+            Assert.Equal("0 0 2021-01-01 60", Kalk(1));
+            Assert.Contains(Program.Messages, t => t.StartsWith("Während des Abgleichs der Anlagenstammsätze darf kein weiterer Benutzer"));
+        }
+
+        /// <summary>Asset account 300 in 2024: vouchers 10 (equal), 11 (amounts differ), 12 (Anbu only), 13 (Fibu only, credit),
+        /// 14 (a transfer, Anbu only: not shown), 15 (Anbu, disposal: left out).</summary>
+        static void Anlagenkonto()
+        {
+            Db.Exec("INSERT INTO fibu_konto (i_firm_refid, i_konto, c_kontoart, i_kennung) VALUES (1, 300, 'KO', 1), (1, 4000, 'KO', 0)");
+            Db.Exec("INSERT INTO an19_bewegart VALUES (10, 'Zugang', 0), (31, 'Umbuchung', 1)");
+            foreach (var (v, art, betrag) in new[] { (10, 10, 1000m), (11, 10, 500m), (12, 10, 200m), (14, 31, 70m), (15, 2, 90m) })
+                Db.Exec("INSERT INTO an19_beleg (i_firmid, i_beleg_refid, si_zeilen_refid, i_bewegart, c_inventarid, si_unternr, i_sollkonto, i_habenkonto, "
+                    + "si_jahr, si_rel_periode, dec_betrag) VALUES (1, @p0, 1, @p1, 'A' || @p0, 0, 300, 1200, 2024, 1, @p2)", v, art, betrag);
+            foreach (var (v, sh, betrag) in new[] { (10, "S", 1000m), (11, "S", 400m), (13, "H", 50m) })
+                Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_rel_periode, c_sollhabenkz, i_konto, dec_betrag, eur_betrag) "
+                    + "VALUES (1, @p0, 1, 2024, 1, @p1, 300, @p2, @p2)", v, sh, betrag);
+        }
+
+        /// <summary>The visible lines of the table, then the totals row (split row).</summary>
+        static List<string> Lines(dlgAbstimmungAG.ctPeriodensaldenTableWindow t)
+        {
+            var l = new List<string>();
+            for (int r = 0; t.SetContextRow(r); r++)
+                if (t.Rows[r].Visible) l.Add(Line(t));
+            if (t.SetContextRow(-2147423630)) l.Add(Line(t));
+            return l;
+        }
+
+        static string Line(dlgAbstimmungAG.ctPeriodensaldenTableWindow t)
+            => string.Join("|", new SalTableColumn[] { t.cnBelegRefID, t.csBewegart, t.csInvNr, t.cnAnbuBetrag, t.cbGleich, t.cnFibuBetrag, t.cnDiff }
+                .Select(c => c.Text.Trim())) + (t.cnDiff.Number != 0 ? " rot" : "");
+
+        // 1220: Anbu vouchers beside the ledger lines of the asset account with "=" or the difference and a totals row
+        [Fact]
+        public void AbstimmungAnlagenkonto_ListsBothSides()
+        {
+            Reset();
+            Anlagenkonto();
+            List<string> lines = null, summe = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbstimmungAG>(d =>
+                {
+                    d.cmbKonto.SetListSelectedIndex(0);
+                    d.pbOk.PerformClick();
+                    lines = Lines(d.ctPeriodensalden);
+                });
+                Program.Aktion(m, 1220);
+            });
+            Assert.Equal(new[] { "10|Zugang|A10/0|1,000.00|1|1,000.00|0.00", "11|Zugang|A11/0|500.00|0|400.00|-100.00 rot", "12|Zugang|A12/0|200.00|0||-200.00 rot",
+                "13||||0|-50.00|-50.00 rot", "|Summen:||1,700.00|0|1,350.00|-350.00 rot" }, lines);
+        }
+
+        // 1220 "nur Differenzen" hides the equal rows (the totals follow the shown rows); a new fill shows all again with one totals row
+        [Fact]
+        public void AbstimmungAnlagenkonto_NurDifferenzen()
+        {
+            Reset();
+            Anlagenkonto();
+            List<string> hidden = null, again = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbstimmungAG>(d =>
+                {
+                    d.cmbKonto.SetListSelectedIndex(0);
+                    d.pbOk.PerformClick();
+                    d.cbHide.Checked = true; d.cbHide.SendMessage(8198, 0, 0);
+                    hidden = Lines(d.ctPeriodensalden);
+                    d.pbOk.PerformClick();
+                    again = Lines(d.ctPeriodensalden);
+                });
+                Program.Aktion(m, 1220);
+            });
+            Assert.Equal(new[] { "11|Zugang|A11/0|500.00|0|400.00|-100.00 rot", "12|Zugang|A12/0|200.00|0||-200.00 rot", "13||||0|-50.00|-50.00 rot",
+                "|Summen:||700.00|0|350.00|-350.00 rot" }, hidden);
+            Assert.Equal(5, again.Count);
+            Assert.Equal("|Summen:||1,700.00|0|1,350.00|-350.00 rot", again[4]);
+        }
+
+        // 1220 refused without an account; a period range without bookings says so
+        [Fact]
+        public void AbstimmungAnlagenkonto_OhneKontoOderBuchungen()
+        {
+            Reset();
+            Anlagenkonto();
+            List<string> lines = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbstimmungAG>(d =>
+                {
+                    d.pbOk.PerformClick();
+                    d.cmbKonto.SetListSelectedIndex(0);
+                    d.cmbPeriodeVon.SetListSelectedIndex(2); d.cmbPeriodeVon.SendMessage(8198, 0, 0);
+                    d.cmbPeriodeBis.SetListSelectedIndex(2);
+                    d.pbOk.PerformClick();
+                    lines = Lines(d.ctPeriodensalden);
+                    Assert.False(d.cbHide.Enabled);
+                });
+                Program.Aktion(m, 1220);
+            });
+            Assert.Equal(new[] { "Bitte wählen Sie zuerst ein Anlagenkonto aus.", "Für das gewählte Anlagenkonto und den gewählten Zeitraum liegen keine Buchungen vor." },
+                Program.Messages);
+            Assert.Equal(new[] { "|Summen:||0.00|1|0.00|0.00" }, lines);
+        }
+
+        // 1219: the voucher category of fibu_belegkopf copied into the an19_beleg rows without one
+        [Fact]
+        public void Buchungsabgleich_CopiesCategory()
+        {
+            Reset();
+            Db.Exec("INSERT INTO fibu_einstellung (i_firm_refid, si_nr, dec_wert) VALUES (1, 2, 1)");
+            Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, c_kategorie) VALUES (1, 10, 'AB'), (1, 11, 'CD'), (1, 12, NULL)");
+            Db.Exec("INSERT INTO an19_beleg (i_firmid, i_beleg_refid, c_kategorie) VALUES (1, 10, NULL), (1, 11, 'XY'), (1, 12, NULL)");
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichAnbuBeleg>(d => d.pbOk.PerformClick());
+                Program.Aktion(m, 1219);
+            });
+            Assert.Equal("AB", Db.Scalar("SELECT c_kategorie FROM an19_beleg WHERE i_beleg_refid = 10"));
+            Assert.Equal("XY", Db.Scalar("SELECT c_kategorie FROM an19_beleg WHERE i_beleg_refid = 11"));
+            Assert.Null(Db.Scalar("SELECT c_kategorie FROM an19_beleg WHERE i_beleg_refid = 12"));
+            Assert.Contains("Der Abgleich der Anbu-Belege wurde durchgeführt.", Program.Messages);
+        }
+        // 1219 without firm parameter 2: the check box and OK are disabled, nothing changes
+        [Fact]
+        public void Buchungsabgleich_WithoutParameter()
+        {
+            Reset();
+            Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, c_kategorie) VALUES (1, 10, 'AB')");
+            Db.Exec("INSERT INTO an19_beleg (i_firmid, i_beleg_refid) VALUES (1, 10)");
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichAnbuBeleg>(d =>
+                {
+                    Assert.False(d.cbKategorie.Enabled || d.pbOk.Enabled || d.cbKategorie.Checked);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1219);
+            });
+            Assert.Null(Db.Scalar("SELECT c_kategorie FROM an19_beleg"));
+        }
+    }
+}

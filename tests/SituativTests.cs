@@ -1,0 +1,203 @@
+// Jobs 1201 Buchungskorrektur, 1203 Buchungsabgleich, 1205 Steuerinfos in OP-Vorgänge, 1206 Netto-Skonti.
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Pelsaria.PPJ.Runtime.Windows;
+using Pelsaria.ProFI.Fibuabgl;
+using Xunit;
+
+namespace Abgleich.Tests
+{
+    public class SituativTests
+    {
+        static readonly string Dir = Path.Combine(Path.GetTempPath(), "situativ-" + Db.Name);
+
+        /// <summary>Firm 1 with its own error folder; voucher v (header EUR amount kopfEur) with lines (kz, S/H, eur).</summary>
+        static void Reset()
+        {
+            Db.Reset();
+            Directory.CreateDirectory(Dir);
+            Db.Exec("UPDATE firm SET c_verzeichnis = @p0", Dir);
+        }
+
+        static void Beleg(int v, string datum, decimal kopfEur, params (string kz, string sh, int konto, decimal betrag)[] zeilen)
+        {
+            Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, si_periode, d_beleg, dec_betrag, eur_betrag, dec_fremdbetrag) "
+                + "VALUES (1, @p0, 2024, 1, @p1::date, @p2, @p2, 0)", v, datum, kopfEur);
+            int z = 1;
+            foreach (var l in zeilen)
+                Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_periode, d_beleg, c_kennung, c_sollhabenkz, "
+                    + "i_konto, dec_betrag, eur_betrag, dec_fremdbetrag) VALUES (1, @p0, @p1, 2024, 1, @p2::date, @p3, @p4, @p5, @p6, @p6, 0)",
+                    v, z++, datum, l.kz, l.sh, l.konto, l.betrag);
+        }
+
+        static decimal? KopfEur(int v) => (decimal?)Db.Scalar("SELECT eur_betrag FROM fibu_belegkopf WHERE i_beleg_refid = @p0", v);
+
+        // 1203: the header's EUR amount set to the sum of the debit lines (without the DB lines), the log written
+        [Fact]
+        public void Buchungsabgleich_SetsHeaderEuroToTheLines()
+        {
+            Reset();
+            Beleg(1, "2024-01-10", 100, ("SK", "S", 4000, 60), ("SK", "S", 4100, 50), ("DB", "S", 1400, 7), ("SK", "H", 1200, 110));
+            Beleg(2, "2024-01-11", 30, ("SK", "S", 4000, 30), ("SK", "H", 1200, 30));
+            Beleg(3, "2024-03-01", 10, ("SK", "S", 4000, 20), ("SK", "H", 1200, 20));
+            Program.Answer = 6;
+            string log = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiBuchungsabgleich>(d =>
+                {
+                    d.lbAuswahl.SetSelected(1, true);
+                    d.dfdBuchungBis.DateTime = new DateTime(2024, 1, 31);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1203);
+                var zeige = Application.OpenForms.Cast<Form>().Single(f => f.Text.EndsWith("fi_abgl.txt"));
+                log = zeige.Controls[0].Text;
+                zeige.Close();
+            });
+            Assert.Equal(110m, KopfEur(1));
+            Assert.Equal(30m, KopfEur(2));
+            Assert.Equal(10m, KopfEur(3));
+            Assert.Contains("1: 100.00 --> 110.00", log);
+            Assert.Contains(Program.Messages, t => t.StartsWith("Möchten Sie die Fehlerdatei ansehen?"));
+        }
+
+        static void Vorgang(string tab, int op, string vorgang, int beleg, int? zeile, int stKonto) =>
+            Db.Exec($"INSERT INTO {tab} (i_firm_refid, i_op_refid, i_beleg_refid, si_zeilen_refid, i_personenkonto, i_steuerkonto, c_vorgang) "
+                + "VALUES (1, @p0, @p1, @p2, 10000, @p3, @p4)", op, beleg, zeile, stKonto, vorgang);
+
+        static void Zeile(int beleg, int zeile, int stKonto, int stRef, decimal proz) =>
+            Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, i_steuerkonto, i_steuer_refid, dec_steuer) "
+                + "VALUES (1, @p0, @p1, @p2, @p3, @p4)", beleg, zeile, stKonto, stRef, proz);
+
+        static string Steuer(string tab, int op) =>
+            string.Join("|", Db.Scalar($"SELECT concat_ws(',', si_zeilen_refid, i_steuer_refid, dec_steuerproz) FROM {tab} WHERE i_op_refid = @p0", op));
+
+        // 1205: tax reference and rate of the booking line copied into the 'P' rows (by line, or by tax account), the rest logged
+        [Fact]
+        public void OpVorgaenge_CopiesTaxInfoFromTheBookingLines()
+        {
+            Reset();
+            Db.Exec("INSERT INTO op_debitor (i_firm_refid, i_op_refid, i_personenkonto) VALUES (1, 1, 10000), (1, 2, 10000), (1, 3, 10000), (1, 4, 10000)");
+            Vorgang("op_vorgang_deb", 1, "P", 5, 2, 3800);
+            Vorgang("op_vorgang_deb", 2, "p", 5, null, 3806);
+            Vorgang("op_vorgang_deb", 3, "P", 6, 1, 3800);
+            Vorgang("op_vorgang_deb", 4, "Z", 5, 2, 3800);
+            Zeile(5, 2, 3800, 7, 19);
+            Zeile(5, 3, 3806, 8, 7);
+            decimal[] zähler = null;
+            string datei = Path.Combine(Dir, "op.txt");
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiOpVorgängeAktualisieren>(d =>
+                {
+                    d.rbDebitoren.Checked = true;
+                    d.dfsFehlerdatei.Text = datei;
+                    d.pbOk.PerformClick();
+                    zähler = new[] { d.dfnGefundeneVorgänge, d.dfnVorgängeAngepaßt, d.dfnNichtAnpassbareVorgänge }.Select(f => (decimal)f.Number).ToArray();
+                });
+                Program.Aktion(m, 1205);
+            });
+            Assert.Equal("2,7,0.19", Steuer("op_vorgang_deb", 1));
+            Assert.Equal("3,8,0.07", Steuer("op_vorgang_deb", 2));
+            Assert.Equal("1", Steuer("op_vorgang_deb", 3));
+            Assert.Equal("2", Steuer("op_vorgang_deb", 4));
+            Assert.Equal(new[] { 3m, 2m, 1m }, zähler);
+            Assert.Contains("Keine Belegzeile gefunden: Peko=10000, OP=3, Beleg=6, Zeile=1", File.ReadAllText(datei));
+        }
+
+        static void Skontozeile(int beleg, int zeile, string kz, string sh, int konto, int stKonto, decimal steuer, decimal betrag) =>
+            Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, d_beleg, c_urbelegid, c_kennung, c_sollhabenkz, "
+                + "i_konto, i_steuerkonto, dec_steuer, dec_betrag, eur_betrag, dec_fremdbetrag, dec_steuerbetrag, eur_steuerbetrag) "
+                + "VALUES (1, @p0, @p1, 2024, DATE '2024-01-15', 'RE1', @p2, @p3, @p4, @p5, @p6, @p7, @p7, 0, 0, 0)", beleg, zeile, kz, sh, konto, stKonto, steuer, betrag);
+
+        static void Skontovorgang(string tab, int op, int beleg, decimal brutto) =>
+            Db.Exec($"INSERT INTO {tab} (i_firm_refid, i_op_refid, i_beleg_refid, c_vorgang, dec_steuerproz, i_skontokonto, i_steuerkonto, "
+                + "dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, eur_nettobetrag, eur_steuerbetrag) VALUES (1, @p0, @p1, 'S', 0.19, 8736, 3806, @p2, 0, 0, @p2, 0)", op, beleg, brutto);
+
+        static string Werte(string sql, params object[] args) => (string)Db.Scalar("SELECT string_agg(x::text, '|') FROM (" + sql + ") t(x)", args);
+
+        // 1206: the discount booked gross is split into net and tax again: SK and ST lines, the OP row and the cost postings
+        [Fact]
+        public void NettoSkonti_SplitsDiscountIntoNetAndTax()
+        {
+            Reset();
+            Skontozeile(1, 2, "SK", "S", 8736, 3806, 19, 119);
+            Skontozeile(1, 3, "ST", "S", 3806, 0, 0, 0);
+            Skontovorgang("op_vorgang_deb", 1, 1, 119);
+            Skontovorgang("op_vorgang_deb", 2, 9, 119);
+            Db.Exec("INSERT INTO kr_beleg (i_firmid, i_beleg_refid, si_zeilen_refid, si_lfd_nr, dec_betrag) VALUES (1, 1, 2, 1, -40), (1, 1, 2, 2, -40), (1, 1, 2, 3, -39)");
+            string datei = Path.Combine(Dir, "skonto.txt");
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiOpNettoSkonti>(d =>
+                {
+                    d.dfsBelege.Text = "1 - 5";
+                    d.dfsProtokolldatei.Text = datei;
+                    d.cbDebitoren.Checked = true;
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1206);
+            });
+            Assert.Equal("100.00,100.00,19.00,19.00|19.00,19.00,0,0", Werte("SELECT concat_ws(',', dec_betrag, eur_betrag, dec_steuerbetrag, eur_steuerbetrag) FROM fibu_belegzeile ORDER BY i_zeilen_refid"));
+            Assert.Equal("2,100.00,19.00,100.00,19.00", Werte("SELECT concat_ws(',', si_zeilen_refid, dec_nettobetrag, dec_steuerbetrag, eur_nettobetrag, eur_steuerbetrag) FROM op_vorgang_deb WHERE i_op_refid = 1"));
+            Assert.Equal("119", Werte("SELECT dec_nettobetrag FROM op_vorgang_deb WHERE i_op_refid = 2"));
+            Assert.Equal("-33.61|-33.61|-32.78", Werte("SELECT dec_betrag FROM kr_beleg ORDER BY si_lfd_nr"));
+            Assert.Contains("OK:\t1, 2,\t1", File.ReadAllText(datei));
+            Assert.Contains(Program.Messages, t => t.StartsWith("Es wurden insgesamt 1 Belege angepasst."));
+        }
+
+        /// <summary>The table's lines (account:amount), the split rows (sums) after the others.</summary>
+        static string Zeilen(SalTableWindow t, SalTableColumn konto, SalTableColumn betrag)
+        {
+            var l = new System.Collections.Generic.List<string>();
+            for (int r = 0; t.SetContextRow(r); r++) l.Add(konto.Text + ":" + betrag.Number.ToString(2));
+            for (int r = -2147423630; t.SetContextRow(r); r++) l.Add(konto.Text + ":" + betrag.Number.ToString(2));
+            return string.Join(" ", l);
+        }
+
+        // 1201: the faulty vouchers found and shown one by one (header, lines with sums, errors); Löschen and Korrigieren written
+        [Fact]
+        public void Buchungskorrektur_FindsShowsDeletesAndCorrectsVouchers()
+        {
+            Reset();
+            Beleg(1, "2024-01-10", 100, ("SK", "S", 4000, 100), ("SK", "H", 1200, 90));
+            Beleg(2, "2024-01-11", 30, ("SK", "S", 4000, 30), ("SK", "H", 1200, 30));
+            Beleg(3, "2024-02-01", 10, ("SK", "S", 4000, 20), ("SK", "H", 1200, 10));
+            string erster = null, zweiter = null, korrigiert = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiBuchungskorrektur>(d =>
+                {
+                    d.dfdBuchungVon.DateTime = new DateTime(2024, 1, 1);
+                    d.dfdBuchungBis.DateTime = new DateTime(2024, 12, 31);
+                    d.pbOk.PerformClick();
+                    string Anzeige() => d.ctBelegKopf.cnBelegRefID.Number.ToString(0) + " " + Zeilen(d.ctSollseite, d.ctSollseite.cnKonto, d.ctSollseite.cnEigBetrag)
+                        + " / " + Zeilen(d.ctHabenseite, d.ctHabenseite.cnKonto, d.ctHabenseite.cnEigBetrag) + " / " + string.Join(";", d.lbFehler.Items.Cast<object>());
+                    erster = d.dfnFehlerhafteBuchungen.Number.ToString(0) + ": " + Anzeige();
+                    d.pbNachfolgende.PerformClick();
+                    zweiter = Anzeige();
+                    d.pbLöschen.PerformClick();
+                    d.pbVorhergehende.PerformClick();
+                    d.ctHabenseite.SetContextRow(0);
+                    d.ctHabenseite.cnEigBetrag.Number = 100;
+                    d.ctHabenseite.cnEurBetrag.Number = 100;
+                    d.ctHabenseite.cnEigBetrag.SetModified(true);
+                    d.pbKorrigieren.PerformClick();
+                    korrigiert = Anzeige();
+                });
+                Program.Aktion(m, 1201);
+            });
+            Assert.Equal("2: 1 4000:100.00 Sollsumme:100.00 / 1200:90.00 Habensumme:90.00 / "
+                + "Sollbeträge ungleich Habenbeträge (Eigen);Sollbeträge ungleich Habenbeträge (Euro)", erster);
+            Assert.StartsWith("3 4000:20.00", zweiter);
+            Assert.Equal("1 4000:100.00 Sollsumme:100.00 / 1200:100.00 Habensumme:100.00 / ", korrigiert);
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM fibu_belegzeile WHERE i_beleg_refid = 3"));
+            Assert.Equal(2L, Db.Scalar("SELECT COUNT(*) FROM fibu_belegkopf"));
+            Assert.Equal("100", Werte("SELECT eur_betrag FROM fibu_belegzeile WHERE i_beleg_refid = 1 AND c_sollhabenkz = 'H'"));
+        }
+    }
+}
