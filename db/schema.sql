@@ -12,7 +12,7 @@ DROP TABLE IF EXISTS
   firm, fibu_benutzerrechte, fibu_firmenwerte, fibu_eurokurs, fibu_modul, fibu_buchungskreis,
   fibu_benutzer, fibu_systemdatum, fibu_version, dbo.versions, kw.versions,
   fibu_belegkopf, fibu_belegzeile, fibu_belegzusatz, fibu_anzahlung, fibu_konto,
-  fibu_periodensaldo, fibu_periodensaldo_dk, fibu_periode, fibu_einstellung, fibu_stapel,
+  fibu_periodensaldo, fibu_periode, fibu_einstellung, fibu_stapel,
   fibu_archivkennzeichen, fibu_ewswaehrung,
   fibu_steuerart, fibu_steuertabelle, fibu_sopkopf, fibu_sopzeile,
   op_debitor, op_kreditor, op_vorgang_deb, op_vorgang_kred, op_wechseltransit,
@@ -32,7 +32,8 @@ CREATE SCHEMA IF NOT EXISTS kw;
 --                        i_personen_refid = firm whose personal accounts (DE/KE) are used
 --                        (gsFirmPersonenRefID, NULL = the firm itself); c_verzeichnis = firm
 --                        directory (gsFirmaVerzeichnis); d_start = gdtFirmaStart;
---                        si_mit_kore / si_mit_anbu = gbFirmaMitKore / gbFirmaMitAnbu (0/1).
+--                        si_mit_kore / si_mit_anbu = gbFirmaMitKore / gbFirmaMitAnbu (0/1; a firm with
+--                        cost accounting carries 257: the Kore jobs test nonzero, 1204 tests 257).
 --   fibu_benutzerrechte  users of a firm: c_name = user name (gsFibuBenutzer), c_passwort,
 --                        i_rechte1..3 = gnFibuRechte1..3 (bit masks; the program needs bit
 --                        0x400000 = 4194304 of i_rechte3).
@@ -131,8 +132,6 @@ BEGIN
   END LOOP;
   EXECUTE 'CREATE TABLE fibu_periodensaldo (i_firm_refid integer, i_konto integer, i_buchungskreis integer, '
     || 'si_jahr smallint' || c || ')';
-  EXECUTE 'CREATE TABLE fibu_periodensaldo_dk (i_firm_refid integer, i_konto integer, c_kennung varchar, '
-    || 'i_buchungskreis integer, si_jahr smallint' || c || ')';
 END $$;
 CREATE TABLE fibu_periode (i_firm_refid integer, si_jahr smallint);
 CREATE TABLE fibu_archivkennzeichen (c_archivkennzeichen varchar PRIMARY KEY);

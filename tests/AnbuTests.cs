@@ -57,6 +57,7 @@ namespace Abgleich.Tests
                     d.pbFüllen.PerformClick();
                     zeilen = t.RowCount;
                     t.SetRowFlags(0, 2, true); t.SetRowFlags(2, 2, true);
+                    d.cmbAfAMethode.SetListSelectedIndex(2); d.cmbAfAMethode.SendMessage(8198, 0, 0);
                     d.dfnAfAProz.Number = 0.25m;
                     d.pbOk.PerformClick();
                 });
@@ -78,6 +79,7 @@ namespace Abgleich.Tests
             Reset();
             Anlagen(60, 48);
             Program.Answer = 6;
+            string vorbelegt = null;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAnbuAfAWechsel>(d =>
@@ -85,7 +87,7 @@ namespace Abgleich.Tests
                     var t = d.tblAuswahl;
                     d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
                     t.Rows[1].Cells["csAfAMethode"].Value = "2 - degressiv";
-                    Assert.Equal("48||", t.cnNutzdauer.Text + "|" + t.cnAfAProz.Text + "|" + t.cnAfAProz.Number.ToString());
+                    vorbelegt = t.cnNutzdauer.Text + "|" + t.cnAfAProz.Text;
                     t.Rows[1].Cells["cnAfAProz"].Value = (SalNumber)0.25m;
                     d.pbOk.PerformClick();
                 });
@@ -93,7 +95,118 @@ namespace Abgleich.Tests
             });
             Assert.Equal("1 0.2 60", Afa(1));
             Assert.Equal("2 0.25 48", Afa(2));
+            Assert.Equal("48.00|", vorbelegt);
             Assert.Contains("Geänderte Stammdaten:\r\nsi_afaid\r\ndec_afa_proz", Program.Messages);
+        }
+
+        // 1216 a refused row (percent above twice the linear rate, not taken over) is rolled back and marked X; the rows before and
+        // after it keep their change and the table is not refilled
+        [Fact]
+        public void AfAMethoden_RefusedRowRolledBack()
+        {
+            Reset();
+            Anlagen(36, 120, 36);
+            string flags = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    var t = d.tblAuswahl;
+                    SalMessageBox.TestAnswer = (text, caption, style) => { Program.Messages.Add(text); return text.StartsWith("Der Prozentsatz") ? 7 : 6; };
+                    d.pbFüllen.PerformClick();
+                    t.SetFlagsAnyRows(2, true, 0, 0);
+                    d.cmbAfAMethode.SetListSelectedIndex(2); d.cmbAfAMethode.SendMessage(8198, 0, 0);
+                    d.dfnAfAProz.Number = 0.25m;
+                    d.pbOk.PerformClick();
+                    flags = string.Join(" ", Enumerable.Range(0, t.RowCount).Select(r => (int)t.GetRowFlags(r) & 32));
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal("2 0.25 36", Afa(1));
+            Assert.Equal("1 0.2 120", Afa(2));
+            Assert.Equal("2 0.25 36", Afa(3));
+            Assert.Equal("0 32 0", flags);
+            Assert.Contains(Program.Messages, t => t.StartsWith("Der Prozentsatz der gewählten AfA-Methode darf das 2-fache des linearen Satzes (=20.00%) nicht überschreiten."));
+            Assert.Contains(Program.Messages, t => t.StartsWith("Es konnten nicht alle Änderungen durchgeführt werden."));
+        }
+
+        // 1216 refused: no selected row (bulk), method 0 for an asset already depreciated, no edited row (per row); nothing changes
+        [Fact]
+        public void AfAMethoden_Refusals()
+        {
+            Reset();
+            Anlagen(60);
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    d.pbFüllen.PerformClick();
+                    d.pbOk.PerformClick();
+                    d.tblAuswahl.SetRowFlags(0, 2, true);
+                    d.cmbAfAMethode.SetListSelectedIndex(0); d.cmbAfAMethode.SendMessage(8198, 0, 0);
+                    d.pbOk.PerformClick();
+                    d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal("1 0.2 60", Afa(1));
+            Assert.Equal(new[] { "Bitte selektieren Sie zuerst diejenigen Stammsätze, deren AfA-Methode geändert werden soll.",
+                "Einem Anlagegut, das bisher abgeschrieben wurde, kann nicht mehr die Methode '0 - Keine AfA' zugewiesen werden.",
+                "Es konnten nicht alle Änderungen durchgeführt werden.", "Sie haben bisher keine Änderungen an den angezeigten Stammsätzen vorgenommen." },
+                Program.Messages.Where(t => !t.StartsWith("Sie können") && !t.StartsWith("Sind Sie")).Select(t => t.Split('\r')[0]));
+        }
+
+        // 1216 F5 with filters: inventory numbers, the account and the cost centre chosen from their F2 lists (the upper bounds
+        // follow); ended assets never show
+        [Fact]
+        public void AfAMethoden_Filter()
+        {
+            Reset();
+            Anlagen(60, 60, 60, 60, 60);
+            Db.Exec("UPDATE an19_stamm SET i_kontoid = CASE i_inv_refid WHEN 1 THEN 100 WHEN 5 THEN 300 ELSE 200 END, c_kostid = CASE WHEN i_inv_refid < 3 THEN 'A' ELSE 'B' END, "
+                + "d_afa_ende = CASE WHEN i_inv_refid = 4 THEN DATE '2023-12-31' END");
+            Db.Exec("INSERT INTO kr_kostenstelle VALUES (1, 'A'), (1, 'B')");
+            string zeilen = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    d.dfsInvNrVon.Text = "INV2"; d.dfsInvNrBis.Text = "INV5";
+                    Program.OnDialog<Pelsaria.ProFI.General.dlgFiAuswahl>(a => { a.lbAuswahl.SelectedIndex = 1; a.pbOk.PerformClick(); });
+                    d.pbKontoVon.PerformClick();
+                    Program.OnDialog<Pelsaria.ProFI.General.dlgFiAuswahl>(a => { a.lbAuswahl.SelectedIndex = 1; a.pbOk.PerformClick(); });
+                    d.pbKStVon.PerformClick();
+                    d.pbFüllen.PerformClick();
+                    var t = d.tblAuswahl;
+                    zeilen = d.dfnKontoBis.Number.ToString(0) + " " + d.dfsKStVon.Text + ": " + string.Join(" ", Enumerable.Range(0, t.RowCount).Select(r => { t.SetContextRow(r); return t.csInvNr.Text; }));
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal("200 B: INV3", zeilen);
+        }
+
+        // 1216 a double-click on a row opens its depreciation plan (tblAfAPlan): a line per fiscal year until the book value is written off
+        [Fact]
+        public void AfAMethoden_DoubleClickOpensPlan()
+        {
+            Reset();
+            Anlagen(60, 48);
+            List<string> plan = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    d.tblAuswahl.SendMessage(8198, 0, 1);
+                    d.tblAuswahl.SendMessage(8201, 0, 1);
+                    plan = App.Statics.tblAfAPlan?.tblPlan.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                        .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.Value))).ToList();
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal(new[] { "2023|1200.00|300.00|0.00|900.00", "2024|900.00|300.00|0.00|600.00", "2025|600.00|300.00|0.00|300.00",
+                "2026|300.00|300.00|0.00|0.00" }, plan);
         }
 
         // 1217: the depreciation values copied into the imputed ones of the active, not yet fully depreciated assets
@@ -132,19 +245,21 @@ namespace Abgleich.Tests
             Stamm(1, 1, null, "2021-01-01", 60);
             Stamm(2, 1, null, null, 48);
             Program.Answer = 6;
+            bool füllen = true;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAbgleichAnbuKalk>(d =>
                 {
                     d.cbKalkDatumFüllen.Checked = true; d.cbKalkDatumFüllen.SendMessage(8198, 0, 0);
                     d.cbKalkDatumÄndern.Checked = true; d.cbKalkDatumÄndern.SendMessage(8198, 0, 0);
-                    Assert.False(d.cbKalkDatumFüllen.Checked);
+                    füllen = d.cbKalkDatumFüllen.Checked;
                     d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1217);
             });
             Assert.Equal("300 700 2022-03-01 60", Kalk(1));
             Assert.Equal("0 0  48", Kalk(2));
+            Assert.False(füllen);
         }
 
         // 1217 refused: setting 0/1 (the message names the settings), imputed costs already run in the year (last run after the
@@ -268,6 +383,7 @@ namespace Abgleich.Tests
             Reset();
             Anlagenkonto();
             List<string> lines = null;
+            bool hide = true;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAbstimmungAG>(d =>
@@ -278,13 +394,14 @@ namespace Abgleich.Tests
                     d.cmbPeriodeBis.SetListSelectedIndex(2);
                     d.pbOk.PerformClick();
                     lines = Lines(d.ctPeriodensalden);
-                    Assert.False(d.cbHide.Enabled);
+                    hide = d.cbHide.Enabled;
                 });
                 Program.Aktion(m, 1220);
             });
             Assert.Equal(new[] { "Bitte wählen Sie zuerst ein Anlagenkonto aus.", "Für das gewählte Anlagenkonto und den gewählten Zeitraum liegen keine Buchungen vor." },
                 Program.Messages);
             Assert.Equal(new[] { "|Summen:||0.00|1|0.00|0.00" }, lines);
+            Assert.False(hide);
         }
 
         // 1219: the voucher category of fibu_belegkopf copied into the an19_beleg rows without one
@@ -313,16 +430,18 @@ namespace Abgleich.Tests
             Reset();
             Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, c_kategorie) VALUES (1, 10, 'AB')");
             Db.Exec("INSERT INTO an19_beleg (i_firmid, i_beleg_refid) VALUES (1, 10)");
+            bool an = true;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAbgleichAnbuBeleg>(d =>
                 {
-                    Assert.False(d.cbKategorie.Enabled || d.pbOk.Enabled || d.cbKategorie.Checked);
+                    an = d.cbKategorie.Enabled || d.pbOk.Enabled || d.cbKategorie.Checked;
                     d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1219);
             });
             Assert.Null(Db.Scalar("SELECT c_kategorie FROM an19_beleg"));
+            Assert.False(an);
         }
     }
 }

@@ -194,6 +194,7 @@ namespace Abgleich.Tests
             Sk(30, 3, 3400, 2m); Bz(30, 4, "ST", 1576, "H", 0); Sk(30, 5, 3401, 3m);   // line 5 lacks its tax line
             SkontoVorgang(1, 30, 3400, 2m); SkontoVorgang(2, 30, 3401, 3m);
             Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, si_rel_periode, c_urbelegid, c_waehrung, dec_fremdbetrag) VALUES (1, 30, 2024, 1, 'Z1', 'EUR', 100)");
+            Db.Exec("INSERT INTO kr_beleg (i_firmid, i_beleg_refid, si_zeilen_refid, si_lfd_nr, dec_betrag) VALUES (1, 30, 3, 1, 1.5), (1, 30, 3, 2, 0.5)");   // cost template of line 3
             int vorher = 0, nachher = -1;
             Program.Answer = 6;   // the DBO question
             Job<dlgFiFalscheSteuerBeimSkonto>(a => a.pbFalscheSteuerBeimSkonto, d =>
@@ -209,6 +210,7 @@ namespace Abgleich.Tests
             Assert.Equal(0, nachher);   // refilled: the voucher is right now
             Assert.Equal("SK3:1.68/0.32 ST4:0.32 SK5:2.52/0.48 ST6:0.48", Db.Scalar("SELECT string_agg(c_kennung || i_zeilen_refid || ':' || round(dec_betrag, 2) "
                 + "|| CASE WHEN c_kennung = 'SK' THEN '/' || round(dec_steuerbetrag, 2) ELSE '' END, ' ' ORDER BY i_zeilen_refid) FROM fibu_belegzeile WHERE i_zeilen_refid > 2"));
+            Assert.Equal("1.26 0.42", Db.Scalar("SELECT string_agg(round(dec_betrag, 2)::text, ' ' ORDER BY si_lfd_nr) FROM kr_beleg"));   // 1.68 in the template's 3:1
             Assert.Equal("1.68/0.32 2.52/0.48", Db.Scalar("SELECT string_agg(round(dec_nettobetrag, 2) || '/' || round(dec_steuerbetrag, 2), ' ' ORDER BY i_op_refid) FROM op_vorgang_kred"));
         }
 

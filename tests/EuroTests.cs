@@ -25,13 +25,13 @@ namespace Abgleich.Tests
         static void Konto(int konto, string art, string waehrung)
             => Db.Exec("INSERT INTO fibu_konto (i_firm_refid, i_konto, c_kontoart, c_waehrung) VALUES (1, @p0, @p1, @p2)", konto, art, waehrung);
 
-        /// <summary>Voucher v (fiscal year of its date) with lines (kennung, S/H, konto, dec, eur); the first line carries 16 % tax of 16 DEM, no euro tax.</summary>
+        /// <summary>Voucher v (fiscal year of its date, period 3, type 1) with lines (kennung, S/H, konto, dec, eur); the first line carries 16 % tax of 16 DEM, no euro tax.</summary>
         static void Beleg(int v, string datum, params (string kz, string sh, int konto, decimal dec, decimal eur)[] zeilen)
         {
             int z = 1;
             foreach (var l in zeilen)
-                Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_rel_periode, d_beleg, c_kennung, c_sollhabenkz, i_konto, "
-                    + "dec_betrag, eur_betrag, dec_steuer, dec_steuerbetrag, eur_steuerbetrag) VALUES (1, @p0, @p1, EXTRACT(YEAR FROM @p2::date), 3, @p2::date, @p3, @p4, @p5, @p6, @p7, @p8, @p8, 0)",
+                Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_rel_periode, si_belegart, d_beleg, c_kennung, c_sollhabenkz, "
+                    + "i_konto, dec_betrag, eur_betrag, dec_steuer, dec_steuerbetrag, eur_steuerbetrag) VALUES (1, @p0, @p1, EXTRACT(YEAR FROM @p2::date), 3, 1, @p2::date, @p3, @p4, @p5, @p6, @p7, @p8, @p8, 0)",
                     v, z, datum, l.kz, l.sh, l.konto, l.dec, l.eur, z++ == 1 ? 16m : 0m);
         }
 
@@ -116,9 +116,7 @@ namespace Abgleich.Tests
             Konto(4000, "KO", "DEM"); Konto(10000, "DE", "DEM");
             foreach (var k in new[] { 4000, 10000 })
                 Db.Exec("INSERT INTO fibu_periodensaldo (i_firm_refid, si_jahr, i_konto, i_buchungskreis, dec_soll_3) VALUES (1, 1998, @p0, 0, 195.58)", k);
-            foreach (var (z, k, sh) in new[] { (1, 4000, "S"), (2, 10000, "H") })
-                Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_rel_periode, si_belegart, i_konto, c_sollhabenkz, "
-                    + "dec_betrag, eur_betrag) VALUES (1, 1, @p0, 1998, 3, 1, @p1, @p2, 195.58, 100)", z, k, sh);
+            Beleg(1, "1998-03-10", ("SK", "S", 4000, 195.58m, 100), ("DE", "H", 10000, 195.58m, 100));
             string[] jahre = null;
             Program.Answer = 6;
             Program.Run(m =>
@@ -168,7 +166,7 @@ namespace Abgleich.Tests
         {
             Reset();
             Konto(10000, "DE", "DEM");
-            Db.Exec("INSERT INTO fibu_benutzer (i_firm_refid, c_name, si_modul) VALUES (1, 'abgleich', -3), (1, 'meier', 21)");
+            Db.Exec("INSERT INTO fibu_benutzer (i_firm_refid, c_name, si_modul) VALUES (1, 'meier', 21)");
             Program.Answer = 6;
             Action<clsGlobalDialog> ok = d => { (d.Controls.Find("lbAuswahl", true).FirstOrDefault() as ListBox)?.SetSelected(1, true); d.pbOk.PerformClick(); };
             if (id == 1222) FehlendeEuroWerte(d => ok(d));

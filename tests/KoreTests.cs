@@ -1,7 +1,9 @@
 // Jobs of Kostenrechnung: 1211 Saldenabgleich, 1212 Buchungsabgleich, 1213 fehlende Kostenbuchungen,
 // 1223/1214 fehlende Kostenbuchungen nach Kontoart, 1215 Abstimmung GuV-Konten.
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Pelsaria.ProFI.Fibuabgl;
 using Xunit;
 
@@ -23,6 +25,34 @@ namespace Abgleich.Tests
                 v, z, koart, jahr, periode, urbeleg, text, kost, betrag);
 
         static string Kr(string col, int v) => (string)Db.Scalar("SELECT string_agg(COALESCE(" + col + ", '-'), ',' ORDER BY si_zeilen_refid) FROM kr_beleg WHERE i_beleg_refid = @p0", v);
+
+        // A firm without cost accounting: the five buttons are disabled and the actions refused without opening a dialog
+        [Fact]
+        public void OnlyWithCostAccounting()
+        {
+            Db.Reset();
+            var offen = new List<string>();
+            string aktiv = null;
+            EventHandler idle = (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()) { offen.Add(f.Name); f.Close(); }
+            };
+            Application.Idle += idle;
+            try
+            {
+                Program.Run(m =>
+                {
+                    aktiv = string.Join(",", new[] { "rbKoreSaldenabgleich", "rbKoreBuchungsabgleich", "rbFehlendeKostenbuchung", "rbFehlendeKostenbuchungenKontoart", "rbAbstimmungGuvKonten" }
+                        .Select(n => ((C1.Win.C1Ribbon.RibbonButton)typeof(Pelsaria.ProFI.Fibuabgl.Forms.mdiMain).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(m)).Enabled));
+                    foreach (int id in new[] { 1211, 1212, 1213, 1215, 1223 }) Program.Aktion(m, id);
+                });
+            }
+            finally { Application.Idle -= idle; }
+            Assert.Equal("False,False,False,False,False", aktiv);
+            Assert.Empty(offen);
+            Assert.Equal(new[] { "Saldenabgleich", "Buchungsabgleich", "fehlende Kostenbuchungen", "Abstimmung GuV-Konten", "fehlende Kostenbuchungen nach Kontoart" }
+                .Select(n => "Sie haben kein Recht, " + n + " aufzurufen."), Program.Messages);
+        }
 
         /// <summary>Runs 1211 for the booking parameter at index nParam and the years von..bis.</summary>
         static void Saldenabgleich(int nParam, string von, string bis)
@@ -97,6 +127,31 @@ namespace Abgleich.Tests
             Assert.Equal("RE-8", Kr("c_urbelegid", 8));
             Assert.Equal("eigen", Kr("c_buchtext", 8));
             Assert.Contains("Der Abgleich der Kostenbuchungen wurde durchgeführt.", Program.Messages);
+        }
+
+        // 1212 without document numbers in cost accounting: their box is locked, the texts alone are filled
+        [Fact]
+        public void Buchungsabgleich_NumbersLockedWhenNotKept()
+        {
+            Reset();
+            Db.Exec("UPDATE kr_einstellung SET si_mit_beleg = 0");
+            Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, c_urbelegid, c_buchtext) VALUES (1, 7, 'RE-7', 'Miete')");
+            KrBeleg(7, 1, null, null);
+            bool gesperrt = false;
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichKoreBeleg>(d =>
+                {
+                    gesperrt = !d.cbUrbelegID.Enabled && !d.pbOk.Enabled;
+                    d.cbBuchtext.Checked = true; d.cbBuchtext.SendMessage(8198, 0, 0);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1212);
+            });
+            Assert.True(gesperrt);
+            Assert.Equal("-", Kr("c_urbelegid", 7));
+            Assert.Equal("Miete", Kr("c_buchtext", 7));
         }
 
         /// <summary>Runs 1212 with the truncated cost centre '1234567890' posted (centre and parameter 1, whose master table is
@@ -174,7 +229,7 @@ namespace Abgleich.Tests
                         d.ctBuchung.Rows.Count.ToString() };
                     d.pbNachfolgende.PerformClick();
                     d.pbBuchungNacherfassen.PerformClick();
-                    var k = System.Windows.Forms.Application.OpenForms.OfType<Pelsaria.ProFI.General.frmKBuchen>().Single();
+                    var k = Application.OpenForms.OfType<Pelsaria.ProFI.General.frmKBuchen>().Single();
                     k.dfsKostID.Text = "K100";
                     k.pbBuchen.PerformClick();
                 });
@@ -193,14 +248,14 @@ namespace Abgleich.Tests
             Reset();
             Buchungen();
             Db.Exec("UPDATE fibu_firmenwerte SET si_perioden_bestimmt = 1");
-            var gefunden = new System.Collections.Generic.List<string>();
+            var gefunden = new List<string>();
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAbgleichKoreBuchen>(d =>
                 {
                     foreach (var (name, periode) in new[] { ("cmbPeriodeVon", "12/2023"), ("cmbPeriodeBis", "01/2024") })
                     {
-                        var c = (System.Windows.Forms.ComboBox)d.Controls.Find(name, true)[0];
+                        var c = (ComboBox)d.Controls.Find(name, true)[0];
                         c.SelectedIndex = c.FindStringExact(periode);
                     }
                     foreach (int antwort in new[] { 7, 6 })
@@ -230,7 +285,7 @@ namespace Abgleich.Tests
 
         /// <summary>Runs action id (1223 or 1214) for the kind button rb in January 2024; the account list, the heading and the table lines
         /// (voucher/line debit an credit amount); the first line is then selected and posted.</summary>
-        static string[] NachKontoart(int id, Func<dlgAbgleichKoreNachKontoart, System.Windows.Forms.RadioButton> rb)
+        static string[] NachKontoart(int id, Func<dlgAbgleichKoreNachKontoart, RadioButton> rb)
         {
             string[] r = null;
             Program.Run(m =>
@@ -306,7 +361,7 @@ namespace Abgleich.Tests
             Db.Exec("UPDATE fibu_periodensaldo SET eur_soll_1 = dec_soll_1, eur_soll_2 = dec_soll_2");
             KrBeleg(1, 1, "x", "x", koart: 4000, betrag: 100); KrBeleg(2, 1, "x", "x", koart: 4000, betrag: 40, periode: 2); KrBeleg(3, 1, "x", "x", koart: 4200, betrag: 30);
             KrBeleg(4, 1, "x", "x", koart: 4100, betrag: 5); KrBeleg(5, 1, "x", "x", koart: 4600, betrag: 7); KrBeleg(6, 1, "x", "x", koart: 4000, betrag: 1, jahr: 2023);
-            var r = new System.Collections.Generic.List<string>();
+            var r = new List<string>();
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAbstimmungGuV>(d =>
@@ -327,6 +382,42 @@ namespace Abgleich.Tests
             Assert.Equal("5: " + z4000 + rest + "170.00 |  152.00 | 18.00", r[1]);   // equal lines hidden
             Assert.StartsWith("4000 Miete 50.00 | 4000 40.00 | 10.00; ", r[2]);   // period 2 alone
             Assert.EndsWith("Summen: 50.00 |  40.00 | 10.00", r[2]);
+        }
+
+        // 1213: closing frmKBuchen without booking posts nothing; an account range without such lines finds none
+        [Fact]
+        public void FehlendeKostenbuchungen_NothingPostedOrFound()
+        {
+            Reset();
+            Buchungen();
+            string keine = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichKoreBuchen>(d =>
+                {
+                    d.dfdKoreBuchungVon.DateTime = new DateTime(2024, 1, 1); d.dfdKoreBuchungBis.DateTime = new DateTime(2024, 1, 31);
+                    d.pbFehlendeKoBusSuchen.PerformClick();
+                    d.pbBuchungNacherfassen.PerformClick();
+                    Application.OpenForms.OfType<Pelsaria.ProFI.General.frmKBuchen>().Single().pbEsc.PerformClick();
+                    d.dfnKontoVon.Number = 5000;
+                    d.pbFehlendeKoBusSuchen.PerformClick();
+                    keine = d.dfnFehlerhafteBuchungen.Text + "|" + d.pbBuchungNacherfassen.Enabled + "|" + d.ctBuchung.Rows.Count;
+                });
+                Program.Aktion(m, 1213);
+            });
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM kr_beleg"));
+            Assert.Equal("KEINE fehlenden Kostenbuchungen gefunden|False|0", keine);
+        }
+
+        // 1223: without a cost centre on the voucher's open item the posting stops with its reason
+        [Fact]
+        public void NachKontoart_StopsWithoutCostCentre()
+        {
+            NachKontoartReset();
+            Db.Exec("UPDATE op_debitor SET c_kostid = NULL");
+            NachKontoart(1223, d => d.rbSpesenUndGebühren);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM kr_beleg WHERE i_beleg_refid >= 20"));
+            Assert.Contains("Für den Offenen Posten ist keine Kostenstelle hinterlegt.", Program.Messages);
         }
     }
 }

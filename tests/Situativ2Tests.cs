@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using C1.Win.C1Ribbon;
+using Pelsaria.ProFI.Fibuabgl.Forms;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Fibuabgl;
 using Xunit;
@@ -17,6 +19,9 @@ namespace Abgleich.Tests
             for (int r = 0; r < t.RowCount; r++) { t.SetContextRow(r); l.Add(string.Join("|", cols.Select(c => c.Text.Trim()))); }
             return l;
         }
+
+        static RibbonButton Knopf(mdiMain m, string text) => m.RibbonBar.Tabs.Cast<RibbonTab>().SelectMany(t => t.Groups.Cast<RibbonGroup>())
+            .SelectMany(g => g.Items.OfType<RibbonButton>()).Single(b => b.Text == text);
 
         [Fact]
         public void ArchivFlagsListsUnknownFlagsAndSetsThemToNull()
@@ -59,7 +64,7 @@ namespace Abgleich.Tests
                     lines = Lines(t, t.cnOpRefID, t.cnBelegRefID, t.cVorgang, t.cnNettobetrag, t.cnFremdbetrag, t.csZahlungWährung, t.cnPersonenkonto);
                     for (int r = 0; r < lines.Count; r++) lines[r] += t.QueryRowFlags(r, 8) ? "|!" : "";
                 });
-                Program.Aktion(m, 1208);
+                Knopf(m, "EW-Zahlungen auf EUR-OPs").PerformClick();
             });
             Assert.Equal(new[] { "1|10|R|100.00|60.00|EUR|10000", "1|11|Z|50.00|0.00|CHF|10000|!" }, lines);
         }
@@ -167,7 +172,9 @@ namespace Abgleich.Tests
         {
             Db.Reset(waehrung: waehrung);
             Db.Exec("INSERT INTO fibu_eurokurs (c_waehrung, dec_kurs, si_teilnehmer) VALUES ('DEM',1.95583,@p0)", teilnehmer);
-            Program.Run(m => Program.Aktion(m, 1208));
+            bool enabled = true;
+            Program.Run(m => { enabled = Knopf(m, "EW-Zahlungen auf EUR-OPs").Enabled; Program.Aktion(m, 1208); });
+            Assert.False(enabled);
             Assert.Equal(new[] { "Sie haben kein Recht, EW-Zahlungen auf EUR-OPs aufzurufen." }, Program.Messages);
         }
 

@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Fibuabgl;
 using Xunit;
@@ -177,10 +178,11 @@ namespace Abgleich.Tests
                     d.pbOk.PerformClick();
                     string Anzeige() => d.ctBelegKopf.cnBelegRefID.Number.ToString(0) + " " + Zeilen(d.ctSollseite, d.ctSollseite.cnKonto, d.ctSollseite.cnEigBetrag)
                         + " / " + Zeilen(d.ctHabenseite, d.ctHabenseite.cnKonto, d.ctHabenseite.cnEigBetrag) + " / " + string.Join(";", d.lbFehler.Items.Cast<object>());
-                    erster = d.dfnFehlerhafteBuchungen.Number.ToString(0) + ": " + Anzeige();
+                    erster = d.dfnAnzahlBuchungenProGeschäftsjahr.Number.ToString(0) + "/" + d.dfnFehlerhafteBuchungen.Number.ToString(0) + ": " + Anzeige();
                     d.pbNachfolgende.PerformClick();
                     zweiter = Anzeige();
                     d.pbLöschen.PerformClick();
+                    zweiter += " / " + d.dfnGesamtanzahl.Text;
                     d.pbVorhergehende.PerformClick();
                     d.ctHabenseite.SetContextRow(0);
                     d.ctHabenseite.cnEigBetrag.Number = 100;
@@ -191,13 +193,190 @@ namespace Abgleich.Tests
                 });
                 Program.Aktion(m, 1201);
             });
-            Assert.Equal("2: 1 4000:100.00 Sollsumme:100.00 / 1200:90.00 Habensumme:90.00 / "
+            Assert.Equal("3/2: 1 4000:100.00 Sollsumme:100.00 / 1200:90.00 Habensumme:90.00 / "
                 + "Sollbeträge ungleich Habenbeträge (Eigen);Sollbeträge ungleich Habenbeträge (Euro)", erster);
             Assert.StartsWith("3 4000:20.00", zweiter);
+            Assert.EndsWith(" / 1 Belegkopf gelöscht", zweiter);
             Assert.Equal("1 4000:100.00 Sollsumme:100.00 / 1200:100.00 Habensumme:100.00 / ", korrigiert);
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM fibu_belegzeile WHERE i_beleg_refid = 3"));
             Assert.Equal(2L, Db.Scalar("SELECT COUNT(*) FROM fibu_belegkopf"));
             Assert.Equal("100", Werte("SELECT eur_betrag FROM fibu_belegzeile WHERE i_beleg_refid = 1 AND c_sollhabenkz = 'H'"));
+        }
+
+        // 1203: without a chosen action only the hint; a "no" to the question changes nothing
+        [Fact]
+        public void Buchungsabgleich_NeedsAnActionAndTheConfirmation()
+        {
+            Reset();
+            Beleg(1, "2024-01-10", 100, ("SK", "S", 4000, 60), ("SK", "H", 1200, 60));
+            Program.Answer = 7;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiBuchungsabgleich>(d =>
+                {
+                    d.pbOk.PerformClick();
+                    d.lbAuswahl.SetSelected(1, true);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1203);
+            });
+            Assert.Equal(100m, KopfEur(1));
+            Assert.Equal("Bitte wählen Sie eine Aktion aus.", Program.Messages[0]);
+            Assert.StartsWith("Möchten Sie die EUR-Werte im Belegkopf kontrollieren und korrigieren?", Program.Messages[1]);
+            Assert.Equal(2, Program.Messages.Count);
+        }
+
+        static string Fehler(dlgFiBuchungskorrektur d) => d.ctBelegKopf.cnBelegRefID.Number.ToString(0) + ": " + string.Join(";", d.lbFehler.Items.Cast<object>());
+
+        // 1201: the account checks against fibu_konto and the collective account (DB) checks, each voucher with its errors
+        [Fact]
+        public void Buchungskorrektur_ChecksAccountsAndCollectiveLines()
+        {
+            Reset();
+            Db.Exec("INSERT INTO fibu_konto (i_firm_refid, i_konto, c_kontoart, i_kennung) VALUES (1, 10000, 'DE', 0), (1, 4000, 'KO', 0), (1, 1400, 'KO', 512), (1, 1410, 'KO', 0)");
+            Beleg(1, "2024-01-10", 50, ("DE", "S", 10000, 50), ("DB", "S", 1400, 50), ("SK", "H", 4000, 50));
+            Beleg(2, "2024-01-11", 50, ("DE", "S", 4000, 50), ("SK", "H", 4000, 50));
+            Beleg(3, "2024-01-12", 50, ("SK", "S", 4711, 50), ("SK", "H", 4000, 50));
+            Beleg(4, "2024-01-13", 50, ("DE", "S", 10000, 50), ("DB", "S", 1410, 40), ("SK", "H", 4000, 50));
+            Beleg(5, "2024-01-14", 50, ("SK", "S", 4000, 50), ("SK", "H", 0, 50));
+            var gefunden = new System.Collections.Generic.List<string>();
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiBuchungskorrektur>(d =>
+                {
+                    d.dfdBuchungVon.DateTime = SalDateTime.Null;
+                    d.dfdBuchungBis.DateTime = SalDateTime.Null;
+                    for (int i = 0; i < 4; i++) d.lbAuswahl.SetSelected(i, true);
+                    d.pbOk.PerformClick();
+                    for (int i = 0; i < 4; i++) { gefunden.Add(Fehler(d)); d.pbNachfolgende.PerformClick(); }
+                });
+                Program.Aktion(m, 1201);
+            });
+            Assert.Equal(new[] {
+                "2: Konto 4000 ist kein Debitor;Fehlerhafter DB-Betrag (Eigen);Fehlerhafter DB-Betrag (Euro)",
+                "3: Konto 4711 existiert nicht",
+                "4: DB-Konto 1410 kein FordKto;Fehlerhafter DB-Betrag (Eigen);Fehlerhafter DB-Betrag (Euro)",
+                "5: Konto 0 existiert nicht" }, gefunden);
+        }
+
+        // 1201: date kind (booking date) and range limit the scan; nothing found, no check chosen and Esc during the scan
+        [Fact]
+        public void Buchungskorrektur_DateRangeNothingFoundAndStops()
+        {
+            Reset();
+            Beleg(1, "2024-01-10", 100, ("SK", "S", 4000, 100), ("SK", "H", 1200, 90));
+            Db.Exec("UPDATE fibu_belegzeile SET d_gebucht = TIMESTAMP '2024-03-05 10:00'");
+            string[] gefunden = new string[3];
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiBuchungskorrektur>(d =>
+                {
+                    d.dfdBuchungVon.DateTime = new DateTime(2024, 3, 1);
+                    d.dfdBuchungBis.DateTime = new DateTime(2024, 3, 5);
+                    d.pbOk.PerformClick();
+                    gefunden[0] = d.dfnFehlerhafteBuchungen.Text;
+                    d.cmbDatum.SetListSelectedIndex(1);
+                    d.pbOk.PerformClick();
+                    gefunden[1] = Fehler(d);
+                    d.BeginInvoke(new Action(() => d.pbEsc.PerformClick()));
+                    d.pbOk.PerformClick();
+                    gefunden[2] = Fehler(d);
+                    d.lbAuswahl.SetSelected(3, false);
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1201);
+            });
+            Assert.Equal(new[] { "KEINE falsche Buchung gefunden", "1: Sollbeträge ungleich Habenbeträge (Eigen);Sollbeträge ungleich Habenbeträge (Euro)", ": " }, gefunden);
+            Assert.Contains("Soll die Suche nach zwielichtigen Buchungen abgebrochen werden?", Program.Messages);
+            Assert.Equal("Bitte wählen Sie eine oder mehrere durchzuführende Aktionen aus.", Program.Messages.Last());
+        }
+
+        // 1205: the error file must open first; creditors, historic OPs only when checked, the account filter, OPs without voucher logged
+        [Fact]
+        public void OpVorgaenge_CreditorsHistoricAccountFilterAndErrorFile()
+        {
+            Reset();
+            Db.Exec("INSERT INTO op_kreditor (i_firm_refid, i_op_refid, i_personenkonto, dt_geloescht) VALUES (1, 1, 70000, now()), (1, 2, 70000, NULL), (1, 3, 70001, NULL)");
+            Vorgang("op_vorgang_kred", 1, "P", 5, 2, 3800);
+            Vorgang("op_vorgang_kred", 2, "P", 0, 2, 3800);
+            Vorgang("op_vorgang_kred", 3, "P", 5, 2, 3800);
+            Zeile(5, 2, 3800, 7, 19);
+            string datei = Path.Combine(Dir, "op.txt"), log = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiOpVorgängeAktualisieren>(d =>
+                {
+                    File.WriteAllText(datei, "");
+                    d.rbKreditoren.Checked = true;
+                    d.dfsPersonenkonto.Text = "70000";
+                    d.dfsFehlerdatei.Text = Path.Combine(datei, "x.txt");
+                    d.pbOk.PerformClick();
+                    d.dfsFehlerdatei.Text = datei;
+                    d.pbOk.PerformClick();
+                    log = File.ReadAllText(datei);
+                    d.cbMitHistorischen.Checked = true;
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1205);
+            });
+            Assert.StartsWith("Die Datei ", Program.Messages[0]);
+            Assert.Contains("OP ohne BelegRefID gefunden: Peko=10000, OP=2", log);
+            Assert.Equal("2,7,0.19", Steuer("op_vorgang_kred", 1));
+            Assert.Equal("2", Steuer("op_vorgang_kred", 3));
+        }
+
+        // 1206: "no" to the DBO question opens nothing
+        [Fact]
+        public void NettoSkonti_OnlyAfterTheDboQuestion()
+        {
+            Reset();
+            bool offen = false;
+            Program.Answer = 7;
+            Program.Run(m =>
+            {
+                EventHandler h = (s, e) => { var f = Application.OpenForms.OfType<dlgFiOpNettoSkonti>().FirstOrDefault(); if (f != null) { offen = true; f.Close(); } };
+                Application.Idle += h;
+                Program.Aktion(m, 1206);
+                Application.Idle -= h;
+            });
+            Assert.False(offen);
+            Assert.StartsWith("Diese Funktion kann nur von einem ProFI-User, der DBO-Rechte hat", Program.Messages.Single());
+        }
+
+        // 1206: creditors with an EG account (the tax on the EG line of a later voucher), records without a discount line logged,
+        // records that already name their line left out
+        [Fact]
+        public void NettoSkonti_CreditorsEgLineAndUnmatchedRecords()
+        {
+            Reset();
+            Skontozeile(1, 2, "SK", "S", 8736, 3806, 19, 100);
+            Db.Exec("UPDATE fibu_belegzeile SET dec_steuerbetrag = 10, eur_steuerbetrag = 10");
+            Skontozeile(2, 1, "KO", "S", 1588, 0, 0, 10);
+            Skontozeile(2, 2, "EG", "H", 3806, 0, 0, 10);
+            Skontovorgang("op_vorgang_kred", 1, 1, 100);
+            Skontovorgang("op_vorgang_kred", 2, 3, 50);
+            Skontovorgang("op_vorgang_kred", 3, 1, 100);
+            Db.Exec("UPDATE op_vorgang_kred SET i_eg_konto = 1588, si_zeilen_refid = CASE WHEN i_op_refid = 3 THEN 2 END");
+            string datei = Path.Combine(Dir, "skonto.txt");
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgFiOpNettoSkonti>(d =>
+                {
+                    d.dfsBelege.Text = "1 - 5";
+                    d.dfsProtokolldatei.Text = datei;
+                    d.cbKreditoren.Checked = true;
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1206);
+            });
+            Assert.Equal("100.00,19.00|10|19.00", Werte("SELECT concat_ws(',', dec_betrag, NULLIF(dec_steuerbetrag, 0)) FROM fibu_belegzeile ORDER BY i_beleg_refid, i_zeilen_refid"));
+            Assert.Equal("81.00,19.00|50|100", Werte("SELECT concat_ws(',', dec_nettobetrag, NULLIF(dec_steuerbetrag, 0)) FROM op_vorgang_kred ORDER BY i_op_refid"));
+            string log = File.ReadAllText(datei);
+            Assert.Contains("OK(E: 2):\t1, 2,\t1", log);
+            Assert.Contains(" >>> Fehler: keine BZ zu (BelegRefID=3), (SkKto=8736), (StKto=3806), (StSatz=19.00%) gefunden!", log);
+            Assert.Contains(Program.Messages, t => t.StartsWith("Es wurden insgesamt 1 Belege angepasst."));
         }
     }
 }

@@ -113,7 +113,13 @@ namespace Abgleich.Tests
             };
             watchdog.Start();
             try { new App().Run(new string[0]); }
-            finally { Application.Idle -= idle; Answer = 1; watchdog.Dispose(); }
+            finally
+            {
+                Application.Idle -= idle; Answer = 1; watchdog.Dispose();
+                foreach (var d in pending) Application.Idle -= d;
+                pending.Clear();
+            }
+            if (dialogError != null) { var d = dialogError; dialogError = null; throw new Exception("in a dialog: " + d.Message, d); }
             if (timedOut) throw new TimeoutException("the program did not end: " + string.Join(" | ", Messages));
             if (error != null) throw new Exception("in the program: " + error.Message, error);
             if (body != null && !done) throw new Exception("no main window: " + string.Join(" | ", Messages));
@@ -122,6 +128,9 @@ namespace Abgleich.Tests
 
         /// <summary>Runs the action on the first open form of type T once it shows (from inside its modal loop),
         /// then closes it if the action left it open.</summary>
+        static readonly List<EventHandler> pending = new List<EventHandler>();
+        static Exception dialogError;
+
         public static void OnDialog<T>(Action<T> action) where T : Form
         {
             EventHandler idle = null;
@@ -130,9 +139,12 @@ namespace Abgleich.Tests
                 var f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
                 if (f == null) return;
                 Application.Idle -= idle;
+                pending.Remove(idle);
                 try { action(f); }
+                catch (Exception ex) { dialogError = dialogError ?? ex; }
                 finally { if (!f.IsDisposed && f.Visible) f.Close(); }
             };
+            pending.Add(idle);
             Application.Idle += idle;
         }
 

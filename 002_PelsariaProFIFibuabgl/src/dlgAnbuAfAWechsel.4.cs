@@ -169,7 +169,8 @@ public partial class dlgAnbuAfAWechsel : clsGlobalDialog
                   objAlteWerte.GetNeueWerte(Var.Statics.ghSqlFibuAbgleich);
                   if (objAlteWerte.InsertDifferenz(Var.Statics.ghSqlFibuAbgleich, dtNeu, cbSammelUpdate.Checked ? AnbuStammHistorie.AnbuStammdatenHistorie.MeldungenAnzeigen.eAktualisierung : AnbuStammHistorie.AnbuStammdatenHistorie.MeldungenAnzeigen.eAenderung, AnbuStammHistorie.AnbuStammdatenHistorie.MeldungDetails.eMassigeArt))
                   {
-                    bOk = 1;
+                    // committed per record, so that the rollback of a later failed record keeps it
+                    bOk = Int.GlobalSqlCommit(Var.Statics.ghSqlFibuAbgleich);
                   }
                   else
                   {

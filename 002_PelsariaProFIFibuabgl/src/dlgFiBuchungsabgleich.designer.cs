@@ -555,6 +555,7 @@ public class dlgFiBuchungsabgleich: clsGlobalDialog
       {
         Var.Statics.gnSqlFetch = lbAuswahl.GetListSelectedItemsCount();
       }
+      else Var.Statics.gnSqlFetch = 0;
       nIndex = 0;
       while(nIndex < Var.Statics.gnSqlFetch)
       {

@@ -719,9 +719,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 			}
 			if (this.ctHabenseite.cnKonto.Number <= 0)
 			{
-				// This message shows nKonto, which is the value left over from the last lookup,
-				// not this row's account.
-				this.lbFehler.AddListItem(Int.NLSStrReplaceX((SalString)Int.NLSTranslate("Konto ##1 existiert nicht"), Int.SqlFormatNumber(this.nKonto, 0)));
+				// Shows this row's account, as the debit side does (not nKonto, left over from the last lookup).
+				this.lbFehler.AddListItem(Int.NLSStrReplaceX((SalString)Int.NLSTranslate("Konto ##1 existiert nicht"), Int.SqlFormatNumber(this.ctHabenseite.cnKonto.Number, 0)));
 			}
 			else if (this.bKontrolleKonto != 0)
 			{
@@ -921,7 +920,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			if (this.hSqlKorrektur.Prepare("DELETE FROM fibu_belegzeile " + this.sFalscheBuchungen))
 			{
 				this.hSqlKorrektur.Execute();
-				this.dfnGesamtanzahl.SetFormat("#.##0 'Belegzeilen gelöscht'");
+				this.dfnGesamtanzahl.SetFormat("#,##0 'Belegzeilen gelöscht'");
 				this.dfnGesamtanzahl.Number = this.hSqlKorrektur.GetModifiedRows();
 			}
 			else
@@ -932,7 +931,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			if (this.hSqlKorrektur.Prepare("DELETE FROM fibu_belegkopf " + this.sFalscheBuchungen))
 			{
 				this.hSqlKorrektur.Execute();
-				this.dfnGesamtanzahl.SetFormat("#.##0 'Belegkopf gelöscht'");
+				this.dfnGesamtanzahl.SetFormat("#,##0 'Belegkopf gelöscht'");
 				this.dfnGesamtanzahl.Number = this.hSqlKorrektur.GetModifiedRows();
 				// Exactly one header per voucher is expected; any other count is reported but
 				// still committed by the caller.

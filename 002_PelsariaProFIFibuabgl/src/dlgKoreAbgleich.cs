@@ -29,12 +29,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		public dlgKoreAbgleich(SalSqlHandle hPar_Sql, SalNumber nPar_BuchParam, SalString sPar_GeJahr)
 		{
-			// A handle that is not connected (the module handle before mdiMain connects it) falls back to ghSqlGlobal.
-			hSql = hPar_Sql.IsNull ? Var.Statics.ghSqlGlobal : hPar_Sql;
+			hSql = hPar_Sql;
 			nVorgabeParam = nPar_BuchParam;
 			sVorgabeJahr = sPar_GeJahr;
 			InitializeComponent();
-			mlAktion = dfsAktion;
 		}
 
 		/// <summary>
@@ -57,7 +55,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void dlgKoreAbgleich_OnUMSG_Create(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			mlAktion.Text = Int.NLSTranslate("Die Periodensalden der Kostenrechnung werden für den gewählten Buchungsparameter und die gewählten Geschäftsjahre aus den Kostenbuchungen neu ermittelt.");
+			dfsAktion.Text = Int.NLSTranslate("Die Periodensalden der Kostenrechnung werden für den gewählten Buchungsparameter und die gewählten Geschäftsjahre aus den Kostenbuchungen neu ermittelt.");
 			cmbBuchParam.ClearList();
 			naParam.Clear();
 			for (int i = 1; i <= 5; i++)
@@ -154,7 +152,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			frame1.Controls.Add(groupBox1);
 			frame1.Size = new System.Drawing.Size(504, 180);
 			frame1.Controls.SetChildIndex(groupBox1, 0);
-			dfsAktion.Size = new System.Drawing.Size(482, 33);
+			dfsAktion.Size = new System.Drawing.Size(482, 40);
 			pbOk.Location = new System.Drawing.Point(326, 195);
 			pbOk.WindowActions += new WindowActionsEventHandler(pbOk_WindowActions);
 			pbEsc.Location = new System.Drawing.Point(412, 195);
@@ -202,7 +200,6 @@ namespace Pelsaria.ProFI.Fibuabgl
 			ResumeLayout(false);
 		}
 
-		public clsGlobalAktion mlAktion;
 		protected clsGlobalGroup groupBox1;
 		protected clsGlobalLabel label1;
 		public clsGlobalCombo cmbBuchParam;

@@ -143,10 +143,11 @@ namespace Pelsaria.ProFI.Basis
         }
     }
     public class clsGlobalPBFlatAuswahl : clsGlobalPBFlat { }
-    public class clsGlobalPBFlatFüllen : clsGlobalPBFlat { }
+    /// <summary>Fills the window's table; F5 clicks it.</summary>
+    public class clsGlobalPBFlatFüllen : clsGlobalPBFlat { public clsGlobalPBFlatFüllen() { Text = "↻"; AcceleratorKey = Keys.F5; clsToolTip.TTAddTool(this, "Füllen (F5)", ""); } }
     public class clsGlobalPBFlatFelderLeeren : clsGlobalPBFlat { }
-    public class clsGlobalPBFlatSelectAll : clsGlobalPBFlat { }
-    public class clsGlobalPBFlatSelectNone : clsGlobalPBFlat { }
+    public class clsGlobalPBFlatSelectAll : clsGlobalPBFlat { public clsGlobalPBFlatSelectAll() { Text = "☑"; clsToolTip.TTAddTool(this, "Alle markieren", ""); } }
+    public class clsGlobalPBFlatSelectNone : clsGlobalPBFlat { public clsGlobalPBFlatSelectNone() { Text = "☐"; clsToolTip.TTAddTool(this, "Keine markieren", ""); } }
     /// <summary>Copy button: its handler copies the table to the clipboard.</summary>
     public class clsGlobalPBFlatKopieren : clsGlobalPBFlat { }
     /// <summary>Excel button: by default exports the first table of its window as a CSV file (Excel) when the window's copy button

@@ -11,7 +11,7 @@ namespace Pelsaria.ProFI.Basis
         public class EuroKurs { public string Währung; public decimal Kurs; public bool Teilnehmer; public DateTime? Ab, Bis; }
         static List<EuroKurs> euroKurse;
 
-        /// <summary>The rows of fibu_eurokurs (currency, units per euro, EWS participant, valid from/to), read once per reading of the firm's values.</summary>
+        /// <summary>The rows of fibu_eurokurs (currency, units per euro, EWS participant, valid from/to), read once.</summary>
         public static List<EuroKurs> EuroKurse()
         {
             if (euroKurse != null) return euroKurse;

@@ -84,9 +84,10 @@ namespace Pelsaria.ProFI.Basis
         public static SalString SqlFormatNullString(SalString s) => ((string)s) == "" ? "NULL" : "'" + SqlFormatString(s) + "'";
         public static SalString SqlFormatDate(SalDateTime dt) => dt.IsNull ? "NULL" : "DATE '" + ((DateTime)dt).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'";
         public static SalString SqlFormatDateTime(SalDateTime dt) => dt.IsNull ? "NULL" : "TIMESTAMP '" + ((DateTime)dt).ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
-        /// <summary>The date part as a timestamp at midnight (nFlag 1: end of that day).</summary>
+        /// <summary>A date as the datetime of its last moment (flag 0: an upper bound takes in the whole day, as the callers
+        /// use it), flag other than 0: its start.</summary>
         public static SalString SqlFormatDateAsDateTimeX(SalDateTime dt, SalNumber nFlag)
-            => dt.IsNull ? "NULL" : SqlFormatDateTime(nFlag != 0 ? ((DateTime)dt).Date.AddDays(1).AddMilliseconds(-1) : ((DateTime)dt).Date);
+            => dt.IsNull ? "NULL" : SqlFormatDateTime(nFlag == 0 ? ((DateTime)dt).Date.AddDays(1).AddMilliseconds(-1) : ((DateTime)dt).Date);
         public static SalString SqlDateBetween(SalDateTime von, SalDateTime bis) => "BETWEEN " + SqlFormatDate(von) + " AND " + SqlFormatDate(bis);
         /// <summary>"\r\nAND col ..." for a date range; a Null bound stays open; "" when both are Null.</summary>
         public static SalString SqlBetweenDateX(SalString col, SalDateTime von, SalDateTime bis, SalNumber nFlag)

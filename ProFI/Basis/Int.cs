@@ -125,8 +125,7 @@ namespace Pelsaria.ProFI.Basis
             Var.Statics.gbFirmaAbweichGeschäftsjahr = gj.HasValue && gj.Value.Month != 1 ? 1 : 0;
             gjVersatz = gj.HasValue && r[0] != null ? (int)N(r[0]) - gj.Value.Year : 0;
             PeriodenNamen(gj.HasValue ? gj.Value.Month : 1);
-            // start of the euro: the earliest date from which a currency takes part (fibu_eurokurs, read anew with the firm's values)
-            euroKurse = null;
+            // start of the euro: the earliest date from which a currency takes part (fibu_eurokurs)
             Var.Statics.FIEU_dtEuroStart = EuroKurse().Where(k => k.Teilnehmer && k.Ab.HasValue).Select(k => k.Ab).DefaultIfEmpty(null).Min();
             Var.Statics.gListBuchungskreis.Laden(); Var.Statics.gListBuchungskreisAll.Laden();
             return true;

@@ -136,6 +136,17 @@ public class clsMDIRibbonBar : SalMDIForm
         rbRechner.KeyTip = "R"; rbDateiEditieren.KeyTip = "D"; rbSuchStart.KeyTip = "S";
     }
 
+    /// <summary>The rights are asked again once the frame is created: its SAM_CreateComplete loads settings that some rights
+    /// depend on (FiEinstellung: the Fibu parameters), after InitRibbonBar ran in UMSG_Create.</summary>
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        foreach (var tab in RibbonBar.Tabs)
+            foreach (var g in tab.Groups)
+                foreach (var it in g.Items)
+                    if (it.Tag is ClickEventData d) it.Enabled = SendMessage(PM_CheckRecht, d.WParam, 0) != 0;
+    }
+
     void RibbonItem_Click(object sender, EventArgs e)
     {
         if (((RibbonItem)sender).Tag is ClickEventData d) SendMessage(d.Message, d.WParam, d.LParam);

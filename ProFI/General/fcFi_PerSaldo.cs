@@ -20,12 +20,11 @@ public class fcFi_PerSaldo
     /// <summary>Opening bookings (si_belegart) count as opening balance, not as period movement.</summary>
     public const int BELEGART_ERÖFFNUNG = 2;
 
-    /// <summary>The column list and the sums of an INSERT INTO fibu_periodensaldo(_dk) ... SELECT from fibu_belegzeile.</summary>
-    static string Spalten(bool mitKennung, out string summen)
+    /// <summary>The column list and the sums of an INSERT INTO fibu_periodensaldo ... SELECT from fibu_belegzeile.</summary>
+    static string Spalten(out string summen)
     {
         var c = new StringBuilder("i_firm_refid, si_jahr, i_konto, i_buchungskreis");
         var s = new StringBuilder("i_firm_refid, si_jahr, i_konto, COALESCE(i_buchungskreis, 0)");
-        if (mitKennung) { c.Append(", c_kennung"); s.Append(", c_kennung"); }
         foreach (var w in new[] { "dec", "eur" })
         {
             string b = w == "dec" ? "dec_betrag" : "eur_betrag";
@@ -57,7 +56,7 @@ public class fcFi_PerSaldo
         var konten = FiSql.Rows(hFind, "SELECT i_konto FROM fibu_belegzeile WHERE i_firm_refid = :nFirm AND si_jahr = :nJahr" + ein
             + "\r\nUNION SELECT i_konto FROM fibu_periodensaldo WHERE i_firm_refid = :nFirm AND si_jahr = :nJahr" + ein + "\r\nORDER BY 1", this);
         if (konten == null) return Fehler(hSql, "Die Konten des Geschäftsjahres ##1 können nicht gelesen werden.", sJahr);
-        string spalten = Spalten(false, out string summen);
+        string spalten = Spalten(out string summen);
         string einfügen = "INSERT INTO fibu_periodensaldo (" + spalten + ")\r\nSELECT " + summen
             + "\r\nFROM fibu_belegzeile WHERE i_firm_refid = :nFirm AND si_jahr = :nJahr AND i_konto = :nKonto"
             + "\r\nGROUP BY i_firm_refid, si_jahr, i_konto, COALESCE(i_buchungskreis, 0)";
@@ -95,20 +94,32 @@ public class fcFi_PerSaldo
     static string Bez() => "WHERE z.i_firm_refid = p.i_firm_refid AND z.si_jahr = p.si_jahr AND z.i_konto = p.i_konto "
         + "AND COALESCE(z.i_buchungskreis, 0) = p.i_buchungskreis";
 
-    /// <summary>Rebuilds the extra table fibu_periodensaldo_dk: the receivables (DE) and payables (KE) summed per personal account,
-    /// for every year. Commits on ghSqlGlobal.</summary>
+    /// <summary>Account kinds (fibu_konto.i_kennung) of the collective accounts: receivables (debtors) and payables (creditors).</summary>
+    public const int KENNUNG_FORDERUNGEN = 512, KENNUNG_VERBINDLICHKEITEN = 16384;
+
+    /// <summary>Rebuilds, for every year, the period balances (fibu_periodensaldo) of the receivables and payables accounts
+    /// from the debtors' and creditors' booking lines (c_kennung DE / KE). A personal line counts on the collective account
+    /// of the DB line that follows it in its voucher, without one on the firm's first account of that kind.
+    /// Commits on ghSqlGlobal; false on an error (rolled back).</summary>
     public bool AbgleichDKAlleJahre()
     {
         var h = BVar.Statics.ghSqlGlobal;
         nFirm = BVar.Statics.gnFirmRefID;
-        string spalten = Spalten(true, out string summen);
+        string spalten = Spalten(out string summen);
+        string kennung = $"CASE d.c_kennung WHEN 'DE' THEN {KENNUNG_FORDERUNGEN} ELSE {KENNUNG_VERBINDLICHKEITEN} END";
+        string sammelkonto = "COALESCE((SELECT z.i_konto FROM fibu_belegzeile z JOIN fibu_konto k ON k.i_firm_refid = z.i_firm_refid AND k.i_konto = z.i_konto"
+            + " WHERE z.i_firm_refid = d.i_firm_refid AND z.i_beleg_refid = d.i_beleg_refid AND z.i_zeilen_refid > d.i_zeilen_refid"
+            + $" AND z.c_kennung = 'DB' AND k.i_kennung = {kennung} ORDER BY z.i_zeilen_refid LIMIT 1),"
+            + $" (SELECT MIN(k.i_konto) FROM fibu_konto k WHERE k.i_firm_refid = d.i_firm_refid AND k.i_kennung = {kennung}))";
         Sal.WaitCursor(true);
         try
         {
-            bool ok = FiSql.Exec(h, "DELETE FROM fibu_periodensaldo_dk WHERE i_firm_refid = :nFirm", this)
-                && FiSql.Exec(h, "INSERT INTO fibu_periodensaldo_dk (" + spalten + ")\r\nSELECT " + summen
-                    + "\r\nFROM fibu_belegzeile WHERE i_firm_refid = :nFirm AND c_kennung IN ('DE', 'KE')"
-                    + "\r\nGROUP BY i_firm_refid, si_jahr, i_konto, COALESCE(i_buchungskreis, 0), c_kennung", this);
+            bool ok = FiSql.Exec(h, "DELETE FROM fibu_periodensaldo WHERE i_firm_refid = :nFirm AND i_konto IN (SELECT i_konto FROM fibu_konto "
+                    + $"WHERE i_firm_refid = :nFirm AND i_kennung IN ({KENNUNG_FORDERUNGEN}, {KENNUNG_VERBINDLICHKEITEN}))", this)
+                && FiSql.Exec(h, "INSERT INTO fibu_periodensaldo (" + spalten + ")\r\nSELECT " + summen
+                    + "\r\nFROM (SELECT d.i_firm_refid, d.si_jahr, " + sammelkonto + " AS i_konto, d.i_buchungskreis, d.si_rel_periode, d.si_belegart,"
+                    + "\r\n d.c_sollhabenkz, d.dec_betrag, d.eur_betrag FROM fibu_belegzeile d WHERE d.i_firm_refid = :nFirm AND d.c_kennung IN ('DE', 'KE')) p"
+                    + "\r\nWHERE i_konto IS NOT NULL GROUP BY i_firm_refid, si_jahr, i_konto, COALESCE(i_buchungskreis, 0)", this);
             if (!ok) { BInt.GlobalSqlRollback(h); return false; }
             return BInt.GlobalSqlCommit(h);
         }

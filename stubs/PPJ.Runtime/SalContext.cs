@@ -40,11 +40,14 @@ namespace Pelsaria.PPJ.Runtime
             Ref r = null;
             var ctx = Current;
             var scopes = new List<object>();
-            if (ctx != null) { if (ctx.Locals != null) scopes.Add(ctx.Locals); scopes.Add(ctx.Owner ?? SalWindow.Current ?? fallback); }
-            else { if (SalWindow.Current != null) scopes.Add(SalWindow.Current); if (fallback != null) scopes.Add(fallback); }
-            scopes.RemoveAll(x => x == null);
-            foreach (var s in scopes.ToList())
-                for (var c = (s as Control)?.Parent; c != null; c = c.Parent) scopes.Add(c);
+            // the context's locals and owner, then the window whose handler runs and the handle's VarSetup window,
+            // each followed by the windows around it
+            foreach (var s in new[] { ctx?.Locals, ctx?.Owner, SalWindow.Current, fallback })
+                if (s != null && !scopes.Contains(s))
+                {
+                    scopes.Add(s);
+                    for (var c = (s as Control)?.Parent; c != null; c = c.Parent) if (!scopes.Contains(c)) scopes.Add(c);
+                }
             foreach (var s in scopes)
             {
                 if (s is Control sc && (string.Equals(sc.Name, parts[0], StringComparison.OrdinalIgnoreCase) || sc.GetType().Name == parts[0])) { r = new Ref { Get = () => sc, Type = sc.GetType() }; break; }

@@ -8,8 +8,11 @@ namespace Pelsaria.PPJ.Runtime
     public struct SalNumber : IComparable
     {
         readonly decimal v; readonly bool isNull;
-        public SalNumber(decimal d) { v = d; isNull = false; }
-        SalNumber(bool n) { v = 0; isNull = n; }
+        readonly sbyte truth;   // set by &: its truth is "both operands nonzero", so that "a && b" stays logical
+        public SalNumber(decimal d) { v = d; isNull = false; truth = 0; }
+        SalNumber(bool n) { v = 0; isNull = n; truth = 0; }
+        SalNumber(decimal d, bool t) { v = d; isNull = false; truth = (sbyte)(t ? 1 : -1); }
+        bool T => truth != 0 ? truth > 0 : v != 0;
         public static readonly SalNumber Null = new SalNumber(true), False = 0;
         public bool IsNull => isNull;
         public decimal Value => v;
@@ -22,13 +25,14 @@ namespace Pelsaria.PPJ.Runtime
         public static implicit operator SalNumber(DialogResult r) => new SalNumber((int)r);
         public static explicit operator int(SalNumber n) => (int)n.v;
         public static explicit operator decimal(SalNumber n) => n.v;
-        public static explicit operator bool(SalNumber n) => n.v != 0;
+        public static explicit operator bool(SalNumber n) => n.T;
 
-        public static bool operator true(SalNumber n) => n.v != 0;
-        public static bool operator false(SalNumber n) => n.v == 0;
-        public static SalBoolean operator !(SalNumber n) => n.v == 0;
+        public static bool operator true(SalNumber n) => n.T;
+        public static bool operator false(SalNumber n) => !n.T;
+        public static SalBoolean operator !(SalNumber n) => !n.T;
         /// <summary>SAL's & and | are bitwise (brand & 255, rights & 0x400000); && and || are the logical ones.</summary>
-        public static SalNumber operator &(SalNumber a, SalNumber b) => (long)a.v & (long)b.v;
+        /// <summary>Bitwise AND (as SAL's &amp;); as a condition (C#'s "a &amp;&amp; b") it is true when both are nonzero.</summary>
+        public static SalNumber operator &(SalNumber a, SalNumber b) => new SalNumber((long)a.v & (long)b.v, a.T && b.T);
         public static SalNumber operator |(SalNumber a, SalNumber b) => (long)a.v | (long)b.v;
         public static SalNumber operator +(SalNumber a, SalNumber b) => a.v + b.v;
         public static SalNumber operator -(SalNumber a, SalNumber b) => a.v - b.v;
@@ -47,8 +51,8 @@ namespace Pelsaria.PPJ.Runtime
         public override bool Equals(object o) => o is SalNumber n && n == this;
         public override int GetHashCode() => v.GetHashCode();
         public int CompareTo(object o) => v.CompareTo(o is SalNumber n ? n.v : Convert.ToDecimal(o));
-        /// <summary>Plain digits with '.' as separator (also used when a number is pasted into SQL text); Null gives "".</summary>
-        public override string ToString() => isNull ? "" : v.ToString(CultureInfo.InvariantCulture);
+        /// <summary>Plain digits (no trailing zeros) with '.' as separator (also used when a number is pasted into SQL text); Null gives "".</summary>
+        public override string ToString() => isNull ? "" : v.ToString("0.############################", CultureInfo.InvariantCulture);
         /// <summary>Text with the given number of decimals (SalNumberToStr), local decimal separator.</summary>
         public SalString ToString(SalNumber decimals) => isNull ? "" : Math.Round(v, Math.Max(0, (int)decimals), MidpointRounding.AwayFromZero).ToString("F" + Math.Max(0, (int)decimals));
         public SalNumber Abs() => Math.Abs(v);

@@ -26,8 +26,8 @@ namespace Pelsaria.PPJ.Runtime
 		public SalWindowHandle GetNextChild(SalNumber types) => c.GetNextChild(types);
 		public SalWindowHandle GetFirstChild(SalNumber types) => c.GetFirstChild(types);
 
-		// list functions (combo and list boxes)
-		public SalNumber AddListItem(SalString s) => c is SalComboBox cb ? cb.AddListItem(s) : c is SalListBox lb ? lb.AddListItem(s) : -1;
+		// list functions (combo and list boxes, drop-down list of a table column)
+		public SalNumber AddListItem(SalString s) => c is SalComboBox cb ? cb.AddListItem(s) : c is SalListBox lb ? lb.AddListItem(s) : c is SalTableColumn tc ? tc.AddListItem(s) : -1;
 		public SalNumber InsertListItem(SalNumber i, SalString s) => c is SalComboBox cb ? cb.InsertListItem(i, s) : c is SalListBox lb ? lb.InsertListItem(i, s) : -1;
 		public SalBoolean ClearList() => c is SalComboBox cb ? cb.ClearList() : c is SalListBox lb ? lb.ClearList() : (SalBoolean)false;
 		public SalNumber GetListSelectedIndex() => c is ListControl l ? l.SelectedIndex : -1;

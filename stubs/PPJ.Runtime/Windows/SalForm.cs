@@ -44,8 +44,9 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		internal void CloseBySend() { if (IsDisposed) return; closeSent = true; if (Modal) DialogResult = DialogResult.Cancel; else Close(); }
 
 		bool destroyed;
-		void Destroy() { if (created && !destroyed) { destroyed = true; SalWindow.Send(this, Sys.UMSG_DESTROY, 0, 0); } }
-		protected override void OnFormClosed(FormClosedEventArgs e) { Destroy(); base.OnFormClosed(e); }
+		void Destroy() { if (created && !destroyed) { destroyed = true; SalWindow.Send(this, Sys.UMSG_DESTROY, 0, 0); SalWindow.DestroyChildren(this); } }
+		/// <summary>Destroyed with the windows it owns (e.g. a table window a dialog opened).</summary>
+		protected override void OnFormClosed(FormClosedEventArgs e) { Destroy(); foreach (var f in OwnedForms) f.Close(); base.OnFormClosed(e); }
 		protected override void Dispose(bool disposing) { if (disposing && !IsDisposed) Destroy(); base.Dispose(disposing); }
 
 		/// <summary>Shows the form modally; returns the number given to EndDialog as a DialogResult

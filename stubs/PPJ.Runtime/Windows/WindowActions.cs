@@ -162,6 +162,13 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			Send(form, Sys.SAM_CreateComplete, 0, 0);
 		}
 
+		/// <summary>SAM_Destroy to each child window (depth first) of a form that is being destroyed.</summary>
+		internal static void DestroyChildren(Control parent)
+		{
+			foreach (Control c in Ordered(parent))
+				if (!(c is Form)) { DestroyChildren(c); if (c is ISalWindow) Send(c, Sys.SAM_Destroy, 0, 0); }
+		}
+
 		internal static void CreateChildren(Control parent)
 		{
 			foreach (Control c in Ordered(parent))
