@@ -87,6 +87,8 @@ CREATE TABLE fibu_einstellung (i_firm_refid integer, si_nr smallint, dec_wert nu
 CREATE TABLE fibu_version (si_modulid smallint, i_build integer, dt_einsatz timestamp, c_manipulator varchar);
 CREATE TABLE dbo.versions (id integer, modul varchar, version varchar);
 CREATE TABLE kw.versions (id integer, modul varchar, version varchar);
+-- db_name(): the database's name, as dlgVersionen's print reads it (SELECT db_name() INTO :sX)
+CREATE OR REPLACE FUNCTION db_name() RETURNS varchar LANGUAGE sql AS 'SELECT current_database()::varchar';
 
 -- vouchers
 CREATE TABLE fibu_belegkopf (

@@ -209,6 +209,43 @@ namespace Abgleich.Tests
                 "2026|300.00|300.00|0.00|0.00" }, plan);
         }
 
+        // 1216 context menu of a selected row: "Abschreibungsplan" opens the plan, "Rückgängig" undoes the row's edit (per-row mode)
+        [Fact]
+        public void AfAMethoden_ContextMenu()
+        {
+            Reset();
+            Anlagen(60, 48);
+            string zeile = null;
+            bool plan = false;
+            var wahl = new Queue<string>(new[] { "&Abschreibungsplan...", "&Rückgängig" });
+            SalPopupMenu.TestChoice = () => wahl.Dequeue();
+            try
+            {
+                Program.Run(m =>
+                {
+                    Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                    {
+                        var t = d.tblAuswahl;
+                        d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
+                        t.Rows[1].Cells["csAfAMethode"].Value = "2 - degressiv";
+                        t.SendMessage(8198, 0, 1); t.SetRowFlags(1, 2, true);
+                        t.SendMessage(8264, 0, 0);
+                        plan = App.Statics.tblAfAPlan != null;
+                        t.SendMessage(8264, 0, 0);
+                        t.SetContextRow(1);
+                        zeile = t.csAfAMethode.Text + "|" + t.cnNutzdauer.Number.ToString(0) + "|" + t.cnAfAProz.Number.ToString(2) + "|" + (int)t.GetRowFlags(1);
+                        d.pbOk.PerformClick();
+                    });
+                    Program.Aktion(m, 1216);
+                });
+            }
+            finally { SalPopupMenu.TestChoice = null; }
+            Assert.True(plan);
+            Assert.Equal("1 - linear|48|0.20|2", zeile);
+            Assert.Equal("Sie haben bisher keine Änderungen an den angezeigten Stammsätzen vorgenommen.", Program.Messages.Last());
+            Assert.Equal("1 0.2 48", Afa(2));
+        }
+
         // 1217: the depreciation values copied into the imputed ones of the active, not yet fully depreciated assets
         [Fact]
         public void KalkulatorischeAfA_CopiesValues()

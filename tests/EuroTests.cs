@@ -213,23 +213,24 @@ namespace Abgleich.Tests
             Assert.Equal(new[] { "Das gewählte Geschäftsjahr ist schon abgeschlossen.", "Möchten Sie dennoch die  Eurowerte ermitteln lassen?" }, Program.Messages.Skip(1).Take(2));
         }
 
-        // open items in an EWS currency (6 debtors, 9 creditors): euro from the foreign amount, the difference in own currency
-        // booked as exchange gain (debtor: receivable up) or loss (creditor: liability up)
+        // open items in an EWS currency (6 debtors, 9 creditors; GRD, in the euro from 2001): euro from the foreign amount, the
+        // difference in own currency booked on GRD's changeover day as exchange gain (debtor: receivable up) or loss (creditor: liability up)
         [Theory]
-        [InlineData(6, "op_debitor", "DES10000:0.04/0.02 WGH2700:0.04/0.02")]
-        [InlineData(9, "op_kreditor", "KEH10000:0.04/0.02 WVS2150:0.04/0.02")]
+        [InlineData(6, "op_debitor", "2001-01-01 DES10000:0.04/0.02 WGH2700:0.04/0.02")]
+        [InlineData(9, "op_kreditor", "2001-01-01 KEH10000:0.04/0.02 WVS2150:0.04/0.02")]
         public void FehlendeEuroWerte_EwsOpenItemsBookTheExchangeDifference(int aktion, string tabelle, string beleg)
         {
             Reset();
+            Db.Exec("INSERT INTO fibu_eurokurs VALUES ('GRD', 340.75, 1, DATE '2001-01-01', NULL)");
             Db.Exec($"INSERT INTO {tabelle} (i_firm_refid, i_op_refid, i_personenkonto, c_waehrung, d_rechnung, dec_eigenbrutto, dec_fremdbrutto) "
-                + "VALUES (1, 7, 10000, 'FRF', DATE '2001-03-10', 389.04, 1304.93)");
+                + "VALUES (1, 7, 10000, 'GRD', DATE '2001-03-10', 391.13, 68150)");
             Db.Exec($"INSERT INTO op_vorgang_{(aktion == 6 ? "deb" : "kred")} (i_firm_refid, i_op_refid, c_vorgang, dt_datum, dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag) "
-                + "VALUES (1, 7, 'P', now(), 335.38, 53.66, 1304.93)");
+                + "VALUES (1, 7, 'P', now(), 337.18, 53.95, 68150)");
             Program.Answer = 6;
             FehlendeEuroWerte(d => { d.lbAuswahl.SetSelected(aktion, true); d.cmbGeschäftsjahr.Text = "2001"; d.pbOk.PerformClick(); });
-            Assert.Equal(198.94m, Db.Scalar($"SELECT eur_bruttobetrag FROM {tabelle}"));
-            Assert.Equal(beleg, Db.Scalar("SELECT string_agg(c_kennung || c_sollhabenkz || i_konto || ':' || dec_betrag || '/' || eur_betrag, ' ' ORDER BY i_zeilen_refid) "
-                + "FROM fibu_belegzeile WHERE i_konto IS NOT NULL"));
+            Assert.Equal(200m, Db.Scalar($"SELECT eur_bruttobetrag FROM {tabelle}"));
+            Assert.Equal(beleg, Db.Scalar("SELECT MIN(d_beleg) || ' ' || string_agg(c_kennung || c_sollhabenkz || i_konto || ':' || dec_betrag || '/' || eur_betrag, ' ' "
+                + "ORDER BY i_zeilen_refid) FROM fibu_belegzeile WHERE i_konto IS NOT NULL"));
         }
 
         // differences (3), own-currency debtor items (5), batches (13) and period balances (18) in one run

@@ -271,11 +271,11 @@ namespace Abgleich.Tests
             Assert.Contains(Program.Messages, t => t.StartsWith("Sie haben einen Zeitraum zur Überprüfung ausgewählt, der in der Kostenrechnung bereits"));
         }
 
-        /// <summary>Voucher v of customer 10000 (DE line) with a line of kind kz on account kto (S, betrag); its open item carries cost centre K200.</summary>
-        static void KundenBeleg(int v, string kz, int kto, decimal betrag)
+        /// <summary>Voucher v of customer 10000 (DE line on side de) with a line of kind kz on account kto (S, betrag); its open item carries cost centre K200.</summary>
+        static void KundenBeleg(int v, string kz, int kto, decimal betrag, string de = "H")
         {
             Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, c_urbelegid, c_kategorie) VALUES (1, @p0, @p1, 'K2')", v, "AR-" + v);
-            foreach (var (z, k, konto, sh, b) in new[] { (1, "DE", 10000, "H", betrag), (2, kz, kto, "S", betrag) })
+            foreach (var (z, k, konto, sh, b) in new[] { (1, "DE", 10000, de, betrag), (2, kz, kto, "S", betrag) })
                 Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, i_buchungskreis, i_konto, si_jahr, si_periode, si_rel_periode, "
                     + "c_kennung, c_sollhabenkz, c_urbelegid, c_buchtext, d_beleg, d_gebucht, dec_betrag, eur_betrag, dec_fremdbetrag, c_waehrung) "
                     + "VALUES (1, @p0, @p1, 0, @p2, 2024, 1, 1, @p3, @p4, @p5, 'Gebühr', DATE '2024-01-15', DATE '2024-01-16', @p6, @p6, 0, 'EUR')", v, z, konto, k, sh, "AR-" + v, b);
@@ -315,7 +315,9 @@ namespace Abgleich.Tests
             Reset();
             Buchungen();
             Db.Exec("INSERT INTO fibu_konto (i_firm_refid, i_konto, i_kennung, i_koartnr, c_kontoart) VALUES (1, 4960, 4096, 4960, 'KO'), (1, 4970, 4096, 4970, 'KO')");
-            KundenBeleg(20, "KO", 4000, 5); KundenBeleg(21, "KO", 4000, 7); KundenBeleg(22, "SK", 4960, 3);
+            KundenBeleg(20, "KO", 4000, 5); KundenBeleg(21, "KO", 4000, 7); KundenBeleg(22, "SK", 4960, 3); KundenBeleg(23, "KO", 4000, 2, "S");
+            Db.Exec("INSERT INTO fibu_konto (i_firm_refid, i_konto, i_kennung, i_koartnr, c_kontoart) VALUES (1, 4840, 65536, 4840, 'KO')");
+            KundenBeleg(24, "WG", 4840, 4, "S");
             KrBeleg(21, 2, "AR-21", "x", "K100", 4400, 7);
         }
 
@@ -418,6 +420,25 @@ namespace Abgleich.Tests
             NachKontoart(1223, d => d.rbSpesenUndGebühren);
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM kr_beleg WHERE i_beleg_refid >= 20"));
             Assert.Contains("Für den Offenen Posten ist keine Kostenstelle hinterlegt.", Program.Messages);
+        }
+
+        // 1223 with a fiscal year from April: the cost posting gets the calendar month (period 1), as 1213 posts it, not the line's relative period 10
+        [Fact]
+        public void NachKontoart_PostsCalendarMonth()
+        {
+            NachKontoartReset();
+            Db.Exec("UPDATE fibu_firmenwerte SET si_jahr = 2023, d_jahr = DATE '2023-04-01'");
+            Db.Exec("UPDATE fibu_belegzeile SET si_jahr = 2023, si_rel_periode = 10");
+            NachKontoart(1223, d => d.rbSpesenUndGebühren);
+            Assert.Equal("AR-20 4400 K200 5.00 2023/1", KrZeile(20, 2));
+        }
+
+        // 1223 currency gains: the line is listed with the customer line on either side (fees and discounts only on the other side, voucher 23)
+        [Fact]
+        public void NachKontoart_CurrencyGainOnAnySide()
+        {
+            NachKontoartReset();
+            Assert.Equal(new[] { "4840", "Kontoart: Währungsgewinn", "1: 24/2 4840 an 10000 4.00" }, NachKontoart(1223, d => d.rbWährungsgewinnkonten));
         }
     }
 }

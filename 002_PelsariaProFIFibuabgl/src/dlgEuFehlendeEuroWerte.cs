@@ -348,7 +348,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                         // Setting nHilf to nTeilnehmer ends the scan after the first match, once
                         // the increment runs. If no entry matches, dtDatum stays null.
                         while(e.saTest[e.nHilf]) {
-                            if(e.naTest[e.nHilf] != 0 && e.saTest[e.nHilf] != e.sWährung) {
+                            if(e.naTest[e.nHilf] != 0 && e.saTest[e.nHilf] == e.sWährung) {
                                 e.dtDatum = e.dtaTest1[e.nHilf];
                                 e.nHilf = e.nTeilnehmer;
                             }

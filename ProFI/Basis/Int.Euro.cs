@@ -36,13 +36,13 @@ namespace Pelsaria.ProFI.Basis
             return k == null || k.Kurs == 0 ? (decimal?)null : k.Kurs;
         }
 
-        /// <summary>Fills from index 1 the euro currencies (code, participant flag, from, to); sWährung/nTeilnehmer: the firm's currency.</summary>
+        /// <summary>Fills from index 1 the euro currencies (code, participant flag, from, to); sWährung: the firm's currency, nTeilnehmer: the number
+        /// of currencies filled (the last index: the callers end their scan of the arrays by setting the index to it).</summary>
         public static bool EuroInfo(ref SalString sWährung, ref SalNumber nTeilnehmer, SalArray<SalString> sa, SalArray<SalNumber> na, SalArray<SalDateTime> dt1, SalArray<SalDateTime> dt2)
         {
             var l = EuroKurse();
             sWährung = Var.Statics.gsFirmaWährung;
-            string fw = sWährung;
-            nTeilnehmer = l.Any(k => k.Teilnehmer && k.Währung == fw) ? 1 : 0;
+            nTeilnehmer = l.Count;
             int i = 1;
             foreach (var k in l)
             {

@@ -1,4 +1,4 @@
-// Pelsaria.ProFI.Basis.Int, report part: RS* hand the records on to the report stand-in (Report.cs), which writes them to a text file.
+// Pelsaria.ProFI.Basis.Int, report part: RS* hand the records on to the runtime's report engine (Pelsaria.PPJ.Runtime.Report), which writes them to a text file.
 using System.Windows.Forms;
 using Pelsaria.PPJ.Runtime;
 
@@ -8,7 +8,7 @@ namespace Pelsaria.ProFI.Basis
     {
         /// <summary>Opens the report sFile/sReportID; returns its number (0: not possible).</summary>
         public static SalNumber RSOpen(SalString sFile, SalString sReportID) => Report.Open(sFile, sReportID);
-        public static bool RSAddRecord(SalNumber nRep, clsRSDataRecord rec) => Report.Get(nRep)?.Add(rec) ?? false;
+        public static bool RSAddRecord(SalNumber nRep, clsRSDataRecord rec) => Report.Get(nRep)?.Add(rec.Zeile()) ?? false;
         /// <summary>Shows the report in a window; returns that window.</summary>
         public static SalWindowHandle RSView(SalNumber nRep, SalString sName, Control owner)
         {

@@ -41,7 +41,9 @@ namespace Pelsaria.ProFI.Basis
             Sql.Database = Setting("Datenbank", "Database");
             Sql.User = Setting("Datenbank", "User");
             Sql.Password = Setting("Datenbank", "Password");
-            Var.Statics.gnDatabaseBrand = Const.DBMS_PostgreSQL;
+            // PostgreSQL (high byte); the low byte names the dialect that code picking vendor SQL by brand & 255 uses:
+            // SQL Server's (schema dbo, db_name()), which db/schema.sql provides. Tests of the whole value (== 8) stay off.
+            Var.Statics.gnDatabaseBrand = Const.DBMS_PostgreSQL << 8 | Const.DBMS_SqlServer;
             Var.Statics.gsDatabaseName = Sql.Database;
             if (!Var.Statics.ghSqlGlobal.Connect() || !Var.Statics.ghSqlFind.Connect())
                 return StartFehler("Keine Verbindung zur Datenbank ##1 auf ##2.", Sql.Database + "~" + Sql.Host);

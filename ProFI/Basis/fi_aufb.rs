@@ -1,4 +1,2 @@
-; Stand-in report definition for the report engine (Basis Report.cs): dlgVersionen opens it as report
-; "sqlFIBUAUFB1.0"; the stand-in checks only that the file exists and writes the records as text lines.
+; Report definition read by the report engine (stubs/PPJ.Runtime/Report.cs): dlgVersionen opens report "sqlFIBUAUFB1.0".
 [sqlFIBUAUFB1.0]
-Titel=Versionen

@@ -136,11 +136,12 @@ public partial class Int : Pelsaria.ProFI.Basis.Int
         => GVar.Statics.FiBuchBeleg.KoreVerbuchen(h, nBelegRefID, bVerdichten != 0, bErsetzen != 0);
 
     /// <summary>Adds the cost booking of an open-item voucher to the global voucher: account nKonto, amount nBetrag, the cost
-    /// centre taken from the open items sInSubselect (" IN(SELECT i_op_refid ...)"). False with the reason in sFehler.</summary>
+    /// centre taken from the open items sInSubselect (" IN(SELECT i_op_refid ...)"). nPeriode is the line's relative period
+    /// (si_rel_periode); the cost line gets its calendar month, as kr_beleg.si_periode holds it. False with the reason in sFehler.</summary>
     public static SalBoolean __OpLegeKostenbuchungAn(SalSqlHandle h, fcFi_GlobalerBeleg beleg, SalNumber nBuchungskreis, SalString sInSubselect,
         SalNumber nKonto, SalNumber nBetrag, SalDateTime dt, SalNumber nJahr, SalNumber nPeriode, SalString sUrbelegID, SalString sText,
         SalString sKategorie, ref SalString sFehler)
-        => beleg.KoreZeileAnlegen(h, nBuchungskreis, sInSubselect, nKonto, nBetrag, dt, nJahr, nPeriode, sUrbelegID, sText, sKategorie, ref sFehler);
+        => beleg.KoreZeileAnlegen(h, nBuchungskreis, sInSubselect, nKonto, nBetrag, dt, nJahr, FiPeriode_GetAbs(nPeriode), sUrbelegID, sText, sKategorie, ref sFehler);
 
     // ---------------- Anbu ----------------
     /// <summary>Is there an automatic batch of type nArt (4 = imputed costs) in the next year to close? Its id goes to nStapelID.</summary>

@@ -41,7 +41,7 @@ namespace Pelsaria.PPJ.Runtime
 				}
 				return OnAppExit();
 			}
-			finally { Application.ThreadException -= onError; }
+			finally { Application.ThreadException -= onError; Sql.SalSqlHandle.EndApplication(); }
 		}
 
 		/// <summary>Whether a form is still shown (hidden forms do not keep the application alive).</summary>

@@ -32,9 +32,10 @@ namespace Pelsaria.PPJ.Runtime.Vis
 		}
 
 		public static SalBoolean TblSetRowColor(SalWindowHandle t, SalNumber row, SalNumber color) => t.Control is SalTableWindow tw && (bool)tw.SetRowColor(row, color);
-		/// <summary>Sizes a column to its widest cell.</summary>
+		/// <summary>Sizes a column (hWndNULL: every column) to its widest cell.</summary>
 		public static SalBoolean TblAutoSizeColumn(SalWindowHandle t, SalWindowHandle col)
 		{
+			if (col.IsNull && t.Control is SalTableWindow all) { all.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells); return true; }
 			if (!(t.Control is SalTableWindow tw) || !(col.Control is SalTableColumn c)) return false;
 			if (c.GridColumn == null || c.Table != tw) return false;
 			tw.AutoResizeColumn(c.GridColumn.Index, DataGridViewAutoSizeColumnMode.AllCells);

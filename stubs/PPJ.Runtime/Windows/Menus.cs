@@ -35,6 +35,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 	{
 		public string Text;
 		public readonly List<SalMenuItem> MenuItems = new List<SalMenuItem>();
+		/// <summary>TEST HOOK: when set, Track shows no menu but runs the entry with the returned text (if enabled). Only tests set it.</summary>
+		public static Func<string> TestChoice;
 		protected virtual void OnInitializeMenu() { }
 
 		/// <summary>Shows the menu at the screen point (or at the mouse position when x/y are 0) and runs the
@@ -43,6 +45,13 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		{
 			MenuItems.Clear();
 			OnInitializeMenu();
+			if (TestChoice != null)
+			{
+				// the test picks an entry by its text instead of the user
+				var it = MenuItems.Find(m => m.Text == TestChoice())?.Build();
+				if (it != null && it.Enabled) it.PerformClick();
+				return;
+			}
 			var cm = new ContextMenuStrip();
 			foreach (var m in MenuItems) cm.Items.Add(m.Build());
 			var p = x == 0 && y == 0 ? Cursor.Position : new Point(x, y);
