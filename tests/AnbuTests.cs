@@ -27,21 +27,45 @@ namespace Abgleich.Tests
         static object Kalk(int id)
             => Db.Scalar("SELECT format('%s %s %s %s', dec_kalk_kum, dec_kalk_rest, d_kalk_beginn, si_kalk_dauer) FROM an19_stamm WHERE i_inv_refid = @p0", id);
 
-        /// <summary>Methods 0 "Keine AfA", 1 linear, 2 declining (factor 2, at most 25 %), 7 a special method; assets 1..n with method 1.</summary>
+        // The four buttons of the Anlagenbuchhaltung tab are enabled only with fixed-asset settings; a click opens the job's dialog
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void RibbonButtonsOnlyWithFixedAssets(bool anbu)
+        {
+            if (anbu) Reset(); else Db.Reset();
+            string an = null;
+            bool offen = false;
+            Program.Run(m =>
+            {
+                var buttons = m.RibbonBar.Tabs.Cast<C1.Win.C1Ribbon.RibbonTab>().SelectMany(t => t.Groups.Cast<C1.Win.C1Ribbon.RibbonGroup>())
+                    .SelectMany(g => g.Items.OfType<C1.Win.C1Ribbon.RibbonButton>()).Where(b => b.Tag is Pelsaria.ProFI.General.ClickEventData)
+                    .ToDictionary(b => (int)((Pelsaria.ProFI.General.ClickEventData)b.Tag).WParam);
+                an = string.Join(" ", new[] { 1216, 1217, 1219, 1220 }.Select(i => buttons[i].Enabled));
+                Program.OnDialog<dlgAbstimmungAG>(d => offen = true);
+                buttons[1220].PerformClick();
+            });
+            Assert.Equal(string.Join(" ", Enumerable.Repeat(anbu, 4)), an);
+            Assert.Equal(anbu, offen);
+        }
+
+        /// <summary>Methods 0 "Keine AfA", 1 linear, 2 declining (factor 2, at most 25 %), 7 a special method; assets 1..n with method 1
+        /// (ROWID, the table's order, A1..An).</summary>
         static void Anlagen(params int[] nutzdauer)
         {
             Db.Exec("INSERT INTO an19_afaart (i_firmid, si_afa_refid, si_art, c_name, si_methode, dec_faktor, dec_hoechstsatz) VALUES "
                 + "(1, 0, 0, 'Keine AfA', 0, 0, 0), (1, 1, 0, 'linear', 1, 0, 0), (1, 2, 0, 'degressiv', 2, 2, 0.25), (1, 7, 1, 'Sonder', 1, 0, 0)");
             for (int i = 0; i < nutzdauer.Length; i++)
-                Db.Exec("INSERT INTO an19_stamm (i_firmid, i_inv_refid, c_inv_refid, si_unternr, si_status, c_name, si_afa, si_afaid, si_nutzdauer, dec_afa_proz, "
-                    + "dec_ahk, dec_buchwert, dec_schrottwert, dec_afa_basis, dec_afa_kum, dec_afa_rest, d_afa_beginn, si_sonderid, i_buchungskreis) "
-                    + "VALUES (1, @p0, @p1, 0, 1, @p2, 1, 1, @p3, 0.2, 1200, 1000, 0, 1200, 200, 1000, DATE '2023-01-01', 0, 0)",
+                Db.Exec("INSERT INTO an19_stamm (rowid, i_firmid, i_inv_refid, c_inv_refid, si_unternr, si_status, c_name, si_afa, si_afaid, si_nutzdauer, "
+                    + "dec_afa_proz, dec_ahk, dec_buchwert, dec_schrottwert, dec_afa_basis, dec_afa_kum, dec_afa_rest, d_afa_beginn, si_sonderid, i_buchungskreis) "
+                    + "VALUES ('A' || @p0, 1, @p0, @p1, 0, 1, @p2, 1, 1, @p3, 0.2, 1200, 1000, 0, 1200, 200, 1000, DATE '2023-01-01', 0, 0)",
                     i + 1, "INV" + (i + 1), "Anlage " + (i + 1), nutzdauer[i]);
         }
 
         static object Afa(int id) => Db.Scalar("SELECT format('%s %s %s', si_afaid, dec_afa_proz, si_nutzdauer) FROM an19_stamm WHERE i_inv_refid = @p0", id);
 
-        // 1216: the selected assets get the new method, life and percent at once (bulk mode), with their history; the table is refilled
+        // 1216: the selected assets get the new method, life and percent at once (bulk mode), each change logged in the history;
+        // the table is filled again
         [Fact]
         public void AfAMethoden_BulkChange()
         {
@@ -49,6 +73,7 @@ namespace Abgleich.Tests
             Anlagen(60, 60, 60);
             Program.Answer = 6;
             int zeilen = 0;
+            string nachher = null;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAnbuAfAWechsel>(d =>
@@ -58,17 +83,21 @@ namespace Abgleich.Tests
                     zeilen = t.RowCount;
                     t.SetRowFlags(0, 2, true); t.SetRowFlags(2, 2, true);
                     d.cmbAfAMethode.SetListSelectedIndex(2); d.cmbAfAMethode.SendMessage(8198, 0, 0);
-                    d.dfnAfAProz.Number = 0.25m;
+                    d.dfnAfAProz.Number = 0.25m; d.dfnNutzdauer.Number = 72;
                     d.pbOk.PerformClick();
+                    t.SetContextRow(0);
+                    nachher = t.csAfAMethode.Text + "|" + t.cnNutzdauer.Number.ToString(0) + "|" + (int)t.GetRowFlags(0);
                 });
                 Program.Aktion(m, 1216);
             });
             Assert.Equal(3, zeilen);
-            Assert.Equal("2 0.25 60", Afa(1));
+            Assert.Equal("2 - degressiv|72|0", nachher);
+            Assert.Equal("2 0.25 72", Afa(1));
             Assert.Equal("1 0.2 60", Afa(2));
-            Assert.Equal("2 0.25 60", Afa(3));
+            Assert.Equal("2 0.25 72", Afa(3));
             Assert.Contains("Die Änderung der AfA-Methode(n) wurde durchgeführt.", Program.Messages);
-            Assert.Equal(4L, Db.Scalar("SELECT COUNT(*) FROM an19_stammhistorie WHERE c_feld IN ('si_afaid', 'dec_afa_proz')"));
+            Assert.Equal("1:si_afaid:1:2 1:dec_afa_proz:0.2:0.25 1:si_nutzdauer:60:72 3:si_afaid:1:2 3:dec_afa_proz:0.2:0.25 3:si_nutzdauer:60:72",
+                Db.Scalar("SELECT string_agg(concat_ws(':', i_inv_refid, c_feld, c_alt, c_neu), ' ' ORDER BY i_inv_refid, c_feld <> 'si_afaid', c_feld) FROM an19_stammhistorie"));
         }
 
         // 1216 per row: with the bulk mode off, an edited row gets the method of its cell (life and percent preset by the method,
@@ -118,14 +147,14 @@ namespace Abgleich.Tests
                     d.cmbAfAMethode.SetListSelectedIndex(2); d.cmbAfAMethode.SendMessage(8198, 0, 0);
                     d.dfnAfAProz.Number = 0.25m;
                     d.pbOk.PerformClick();
-                    flags = string.Join(" ", Enumerable.Range(0, t.RowCount).Select(r => (int)t.GetRowFlags(r) & 32));
+                    flags = string.Join(" ", Enumerable.Range(0, t.RowCount).Where(r => t.GetRowFlags(r, 32)).Select(r => { t.SetContextRow(r); return t.csInvNr.Text; }));
                 });
                 Program.Aktion(m, 1216);
             });
             Assert.Equal("2 0.25 36", Afa(1));
             Assert.Equal("1 0.2 120", Afa(2));
             Assert.Equal("2 0.25 36", Afa(3));
-            Assert.Equal("0 32 0", flags);
+            Assert.Equal("INV2", flags);
             Assert.Contains(Program.Messages, t => t.StartsWith("Der Prozentsatz der gewählten AfA-Methode darf das 2-fache des linearen Satzes (=20.00%) nicht überschreiten."));
             Assert.Contains(Program.Messages, t => t.StartsWith("Es konnten nicht alle Änderungen durchgeführt werden."));
         }
@@ -187,6 +216,36 @@ namespace Abgleich.Tests
             Assert.Equal("200 B: INV3", zeilen);
         }
 
+        // 1216 F5 with the master data filters: serial number, group, site and location, start of depreciation, method; each asset
+        // but the first fails one of them
+        [Fact]
+        public void AfAMethoden_FilterStammdaten()
+        {
+            Reset();
+            Anlagen(60, 60, 60, 60, 60, 60, 60);
+            Db.Exec("UPDATE an19_stamm SET c_seriennummer = CASE i_inv_refid WHEN 2 THEN 'S2' ELSE 'S1' END, si_invgrpid = CASE i_inv_refid WHEN 3 THEN 6 ELSE 5 END, "
+                + "si_ortid = CASE i_inv_refid WHEN 4 THEN 9 ELSE 3 END, si_standort = CASE i_inv_refid WHEN 5 THEN 9 ELSE 4 END, "
+                + "d_afa_beginn = CASE i_inv_refid WHEN 6 THEN DATE '2023-07-01' ELSE DATE '2023-01-01' END, si_afaid = CASE i_inv_refid WHEN 7 THEN 2 ELSE 1 END");
+            string zeilen = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    d.dfsSerieVon.Text = d.dfsSerieBis.Text = "S1";
+                    d.dfnInvGrpVon.Number = d.dfnInvGrpBis.Number = 5;
+                    d.dfnWerkVon.Number = d.dfnWerkBis.Number = 3;
+                    d.dfnOrtVon.Number = d.dfnOrtBis.Number = 4;
+                    d.dfdAfABeginnVon.DateTime = new DateTime(2023, 1, 1); d.dfdAfABeginnBis.DateTime = new DateTime(2023, 6, 30);
+                    d.cmbAfAMethode.SetListSelectedIndex(2);
+                    d.pbFüllen.PerformClick();
+                    var t = d.tblAuswahl;
+                    zeilen = string.Join(" ", Enumerable.Range(0, t.RowCount).Select(r => { t.SetContextRow(r); return t.csInvNr.Text; }));
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal("INV1", zeilen);
+        }
+
         // 1216 a double-click on a row opens its depreciation plan (tblAfAPlan): a line per fiscal year until the book value is written off
         [Fact]
         public void AfAMethoden_DoubleClickOpensPlan()
@@ -244,6 +303,39 @@ namespace Abgleich.Tests
             Assert.Equal("1 - linear|48|0.20|2", zeile);
             Assert.Equal("Sie haben bisher keine Änderungen an den angezeigten Stammsätzen vorgenommen.", Program.Messages.Last());
             Assert.Equal("1 0.2 48", Afa(2));
+        }
+
+        // 1216 with a company code of its own asset ledger: table an19_stamm_bk is offered; its rows show the master record's name
+        // and the bulk change goes into that table
+        [Fact]
+        public void AfAMethoden_TabelleBuchungskreis()
+        {
+            Reset();
+            Anlagen(60, 60);
+            Db.Exec("INSERT INTO fibu_buchungskreis (i_firm_refid, i_buchungskreis, si_fuehrend, si_mit_anbu) VALUES (1, 0, 1, 1), (1, 2, 0, 1)");
+            Db.Exec("INSERT INTO an19_stamm_bk (rowid, i_firmid, i_inv_refid, c_inv_refid, si_unternr, i_buchungskreis, si_afa, si_afaid, si_nutzdauer, "
+                + "dec_afa_proz, d_afa_beginn) SELECT 'B' || i_inv_refid, i_firmid, i_inv_refid, c_inv_refid, si_unternr, 2, si_afa, si_afaid, si_nutzdauer, "
+                + "dec_afa_proz, d_afa_beginn FROM an19_stamm");
+            Program.Answer = 6;
+            string zeilen = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    var t = d.tblAuswahl;
+                    d.cmbTabelle.SetListSelectedIndex(1);
+                    d.pbFüllen.PerformClick();
+                    zeilen = d.cmbTabelle.Text + ": " + string.Join(" ", Enumerable.Range(0, t.RowCount).Select(r => { t.SetContextRow(r); return t.csName.Text + "/" + t.cnBuchkreis.Number.ToString(0); }));
+                    t.SetRowFlags(1, 2, true);
+                    d.cmbAfAMethode.SetListSelectedIndex(2); d.cmbAfAMethode.SendMessage(8198, 0, 0);
+                    d.dfnAfAProz.Number = 0.25m;
+                    d.pbOk.PerformClick();
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Equal("an19_stamm_bk: Anlage 1/2 Anlage 2/2", zeilen);
+            Assert.Equal("1 0.2 60|2 0.25 60", Db.Scalar("SELECT string_agg(format('%s %s %s', si_afaid, dec_afa_proz, si_nutzdauer), '|' ORDER BY i_inv_refid) FROM an19_stamm_bk"));
+            Assert.Equal("1 0.2 60", Afa(2));
         }
 
         // 1217: the depreciation values copied into the imputed ones of the active, not yet fully depreciated assets
@@ -352,19 +444,19 @@ namespace Abgleich.Tests
                     + "VALUES (1, @p0, 1, 2024, 1, @p1, 300, @p2, @p2)", v, sh, betrag);
         }
 
-        /// <summary>The visible lines of the table, then the totals row (split row).</summary>
+        /// <summary>The visible lines of the table, then the totals row (split row, the grid's last); " rot": number in red (unmatched).</summary>
         static List<string> Lines(dlgAbstimmungAG.ctPeriodensaldenTableWindow t)
         {
             var l = new List<string>();
             for (int r = 0; t.SetContextRow(r); r++)
-                if (t.Rows[r].Visible) l.Add(Line(t));
-            if (t.SetContextRow(-2147423630)) l.Add(Line(t));
+                if (t.Rows[r].Visible) l.Add(Line(t, r));
+            if (t.SetContextRow(-2147423630)) l.Add(Line(t, t.RowCount - 1));
             return l;
         }
 
-        static string Line(dlgAbstimmungAG.ctPeriodensaldenTableWindow t)
+        static string Line(dlgAbstimmungAG.ctPeriodensaldenTableWindow t, int i)
             => string.Join("|", new SalTableColumn[] { t.cnBelegRefID, t.csBewegart, t.csInvNr, t.cnAnbuBetrag, t.cbGleich, t.cnFibuBetrag, t.cnDiff }
-                .Select(c => c.Text.Trim())) + (t.cnDiff.Number != 0 ? " rot" : "");
+                .Select(c => c.Text.Trim())) + (t.Rows[i].Cells["cnBelegRefID"].Style.ForeColor.R == 255 ? " rot" : "");
 
         // 1220: Anbu vouchers beside the ledger lines of the asset account with "=" or the difference and a totals row
         [Fact]
@@ -383,8 +475,8 @@ namespace Abgleich.Tests
                 });
                 Program.Aktion(m, 1220);
             });
-            Assert.Equal(new[] { "10|Zugang|A10/0|1,000.00|1|1,000.00|0.00", "11|Zugang|A11/0|500.00|0|400.00|-100.00 rot", "12|Zugang|A12/0|200.00|0||-200.00 rot",
-                "13||||0|-50.00|-50.00 rot", "|Summen:||1,700.00|0|1,350.00|-350.00 rot" }, lines);
+            Assert.Equal(new[] { "10|Zugang|A10/0|1,000.00|1|1,000.00|0.00", "11|Zugang|A11/0|500.00|0|400.00|-100.00", "12|Zugang|A12/0|200.00|0||-200.00 rot",
+                "13||||0|-50.00|-50.00 rot", "|Summen:||1,700.00|0|1,350.00|-350.00" }, lines);
         }
 
         // 1220 "nur Differenzen" hides the equal rows (the totals follow the shown rows); a new fill shows all again with one totals row
@@ -407,10 +499,10 @@ namespace Abgleich.Tests
                 });
                 Program.Aktion(m, 1220);
             });
-            Assert.Equal(new[] { "11|Zugang|A11/0|500.00|0|400.00|-100.00 rot", "12|Zugang|A12/0|200.00|0||-200.00 rot", "13||||0|-50.00|-50.00 rot",
-                "|Summen:||700.00|0|350.00|-350.00 rot" }, hidden);
+            Assert.Equal(new[] { "11|Zugang|A11/0|500.00|0|400.00|-100.00", "12|Zugang|A12/0|200.00|0||-200.00 rot", "13||||0|-50.00|-50.00 rot",
+                "|Summen:||700.00|0|350.00|-350.00" }, hidden);
             Assert.Equal(5, again.Count);
-            Assert.Equal("|Summen:||1,700.00|0|1,350.00|-350.00 rot", again[4]);
+            Assert.Equal("|Summen:||1,700.00|0|1,350.00|-350.00", again[4]);
         }
 
         // 1220 refused without an account; a period range without bookings says so

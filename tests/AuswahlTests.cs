@@ -45,6 +45,50 @@ namespace Abgleich.Tests
             });
         }
 
+        [Theory]
+        [InlineData(1218, "pbZink", "dlgSkontoSteuerRundungen")]
+        [InlineData(1221, "pbFehlendeKobuNachKoart", "dlgAbgleichKoreNachKontoart")]
+        [InlineData(1222, "pbFehlendeEuroWerte", "dlgEuFehlendeEuroWerte")]
+        public void RibbonActionOpensSelectionWhoseButtonOpensItsDialog(int id, string knopf, string dialog)
+        {
+            Db.Reset();
+            Db.Exec("UPDATE firm SET si_mit_kore = 1");
+            Assert.Equal(dialog, Öffne(id, knopf));
+        }
+
+        [Fact]
+        public void RibbonButtonsOfTheSelectionsFollowTheirRights()
+        {
+            Db.Reset();
+            RibbonButton[] b = null;
+            Program.Run(m => b = m.RibbonBar.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<RibbonButton>()
+                .Where(x => x.Name.StartsWith("rbAuswahl")).ToArray());
+            Assert.Equal(new[] { "Auswahl Fibu-Abgleich", "Auswahl Euro-Abgleich", "Auswahl Kore-Abgleich" }, b.Select(x => x.Text));
+            Assert.Equal(new[] { true, true, false }, b.Select(x => x.Enabled));   // Kore only for a firm with Kore
+        }
+
+        [Fact]
+        public void FibuSelectionDisablesCurrencyButtonsForEuroFirmAndArrowsSkipThem()
+        {
+            Db.Reset();
+            bool aufteilung = true, zahlung = true;
+            string status = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAuswahlFibuAbgleich>(a =>
+                {
+                    aufteilung = a.pbSkontoSteuerAufteilung.Enabled; zahlung = a.pbHWZahlungAufEuroOP.Enabled;
+                    a.pbFalscheSteuerBeimSkonto.Focus();
+                    a.pbFalscheSteuerBeimSkonto.SendMessage(257, 38, 0);   // WM_KEYUP, cursor up
+                    Program.Pump();
+                    status = a.pbOpNettoSkonti.Focused ? m.StatusBarText : "focus elsewhere";
+                });
+                Program.Aktion(m, 1218);
+            });
+            Assert.False(aufteilung);
+            Assert.False(zahlung);
+            Assert.Equal("Korrigiert Netto-Skontobelege.", status);
+        }
         static void Zeile(int beleg, int zeile, string kennung, decimal betrag, decimal steuer, string urbeleg = "R1") =>
             Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, c_kennung, dec_betrag, dec_steuerbetrag, c_urbelegid, d_beleg, d_gebucht, si_jahr) "
                 + "VALUES (1, @p0, @p1, @p2, @p3, @p4, @p5, DATE '2024-01-10', TIMESTAMP '2024-01-11 10:00', 2024)", beleg, zeile, kennung, betrag, steuer, urbeleg);
@@ -116,9 +160,9 @@ namespace Abgleich.Tests
             Assert.Equal(new[] { "6|70000|ER6", "77" }, lines);
         }
 
-        static void Bz(int beleg, int zeile, string kennung, int konto, string sh, decimal betrag, string währung = "EUR", decimal fremd = 0) =>
+        static void Bz(int beleg, int zeile, string kennung, int konto, string sh, decimal betrag, string währung = "EUR") =>
             Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, c_kennung, i_konto, c_sollhabenkz, dec_betrag, eur_betrag, dec_fremdbetrag, c_waehrung, si_jahr, si_rel_periode, si_periode) "
-                + "VALUES (1, @p0, @p1, @p2, @p3, @p4, @p5, @p5, @p6, @p7, 2024, 1, 1)", beleg, zeile, kennung, konto, sh, betrag, fremd, währung);
+                + "VALUES (1, @p0, @p1, @p2, @p3, @p4, @p5, @p5, 0, @p6, 2024, 1, 1)", beleg, zeile, kennung, konto, sh, betrag, währung);
 
         /// <summary>A debtor payment of 97 with a discount of 3 (2.52 + 0.48 tax) whose discount lines 4-6 carry swapped debit/credit flags;
         /// the open items give the payment and the discount (opSkonto: the discount record's net).</summary>
@@ -220,8 +264,9 @@ namespace Abgleich.Tests
             Db.Reset();
             Bz(31, 1, "KE", 70000, "S", 100); Bz(31, 2, "KO", 1200, "H", 95);
             Sk(31, 3, 3400, 2m); Bz(31, 4, "KO", 1201, "H", 0); Sk(31, 5, 3401, 3m); Bz(31, 6, "ST", 1576, "H", 0);   // line 3's tax line can't be added
-            SkontoVorgang(1, 31, 3400, 2m);
-            Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, si_rel_periode, c_urbelegid, c_waehrung, dec_fremdbetrag) VALUES (1, 31, 2024, 1, 'Z1', 'EUR', 100)");
+            Bz(32, 1, "KE", 70000, "S", 100); Sk(32, 2, 3400, 2m); Bz(32, 3, "ST", 1576, "H", 0); Sk(32, 4, 3401, 3m); Bz(32, 5, "ST", 1576, "H", 0);
+            SkontoVorgang(1, 31, 3400, 2m); SkontoVorgang(2, 32, 3400, 2m);
+            Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, si_rel_periode, c_urbelegid, c_waehrung, dec_fremdbetrag) VALUES (1, 31, 2024, 1, 'Z1', 'EUR', 100), (1, 32, 2024, 1, 'Z2', 'EUR', 100)");
             Program.Answer = 7;
             Assert.Null(Öffne(1218, "pbFalscheSteuerBeimSkonto"));
             bool rot = false;
@@ -230,61 +275,19 @@ namespace Abgleich.Tests
             {
                 Program.Pump();
                 var t = d.ctBuchungsListe;
-                rot = t.GetRowFlags(0, 0x80);
+                rot = t.GetRowFlags(0, 0x80) && !t.GetRowFlags(1, 0x80);
                 d.pbOk.PerformClick();
+                t.SetFlagsAnyRows(2, true, 0, 0);
+                d.pbOk.PerformClick();   // the red voucher is left out, the other one corrected
                 t.SetRowFlags(0, 2, true);
-                d.pbOk.PerformClick();
+                d.pbOk.PerformClick();   // only the red one: nothing corrected
             });
             Assert.True(rot);
-            Assert.Equal(new[] { "Bitte wählen Sie zuerst zu korrigierende Buchungen aus.", "Rot markierte Buchungen können nicht automatisch korrigiert werden.",
+            string rotText = "Rot markierte Buchungen können nicht automatisch korrigiert werden.";
+            Assert.Equal(new[] { "Bitte wählen Sie zuerst zu korrigierende Buchungen aus.", rotText, rotText,
                 "Es wurden keine Belege angepasst. Eine Protokolldatei wurde trotzdem angelegt." }, Program.Messages.Skip(1));
-            Assert.Equal(2m, Db.Scalar("SELECT dec_nettobetrag FROM op_vorgang_kred"));
-            Assert.Equal(6L, Db.Scalar("SELECT count(*) FROM fibu_belegzeile"));
+            Assert.Equal("2.00 1.68", Db.Scalar("SELECT string_agg(round(dec_nettobetrag, 2)::text, ' ' ORDER BY i_op_refid) FROM op_vorgang_kred"));
         }
 
-        [Theory]
-        [InlineData(1218, "pbZink", "dlgSkontoSteuerRundungen")]
-        [InlineData(1221, "pbFehlendeKobuNachKoart", "dlgAbgleichKoreNachKontoart")]
-        [InlineData(1222, "pbFehlendeEuroWerte", "dlgEuFehlendeEuroWerte")]
-        public void RibbonActionOpensSelectionWhoseButtonOpensItsDialog(int id, string knopf, string dialog)
-        {
-            Db.Reset();
-            Db.Exec("UPDATE firm SET si_mit_kore = 1");
-            Assert.Equal(dialog, Öffne(id, knopf));
-        }
-
-        [Fact]
-        public void RibbonButtonsOfTheSelectionsFollowTheirRights()
-        {
-            Db.Reset();
-            RibbonButton[] b = null;
-            Program.Run(m => b = m.RibbonBar.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<RibbonButton>()
-                .Where(x => x.Name.StartsWith("rbAuswahl")).ToArray());
-            Assert.Equal(new[] { "Auswahl Fibu-Abgleich", "Auswahl Euro-Abgleich", "Auswahl Kore-Abgleich" }, b.Select(x => x.Text));
-            Assert.Equal(new[] { true, true, false }, b.Select(x => x.Enabled));   // Kore only for a firm with Kore
-        }
-
-        [Fact]
-        public void FibuSelectionDisablesCurrencyButtonsForEuroFirmAndArrowsSkipThem()
-        {
-            Db.Reset();
-            bool aufteilung = true, zahlung = true;
-            string status = null;
-            Program.Run(m =>
-            {
-                Program.OnDialog<dlgAuswahlFibuAbgleich>(a =>
-                {
-                    aufteilung = a.pbSkontoSteuerAufteilung.Enabled; zahlung = a.pbHWZahlungAufEuroOP.Enabled;
-                    a.pbFalscheSteuerBeimSkonto.Focus();
-                    a.pbFalscheSteuerBeimSkonto.SendMessage(257, 38, 0);   // WM_KEYUP, cursor up
-                    Program.Pump();
-                    status = a.pbOpNettoSkonti.Focused ? m.StatusBarText : "focus elsewhere";
-                });
-                Program.Aktion(m, 1218);
-            });
-            Assert.False(aufteilung);
-            Assert.False(zahlung);
-            Assert.Equal("Korrigiert Netto-Skontobelege.", status);
-        }
     }
 }

@@ -42,17 +42,29 @@ namespace Abgleich.Tests
 
         static string Währung(int konto) => (string)Db.Scalar("SELECT c_waehrung FROM fibu_konto WHERE i_konto = @p0", konto);
 
-        /// <summary>Opens the Euro selection (ribbon action 1222), clicks its button for dlgEuFehlendeEuroWerte and runs the action there.</summary>
-        static void FehlendeEuroWerte(Action<dlgEuFehlendeEuroWerte> action)
+        /// <summary>Opens the Euro selection (ribbon action 1222), clicks its button knopf and runs the action in the dialog it opens
+        /// (from inside that dialog's modal loop), then closes it if the action left it open.</summary>
+        static void Job<T>(string knopf, Action<T> action) where T : Form
             => Program.Run(m =>
             {
                 Program.OnDialog<dlgAuswahlEuroAbgleich>(a =>
                 {
-                    Program.OnDialog(action);
-                    a.pbFehlendeEuroWerte.PerformClick();
+                    EventHandler idle = null;
+                    idle = (s, e) =>
+                    {
+                        var d = Application.OpenForms.OfType<T>().FirstOrDefault(x => x != a && x.Visible);
+                        if (d == null) return;
+                        Application.Idle -= idle;
+                        try { action(d); } finally { if (!d.IsDisposed && d.Visible) d.Close(); }
+                    };
+                    Application.Idle += idle;
+                    ((Button)a.Controls.Find(knopf, true)[0]).PerformClick();
+                    Application.Idle -= idle;
                 });
                 Program.Aktion(m, 1222);
             });
+
+        static void FehlendeEuroWerte(Action<dlgEuFehlendeEuroWerte> action) => Job("pbFehlendeEuroWerte", action);
 
         static void Kopf(int v, int jahr, decimal dec, decimal? eur)
             => Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, si_belegart, d_beleg, c_waehrung, dec_betrag, eur_betrag) "
@@ -93,14 +105,10 @@ namespace Abgleich.Tests
                     + "VALUES (1, @p0, 'P', @p1::timestamp, 100, 16, 0, 0)", v, datum);
             }
             Program.Answer = 6;
-            Program.Run(m =>
+            Job<dlgEuEuroRundungsdifferenzen>("pbEuroRundungsdifferenzen", d =>
             {
-                Program.OnDialog<dlgEuEuroRundungsdifferenzen>(d =>
-                {
-                    d.dfdDatumVon.DateTime = new DateTime(2001, 1, 1); d.dfdDatumBis.DateTime = new DateTime(2001, 4, 30);
-                    d.pbOk.PerformClick();
-                });
-                Program.Aktion(m, 1224);
+                d.dfdDatumVon.DateTime = new DateTime(2001, 1, 1); d.dfdDatumBis.DateTime = new DateTime(2001, 4, 30);
+                d.pbOk.PerformClick();
             });
             Assert.Equal((8.18m, null), (Eur(1, "ST"), Eur(1, "ER")));
             Assert.Equal((0m, 8.18m), (Eur(2, "ST"), Eur(2, "ER")));
@@ -119,15 +127,11 @@ namespace Abgleich.Tests
             Beleg(1, "1998-03-10", ("SK", "S", 4000, 195.58m, 100), ("DE", "H", 10000, 195.58m, 100));
             string[] jahre = null;
             Program.Answer = 6;
-            Program.Run(m =>
+            Job<dlgEuPeriodensalden>("pbPeriodensalden", d =>
             {
-                Program.OnDialog<dlgEuPeriodensalden>(d =>
-                {
-                    jahre = d.lbAuswahl.Items.Cast<object>().Select(x => x.ToString()).ToArray();
-                    d.lbAuswahl.SetSelected(1, true);
-                    d.pbOk.PerformClick();
-                });
-                Program.Aktion(m, 1225);
+                jahre = d.lbAuswahl.Items.Cast<object>().Select(x => x.ToString()).ToArray();
+                d.lbAuswahl.SetSelected(1, true);
+                d.pbOk.PerformClick();
             });
             Assert.Equal(new[] { "1997", "1998" }, jahre);
             decimal E(string spalte, int jahr, int konto) => (decimal)Db.Scalar($"SELECT {spalte} FROM fibu_periodensaldo WHERE si_jahr = @p0 AND i_konto = @p1", jahr, konto);
@@ -144,15 +148,11 @@ namespace Abgleich.Tests
             Konto(10000, "DE", "DEM"); Konto(10001, "DE", "USD"); Konto(70000, "KE", "FRF"); Konto(90000, "KE", "DEM"); Konto(12000, "KO", "DEM");
             decimal deb = -1, kred = -1;
             Program.Answer = 6;
-            Program.Run(m =>
+            Job<dlgEuEuroInPeko>("pbEURPeko", d =>
             {
-                Program.OnDialog<dlgEuEuroInPeko>(d =>
-                {
-                    d.dfnKontoVon.Number = 10000; d.dfnKontoBis.Number = 80000;
-                    d.pbOk.PerformClick();
-                    deb = (decimal)d.dfnDebitorenUmgestellt.Number; kred = (decimal)d.dfnKreditorenUmgestellt.Number;
-                });
-                Program.Aktion(m, 1226);
+                d.dfnKontoVon.Number = 10000; d.dfnKontoBis.Number = 80000;
+                d.pbOk.PerformClick();
+                deb = (decimal)d.dfnDebitorenUmgestellt.Number; kred = (decimal)d.dfnKreditorenUmgestellt.Number;
             });
             Assert.Equal(new[] { "EUR", "USD", "EUR", "DEM", "DEM" }, new[] { 10000, 10001, 70000, 90000, 12000 }.Select(Währung));
             Assert.Equal((1m, 1m), (deb, kred));
@@ -161,19 +161,27 @@ namespace Abgleich.Tests
 
         // every job refuses to run while another user works in the firm, before it asks anything
         [Theory]
-        [InlineData(1222)] [InlineData(1224)] [InlineData(1225)] [InlineData(1226)]
-        public void Jobs_RefuseWhileOtherUsersAreLoggedOn(int id)
+        [InlineData("pbFehlendeEuroWerte")] [InlineData("pbEuroRundungsdifferenzen")] [InlineData("pbPeriodensalden")] [InlineData("pbEURPeko")]
+        public void Jobs_RefuseWhileOtherUsersAreLoggedOn(string knopf)
         {
             Reset();
             Konto(10000, "DE", "DEM");
             Db.Exec("INSERT INTO fibu_benutzer (i_firm_refid, c_name, si_modul) VALUES (1, 'meier', 21)");
             Program.Answer = 6;
-            Action<clsGlobalDialog> ok = d => { (d.Controls.Find("lbAuswahl", true).FirstOrDefault() as ListBox)?.SetSelected(1, true); d.pbOk.PerformClick(); };
-            if (id == 1222) FehlendeEuroWerte(d => ok(d));
-            else Program.Run(m => { Program.OnDialog(ok); Program.Aktion(m, id); });
+            Job<clsGlobalDialog>(knopf, d => { (d.Controls.Find("lbAuswahl", true).FirstOrDefault() as ListBox)?.SetSelected(1, true); d.pbOk.PerformClick(); });
             Assert.Equal(new[] { "Eine Aktion kann nur erfolgen, wenn im gleichen Mandanten keine anderen Benutzer angemeldet sind und außer dem Abgleich "
                 + "kein anderes Modul geöffnet ist." }, Program.Messages);
             Assert.Equal("DEM", Währung(10000));
+        }
+
+        // without a chosen action or year the job asks for one and does nothing else
+        [Theory]
+        [InlineData("pbFehlendeEuroWerte", "Bitte wählen Sie eine Aktion aus.")] [InlineData("pbPeriodensalden", "Bitte wählen Sie ein Geschäftsjahr aus.")]
+        public void Jobs_WithoutSelectionAskForOne(string knopf, string text)
+        {
+            Reset();
+            Job<clsGlobalDialog>(knopf, d => d.pbOk.PerformClick());
+            Assert.Equal(new[] { text }, Program.Messages);
         }
 
         // the selection's button for 1226 only for a firm in an EWS currency with a changeover date
@@ -186,6 +194,17 @@ namespace Abgleich.Tests
             bool? b = null;
             Program.Run(m => { Program.OnDialog<dlgAuswahlEuroAbgleich>(a => b = a.pbEURPeko.Enabled); Program.Aktion(m, 1222); });
             Assert.Equal(enabled, b);
+        }
+
+        // 1224-1226 are also registered actions: message 16585 with the id opens the job's dialog
+        [Theory]
+        [InlineData(1224, "dlgEuEuroRundungsdifferenzen")] [InlineData(1225, "dlgEuPeriodensalden")] [InlineData(1226, "dlgEuEuroInPeko")]
+        public void RegisteredActionsOpenTheirDialogs(int id, string dialog)
+        {
+            Reset();
+            string name = null;
+            Program.Run(m => { Program.OnDialog<clsGlobalDialog>(d => name = d.GetType().Name); Program.Aktion(m, id); });
+            Assert.Equal(dialog, name);
         }
 
         // overwrite (17) asks first: yes overwrites an existing euro amount, no leaves everything
@@ -282,7 +301,7 @@ namespace Abgleich.Tests
             Beleg(4, "2001-03-13", ("SK", "S", 4000, 10, 5.11m), ("SK", "H", 1200, 10, 5.11m), ("ER", "S", 2150, 0, 0));
             Beleg(5, "2000-03-13", ("SK", "S", 4000, 10, 5.11m), ("SK", "H", 1200, 10, 5.11m), ("ER", "S", 2150, 0, 0));
             Program.Answer = 6;
-            Program.Run(m => { Program.OnDialog<dlgEuEuroRundungsdifferenzen>(d => d.pbOk.PerformClick()); Program.Aktion(m, 1224); });
+            Job<dlgEuEuroRundungsdifferenzen>("pbEuroRundungsdifferenzen", d => d.pbOk.PerformClick());
             Assert.Equal("DES10000:116/59.31 SKH8400:116/59.31", Zeilen(3));
             Assert.Equal(59.31m, Db.Scalar("SELECT eur_bruttobetrag FROM op_debitor"));
             Assert.Equal((null, 0m), (Eur(4, "ER"), Eur(5, "ER")));
@@ -300,11 +319,7 @@ namespace Abgleich.Tests
                 Beleg(k, "1998-03-10", ("SK", "S", k, 195.58m, 100));
             }
             Program.Answer = 6;
-            Program.Run(m =>
-            {
-                Program.OnDialog<dlgEuPeriodensalden>(d => { d.lbAuswahl.SetSelected(1, true); d.dfnKontoVon.Number = 10000; d.dfnKontoBis.Number = 19999; d.pbOk.PerformClick(); });
-                Program.Aktion(m, 1225);
-            });
+            Job<dlgEuPeriodensalden>("pbPeriodensalden", d => { d.lbAuswahl.SetSelected(1, true); d.dfnKontoVon.Number = 10000; d.dfnKontoBis.Number = 19999; d.pbOk.PerformClick(); });
             Assert.Equal("1998:4000:0 1998:10000:100 1998:20000:0 1999:10000:100", Db.Scalar("SELECT string_agg(si_jahr || ':' || i_konto || ':' || "
                 + "CASE si_jahr WHEN 1998 THEN eur_abschluss ELSE eur_eroeff END, ' ' ORDER BY si_jahr, i_konto) FROM fibu_periodensaldo"));
         }

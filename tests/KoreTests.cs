@@ -202,12 +202,12 @@ namespace Abgleich.Tests
                 + "(1, 4000, 7, 4400, 4, 'KO', 'Gebühren'), (1, 1200, 0, 0, 1, 'KO', 'Bank')");
             foreach (var (v, tag) in new[] { (10, "2024-01-10"), (11, "2024-01-11"), (12, "2024-02-05") })
                 Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, c_urbelegid, c_kategorie, d_beleg) VALUES (1, @p0, @p1, 'K1', @p2::date)", v, "RE-" + v, tag);
-            foreach (var (v, z, kto, sh, betrag, kz) in new[] { (10, 1, 4000, "S", 100m, "KO"), (10, 2, 4000, "H", 30m, "KO"), (10, 3, 1200, "H", 70m, "KO"),
-                (11, 1, 4000, "S", 50m, "KO"), (11, 2, 1200, "H", 50m, "KO"), (12, 1, 4000, "S", 20m, "KO"), (12, 2, 1200, "H", 20m, "KO") })
+            foreach (var (v, z, kto, sh, betrag) in new[] { (10, 1, 4000, "S", 100m), (10, 2, 4000, "H", 30m), (10, 3, 1200, "H", 70m),
+                (11, 1, 4000, "S", 50m), (11, 2, 1200, "H", 50m), (12, 1, 4000, "S", 20m), (12, 2, 1200, "H", 20m) })
                 Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, i_buchungskreis, i_konto, i_gegenkonto, si_jahr, si_periode, "
                     + "si_rel_periode, c_kennung, c_sollhabenkz, c_urbelegid, c_buchtext, d_beleg, dec_betrag, eur_betrag) SELECT 1, @p0, @p1, 0, @p2, 1200, 2024, "
-                    + "EXTRACT(MONTH FROM d_beleg), EXTRACT(MONTH FROM d_beleg), @p5, @p3, c_urbelegid, 'Text ' || @p0, d_beleg, @p4, @p4 FROM fibu_belegkopf WHERE i_beleg_refid = @p0",
-                    v, z, kto, sh, betrag, kz);
+                    + "EXTRACT(MONTH FROM d_beleg), EXTRACT(MONTH FROM d_beleg), 'KO', @p3, c_urbelegid, 'Text ' || @p0, d_beleg, @p4, @p4 FROM fibu_belegkopf WHERE i_beleg_refid = @p0",
+                    v, z, kto, sh, betrag);
             KrBeleg(11, 1, "RE-11", "x", "K100", 4400, 50);
         }
 
@@ -236,9 +236,32 @@ namespace Abgleich.Tests
                 Program.Aktion(m, 1213);
             });
             Assert.Equal(new[] { "2 fehlende Kostenbuchung(en) gefunden", "10", "1", "RE-10", "4400", "K1", "3" }, erste);
-            Assert.Equal("RE-10 4400 K100 -30.00 2024/1", Db.Scalar("SELECT c_urbelegid || ' ' || i_koartid || ' ' || c_kostid || ' ' || round(dec_betrag, 2) || ' ' || si_jahr || '/' || si_periode "
-                + "FROM kr_beleg WHERE i_beleg_refid = 10 AND si_zeilen_refid = 2"));
+            Assert.Equal("RE-10 4400 K100 -30.00 2024/1", KrZeile(10, 2));
             Assert.Equal(2L, Db.Scalar("SELECT COUNT(*) FROM kr_beleg"));
+        }
+
+        // 1213 counts only lines of a leading company code with an amount
+        [Fact]
+        public void FehlendeKostenbuchungen_OnlyLeadingCodesWithAmount()
+        {
+            Reset();
+            Buchungen();
+            Db.Exec("INSERT INTO fibu_buchungskreis (i_firm_refid, i_buchungskreis, c_name, si_fuehrend) VALUES (1, 0, 'Haupt', 1), (1, 2, 'Neben', 0)");
+            Db.Exec("UPDATE fibu_belegzeile SET i_buchungskreis = 2 WHERE i_beleg_refid = 10 AND i_zeilen_refid = 2");
+            Db.Exec("UPDATE fibu_belegzeile SET dec_betrag = 0, eur_betrag = 0 WHERE i_beleg_refid = 10 AND i_zeilen_refid = 1");
+            Db.Exec("UPDATE fibu_belegzeile SET d_beleg = DATE '2024-01-20' WHERE i_beleg_refid = 12");
+            string gefunden = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbgleichKoreBuchen>(d =>
+                {
+                    d.dfdKoreBuchungVon.DateTime = new DateTime(2024, 1, 1); d.dfdKoreBuchungBis.DateTime = new DateTime(2024, 1, 31);
+                    d.pbFehlendeKoBusSuchen.PerformClick();
+                    gefunden = d.dfnFehlerhafteBuchungen.Text + " " + d.dfnBelegRefID.Text + "/" + d.dfnZeilenRefID.Text;
+                });
+                Program.Aktion(m, 1213);
+            });
+            Assert.Equal("1 fehlende Kostenbuchung(en) gefunden 12/1", gefunden);
         }
 
         // 1213 with fixed periods: a range reaching into the closed cost calculation is searched only after a Yes
@@ -438,7 +461,7 @@ namespace Abgleich.Tests
         public void NachKontoart_CurrencyGainOnAnySide()
         {
             NachKontoartReset();
-            Assert.Equal(new[] { "4840", "Kontoart: Währungsgewinn", "1: 24/2 4840 an 10000 4.00" }, NachKontoart(1223, d => d.rbWährungsgewinnkonten));
+            Assert.Equal(new[] { "4840", "Kontoart: Währungsgewinnkonten", "1: 24/2 4840 an 10000 4.00" }, NachKontoart(1223, d => d.rbWährungsgewinnkonten));
         }
     }
 }

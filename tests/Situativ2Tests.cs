@@ -118,6 +118,9 @@ namespace Abgleich.Tests
                 + "VALUES (1,1,1,2024,3,3,1,0,'S',1518,1776,3,19,0,119,'USD','2024-03-01','2024-03-01','AZ1'),(1,1,2,2024,3,3,1,0,'H',1200,NULL,NULL,0,0,119,'USD','2024-03-01','2024-03-01','AZ1')");
         }
 
+        /// <summary>Yes to every question but the one whether to show the log.</summary>
+        static void JaNichtAnsehen() => SalMessageBox.TestAnswer = (text, caption, style) => { Program.Messages.Add(text); return text.Contains("ansehen") ? 7 : 6; };
+
         [Fact]
         public void AzFaelleInsertsTheMissingTaxLinesAndOpensTheBalanceReconciliation()
         {
@@ -125,7 +128,7 @@ namespace Abgleich.Tests
             bool salden = false;
             Program.Run(m =>
             {
-                SalMessageBox.TestAnswer = (text, caption, style) => { Program.Messages.Add(text); return text.Contains("ansehen") ? 7 : 6; };
+                JaNichtAnsehen();
                 Program.OnDialog<dlgFiAZFaelleOhneFWSteuerbetrag>(d =>
                 {
                     d.lbAuswahl.SetSelected(1, true);
@@ -243,30 +246,36 @@ namespace Abgleich.Tests
             Db.Exec("UPDATE fibu_belegkopf SET d_gebucht = '2024-07-01'");
             Program.Run(m => Program.Aktion(m, 1228));
             Assert.Equal(new[] { "Es sind keine zu korrigierenden Daten vorhanden." }, Program.Messages);
+            Db.Exec("DELETE FROM fibu_version WHERE i_build = 11000204");
+            Program.Run(m => Program.Aktion(m, 1228));
+            Assert.Equal(new[] { "Ermittlung Installationsdatum Version 11000204 oder neuer fehlgeschlagen", "Es sind keine zu korrigierenden Daten vorhanden." }, Program.Messages);
         }
 
         [Fact]
-        public void AzFaelleSkipsLinesWithALaterTaxLineAndBooksEgAcquisitionsOnTheEgAccounts()
+        public void AzFaelleSkipsLinesWithALaterTaxLineOrADeletedAdvancePaymentAndBooksEgAcquisitionsOnTheEgAccounts()
         {
             AzFall();
             Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, i_konto) VALUES (1,1,3,1776)");
+            Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_periode, si_rel_periode, si_belegart, i_buchungskreis, c_sollhabenkz, i_konto, "
+                + "i_steuerkonto, i_steuer_refid, dec_steuer, dec_steuerbetrag, dec_fremdbetrag, c_waehrung, d_beleg, d_gebucht) SELECT 1,3,1,2024,3,3,1,0,'S',1518,1776,3,19,0,119,'USD',d_beleg,d_gebucht FROM fibu_belegzeile WHERE i_zeilen_refid = 1");
+            Db.Exec("INSERT INTO fibu_belegzusatz (i_firm_refid, i_beleg_refid, i_zusatz, i_verweis_refid) VALUES (1,3,1,9)");
+            Db.Exec("INSERT INTO fibu_anzahlung VALUES (1,9,'2024-04-01')");
             Db.Exec("INSERT INTO fibu_steuertabelle VALUES (1,4,2,1774,1775,1574,1575)");
             Db.Exec("INSERT INTO fibu_steuerart (i_firm_refid, i_steuerart_refid, si_eg_erwerb) VALUES (1,2,1)");
             Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_belegart, c_sollhabenkz, i_konto, i_steuerkonto, i_steuer_refid, "
                 + "dec_steuer, dec_steuerbetrag, dec_fremdbetrag, c_waehrung, d_beleg, d_gebucht, si_periode, si_rel_periode, i_buchungskreis) VALUES (1,2,1,2024,1,'S',1518,1774,4,19,0,100,'USD','2024-03-02','2024-03-02',3,3,0)");
-            Program.Answer = 6;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgFiAZFaelleOhneFWSteuerbetrag>(d =>
                 {
                     d.lbAuswahl.SetSelected(1, true);
-                    SalMessageBox.TestAnswer = (text, caption, style) => text.Contains("ansehen") ? 7 : 6;
+                    JaNichtAnsehen();
                     d.pbOk.PerformClick();
                     Program.OnDialog<dlgFiSaldenabgleich>(s => { });
                 });
                 Program.Aktion(m, 1228);
             });
-            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM fibu_belegzeile WHERE i_beleg_refid = 1"));
+            Assert.Equal(4L, Db.Scalar("SELECT COUNT(*) FROM fibu_belegzeile WHERE i_beleg_refid IN (1,3)"));
             Assert.Equal("2|EG|1774|S|19.00|17.27;3|EG|1574|H|19.00|17.27",
                 Db.Scalar("SELECT string_agg(concat_ws('|', i_zeilen_refid, c_kennung, i_konto, c_sollhabenkz, dec_fremdbetrag, eur_betrag), ';' ORDER BY i_zeilen_refid) FROM fibu_belegzeile WHERE i_beleg_refid = 2 AND i_zeilen_refid > 1"));
         }
@@ -290,13 +299,12 @@ namespace Abgleich.Tests
             Assert.Equal(new[] { "Bitte wählen Sie eine Aktion aus." }, Program.Messages);
             Assert.False(offen);
             Db.Exec("UPDATE fibu_konto SET i_koartnr = 4711");
-            Program.Answer = 6;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgFiAZFaelleOhneFWSteuerbetrag>(d =>
                 {
                     d.lbAuswahl.SetSelected(1, true);
-                    SalMessageBox.TestAnswer = (text, caption, style) => { Program.Messages.Add(text); return text.Contains("ansehen") ? 7 : 6; };
+                    JaNichtAnsehen();
                     d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1228);

@@ -3,6 +3,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using C1.Win.C1Ribbon;
+using Pelsaria.ProFI.General;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Fibuabgl;
@@ -14,7 +16,7 @@ namespace Abgleich.Tests
     {
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "situativ-" + Db.Name);
 
-        /// <summary>Firm 1 with its own error folder; voucher v (header EUR amount kopfEur) with lines (kz, S/H, eur).</summary>
+        /// <summary>Firm 1 with its own error (log) folder.</summary>
         static void Reset()
         {
             Db.Reset();
@@ -22,6 +24,7 @@ namespace Abgleich.Tests
             Db.Exec("UPDATE firm SET c_verzeichnis = @p0", Dir);
         }
 
+        /// <summary>Voucher v of 2024 (header amount kopfEur) with its lines (code, S/H, account, amount in all currencies but foreign).</summary>
         static void Beleg(int v, string datum, decimal kopfEur, params (string kz, string sh, int konto, decimal betrag)[] zeilen)
         {
             Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, si_periode, d_beleg, dec_betrag, eur_betrag, dec_fremdbetrag) "
@@ -130,7 +133,7 @@ namespace Abgleich.Tests
             Skontovorgang("op_vorgang_deb", 1, 1, 119);
             Skontovorgang("op_vorgang_deb", 2, 9, 119);
             Db.Exec("INSERT INTO kr_beleg (i_firmid, i_beleg_refid, si_zeilen_refid, si_lfd_nr, dec_betrag) VALUES (1, 1, 2, 1, -40), (1, 1, 2, 2, -40), (1, 1, 2, 3, -39)");
-            string datei = Path.Combine(Dir, "skonto.txt");
+            string datei = Path.Combine(Dir, "skonto.txt"), log = null;
             Program.Answer = 6;
             Program.Run(m =>
             {
@@ -140,6 +143,10 @@ namespace Abgleich.Tests
                     d.dfsProtokolldatei.Text = datei;
                     d.cbDebitoren.Checked = true;
                     d.pbOk.PerformClick();
+                    log = File.ReadAllText(datei);
+                    d.cbDebitoren.Checked = false;
+                    d.cbKreditoren.Checked = true;
+                    d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1206);
             });
@@ -147,8 +154,9 @@ namespace Abgleich.Tests
             Assert.Equal("2,100.00,19.00,100.00,19.00", Werte("SELECT concat_ws(',', si_zeilen_refid, dec_nettobetrag, dec_steuerbetrag, eur_nettobetrag, eur_steuerbetrag) FROM op_vorgang_deb WHERE i_op_refid = 1"));
             Assert.Equal("119", Werte("SELECT dec_nettobetrag FROM op_vorgang_deb WHERE i_op_refid = 2"));
             Assert.Equal("-33.61|-33.61|-32.78", Werte("SELECT dec_betrag FROM kr_beleg ORDER BY si_lfd_nr"));
-            Assert.Contains("OK:\t1, 2,\t1", File.ReadAllText(datei));
-            Assert.Contains(Program.Messages, t => t.StartsWith("Es wurden insgesamt 1 Belege angepasst."));
+            Assert.Contains("OK:\t1, 2,\t1", log);
+            Assert.StartsWith("Es wurden insgesamt 1 Belege angepasst.", Program.Messages[1]);
+            Assert.Equal("Es wurden keine Belege angepasst. Eine Protokolldatei wurde trotzdem angelegt.", Program.Messages[2]);
         }
 
         /// <summary>The table's lines (account:amount), the split rows (sums) after the others.</summary>
@@ -303,6 +311,7 @@ namespace Abgleich.Tests
             Vorgang("op_vorgang_kred", 3, "P", 5, 2, 3800);
             Zeile(5, 2, 3800, 7, 19);
             string datei = Path.Combine(Dir, "op.txt"), log = null;
+            decimal[] zähler = null;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgFiOpVorgängeAktualisieren>(d =>
@@ -317,6 +326,7 @@ namespace Abgleich.Tests
                     log = File.ReadAllText(datei);
                     d.cbMitHistorischen.Checked = true;
                     d.pbOk.PerformClick();
+                    zähler = new[] { d.dfnGefundeneVorgänge, d.dfnVorgängeAngepaßt, d.dfnNichtAnpassbareVorgänge }.Select(f => (decimal)f.Number).ToArray();
                 });
                 Program.Aktion(m, 1205);
             });
@@ -324,6 +334,7 @@ namespace Abgleich.Tests
             Assert.Contains("OP ohne BelegRefID gefunden: Peko=10000, OP=2", log);
             Assert.Equal("2,7,0.19", Steuer("op_vorgang_kred", 1));
             Assert.Equal("2", Steuer("op_vorgang_kred", 3));
+            Assert.Equal(new[] { 2m, 1m, 1m }, zähler);
         }
 
         // 1206: "no" to the DBO question opens nothing
@@ -377,6 +388,26 @@ namespace Abgleich.Tests
             Assert.Contains("OK(E: 2):\t1, 2,\t1", log);
             Assert.Contains(" >>> Fehler: keine BZ zu (BelegRefID=3), (SkKto=8736), (StKto=3806), (StSatz=19.00%) gefunden!", log);
             Assert.Contains(Program.Messages, t => t.StartsWith("Es wurden insgesamt 1 Belege angepasst."));
+        }
+
+        // the ribbon buttons of the four jobs open their dialogs (Netto-Skonti after the DBO question)
+        [Fact]
+        public void RibbonButtonsOpenTheDialogs()
+        {
+            Reset();
+            var offen = new System.Collections.Generic.List<string>();
+            Program.Answer = 6;
+            Program.Run(m =>
+            {
+                var knöpfe = m.RibbonBar.Tabs.Cast<RibbonTab>().SelectMany(t => t.Groups.Cast<RibbonGroup>()).SelectMany(g => g.Items.OfType<RibbonButton>())
+                    .Where(b => b.Tag is ClickEventData).ToDictionary(b => (int)((ClickEventData)b.Tag).WParam);
+                void Klick<T>(int id) where T : Form { Program.OnDialog<T>(d => offen.Add(d.GetType().Name)); knöpfe[id].PerformClick(); }
+                Klick<dlgFiBuchungskorrektur>(1201);
+                Klick<dlgFiBuchungsabgleich>(1203);
+                Klick<dlgFiOpVorgängeAktualisieren>(1205);
+                Klick<dlgFiOpNettoSkonti>(1206);
+            });
+            Assert.Equal(new[] { "dlgFiBuchungskorrektur", "dlgFiBuchungsabgleich", "dlgFiOpVorgängeAktualisieren", "dlgFiOpNettoSkonti" }, offen);
         }
     }
 }

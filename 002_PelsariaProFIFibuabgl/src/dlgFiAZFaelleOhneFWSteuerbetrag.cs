@@ -581,7 +581,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 
             // This runs during creation. An exception here prevents the dialog from opening, and
             // datenstand stays unset for the year combo.
-            datenstand = HoleVersionInfos();
+            try { datenstand = HoleVersionInfos(); }
+            catch (ApplicationException ex) { Int.MessageStop(ex.Message); datenstand = new HoleVersionInfosResult(); }
             if (datenstand.BuchungenMitKritischerVersionGefunden)
             {
                 // The date filter is prefilled with the critical window. The upper date comes from

@@ -1015,7 +1015,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			Sal.WaitCursor(true);
 			if (ctBuchungsListe.AnyRows(2, 0))
 			{
-				w_nRow = -1;
+				w_nCount = 0; w_nRow = -1;
 				while (ctBuchungsListe.FindNextRow(ref w_nRow, 2, 0))
 				{
 					// Red rows (flag 128) cannot be corrected. They are deselected and the run

@@ -678,6 +678,7 @@ namespace Pelsaria.ProFI.Fibuabgl
             // --- Execution ---
 
             Sal.WaitCursor(true);
+            this.nAnzDebitor = this.nAnzKreditor = 0;
 
             // If the log file cannot be opened, nothing is corrected.
             this.Protokoll.Init("Protokolldatei", this.dfsProtokolldatei.Text, 1);
@@ -731,9 +732,7 @@ namespace Pelsaria.ProFI.Fibuabgl
             this.dfsPekoArt.Clear();
             this.dfnAktuelleBelegRefID.Clear();
 
-            // The message depends on the sum of both counters. Both are reset only when their side
-            // is checked, so a side that is not checked can still add its count from an earlier
-            // click.
+            // The message depends on the sum of both counters (both reset at the start of each click).
             if ((bool)(this.nAnzDebitor + this.nAnzKreditor))
             {
                 General.Int.FiBeep(Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate("Es wurden insgesamt ##1 Belege angepasst. Zur Kontrolle wurden die Belegnummern in die Datei ##2 eingetragen."), Basis.Int.SqlFormatNumber(this.nAnzDebitor + this.nAnzKreditor, 0) + "~" + this.dfsProtokolldatei.Text));

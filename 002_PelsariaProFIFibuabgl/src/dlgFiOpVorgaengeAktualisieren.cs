@@ -189,6 +189,8 @@ namespace Pelsaria.ProFI.Fibuabgl
     {
       e.Handled=true;
       Sal.WaitCursor(true);
+      // each run counts afresh
+      dfnVorgängeAngepaßt.Number=dfnNichtAnpassbareVorgänge.Number=dfnExecutesExecuted.Number=dfnExistsExecuted.Number=0;
       if(rbKreditoren.Checked)
       {
         // gsSqlColumns holds the table name for the later UPDATE, while gsSqlString holds the FROM

@@ -124,10 +124,11 @@ namespace Pelsaria.ProFI.Basis
     {
         class Bk { public int Nr; public bool Führend, MitAnbu; }
         readonly bool alle; List<Bk> liste = new List<Bk>();
+        int anbuNK;
         public clsBuchungskreisListe(bool bAlle) { alle = bAlle; }
         public void Laden()
         {
-            liste = new List<Bk>();
+            liste = new List<Bk>(); anbuNK = 0;
             var h = new SalSqlHandle();
             if (!h.Connect()) return;
             if (h.PrepareAndExecute("SELECT i_buchungskreis, si_fuehrend, si_mit_anbu FROM fibu_buchungskreis WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " ORDER BY 1"))
@@ -137,6 +138,7 @@ namespace Pelsaria.ProFI.Basis
                 {
                     var b = new Bk { Nr = (int)Int.N(h.GetColumnValue(0)), Führend = Int.N(h.GetColumnValue(1)) != 0, MitAnbu = Int.N(h.GetColumnValue(2)) != 0 };
                     if (alle || b.Führend) liste.Add(b);
+                    if (b.MitAnbu && !b.Führend) anbuNK++;
                 }
             }
             h.Disconnect();
@@ -146,7 +148,8 @@ namespace Pelsaria.ProFI.Basis
         public bool NurStandardBuchungskreis() => liste.All(b => b.Nr == 0);
         public SalNumber CountFührend() => Math.Max(1, liste.Count(b => b.Führend));
         public SalNumber CountMitAnbu() => liste.Count(b => b.MitAnbu);
-        public SalNumber CountAnbuNK() => liste.Count(b => b.MitAnbu && !b.Führend);
+        /// <summary>Non-leading company codes with an asset ledger of their own (counted also where the list keeps the leading ones only).</summary>
+        public SalNumber CountAnbuNK() => anbuNK;
         /// <summary>" AND alias.i_buchungskreis IN (leading codes)"; "" with only the standard one.</summary>
         public SalString SqlFormatListFührend(SalString sAlias)
         {

@@ -48,7 +48,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			if (TestChoice != null)
 			{
 				// the test picks an entry by its text instead of the user
-				var it = MenuItems.Find(m => m.Text == TestChoice())?.Build();
+				string t = TestChoice();
+				var it = MenuItems.Find(m => m.Text == t)?.Build();
 				if (it != null && it.Enabled) it.PerformClick();
 				return;
 			}
