@@ -4,7 +4,7 @@ using Pelsaria.PPJ.Runtime.Sql;
 
 namespace Pelsaria.ProFI.Fibuabgl
 {
-    public class Int : Basis.Int
+    public class Int : General.Int
     {
         /// <summary>
         /// Returns 1 only when at most one user is logged on to the current company, meaning the

@@ -177,14 +177,14 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			//Prüfung Multiuser
 			if (!Int.__SingleUser(Var.Statics.ghSqlGlobal, /* pszTitle = */ (SalString) "Euro")) {
-				General.Int.FiBeep(Int.NLSTranslate("Eine Aktion kann nur erfolgen, wenn im gleichen Mandanten keine anderen Benutzer angemeldet sind und außer dem Abgleich kein anderes Modul geöffnet ist."));
+				Int.FiBeep(Int.NLSTranslate("Eine Aktion kann nur erfolgen, wenn im gleichen Mandanten keine anderen Benutzer angemeldet sind und außer dem Abgleich kein anderes Modul geöffnet ist."));
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
 
 			// The user must confirm before any account is changed; declining leaves everything as
 			// it was.
-			if (!General.Int.FiFrage(Int.NLSTranslate("Möchten Sie die Währung der Personenkonten aller EWS-Teilnehmer auf EUR umstellen?"))) {
+			if (!Int.FiFrage(Int.NLSTranslate("Möchten Sie die Währung der Personenkonten aller EWS-Teilnehmer auf EUR umstellen?"))) {
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
@@ -249,7 +249,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			Sal.WaitCursor(SalBoolean.False);
 
-			General.Int.FiBeep(Int.NLSTranslate("Die Personenkonten wurden erfolgreich auf EUR umgestellt."));
+			Int.FiBeep(Int.NLSTranslate("Die Personenkonten wurden erfolgreich auf EUR umgestellt."));
 		}
 
 

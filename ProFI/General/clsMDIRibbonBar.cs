@@ -124,9 +124,18 @@ public class clsMDIRibbonBar : SalMDIForm
                     if (text == "" && w != null) text = (string)w.sName ?? "";
                     if (text != "") it.Text = text;
                     if (it is RibbonButton b && b.SmallImage == null && b.LargeImage == null) b.SmallImage = new Bitmap(16, 16);
-                    it.Enabled = SendMessage(PM_CheckRecht, id, 0) != 0;
                     if (verbunden.Add(it)) it.Click += RibbonItem_Click;
                 }
+        RechtePrüfen();
+    }
+
+    /// <summary>Enables each ribbon button with an action by the rights query (PM_CheckRecht).</summary>
+    void RechtePrüfen()
+    {
+        foreach (var tab in RibbonBar.Tabs)
+            foreach (var g in tab.Groups)
+                foreach (var it in g.Items)
+                    if (it.Tag is ClickEventData d) it.Enabled = SendMessage(PM_CheckRecht, d.WParam, 0) != 0;
     }
 
     /// <summary>Key tips of the frame's own tab and buttons.</summary>
@@ -141,10 +150,7 @@ public class clsMDIRibbonBar : SalMDIForm
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);
-        foreach (var tab in RibbonBar.Tabs)
-            foreach (var g in tab.Groups)
-                foreach (var it in g.Items)
-                    if (it.Tag is ClickEventData d) it.Enabled = SendMessage(PM_CheckRecht, d.WParam, 0) != 0;
+        RechtePrüfen();
     }
 
     void RibbonItem_Click(object sender, EventArgs e)
