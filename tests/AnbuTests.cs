@@ -240,10 +240,13 @@ namespace Abgleich.Tests
                     d.pbFüllen.PerformClick();
                     var t = d.tblAuswahl;
                     zeilen = string.Join(" ", Enumerable.Range(0, t.RowCount).Select(r => { t.SetContextRow(r); return t.csInvNr.Text; }));
+                    // "Felder leeren" empties the filter fields
+                    d.pbNeu.PerformClick();
+                    zeilen += "|" + d.dfdAfABeginnVon.Text + d.dfdAfABeginnBis.Text + d.dfsSerieVon.Text + d.dfnInvGrpBis.Text;
                 });
                 Program.Aktion(m, 1216);
             });
-            Assert.Equal("INV1", zeilen);
+            Assert.Equal("INV1|", zeilen);
         }
 
         // 1216 a double-click on a row opens its depreciation plan (tblAfAPlan): a line per fiscal year until the book value is written off

@@ -246,7 +246,7 @@ namespace Abgleich.Tests
                 Program.Pump();
                 var t = d.ctBuchungsListe;
                 vorher = t.RowCount;
-                t.SetRowFlags(0, 2, true);
+                Program.Klicken(t, 0);
                 d.pbOk.PerformClick();
                 nachher = t.RowCount;
             });

@@ -325,7 +325,7 @@ namespace Abgleich.Tests
                             t.SetContextRow(z);
                             return t.cnBelegRefID.Text + "/" + t.cnZeilenRefID.Text + " " + t.cnSollKonto.Text + " an " + t.cnHabenKonto.Text + " " + t.cnEuroBetrag.Number.ToString(2);
                         })) };
-                    t.SetRowFlags(0, 2, true);
+                    Program.Klicken(t, 0);
                     d.pbKostenbuchungErfassen.PerformClick();
                 });
                 Program.Aktion(m, id);

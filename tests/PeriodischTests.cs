@@ -2,6 +2,7 @@
 // fehlende Kategorien nachtragen (1204), Saldenabgleich Ford./Verb. aus Deb./Kred. (1210).
 using System.Linq;
 using C1.Win.C1Ribbon;
+using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Fibuabgl;
 using Pelsaria.ProFI.Fibuabgl.Forms;
 using Pelsaria.ProFI.General;
@@ -79,6 +80,33 @@ namespace Abgleich.Tests
             Assert.Equal(-50m, Saldo(10000));
         }
 
+        // "abbrechen" clicked during a run and the question answered No: the run goes on and the dialog stays open
+        [Fact]
+        public void SaldenabgleichGoesOnWhenTheInterruptionIsDeclined()
+        {
+            Db.Reset();
+            Konto(1000, "KO"); Konto(8400, "KO", 8);
+            Zeile(1, 1, 1000, "S", 500m); Zeile(1, 2, 8400, "H", 500m);
+            bool offen = false;
+            Program.Run(m =>
+            {
+                SalMessageBox.TestAnswer = (text, caption, style) => { Program.Messages.Add(text); return text.StartsWith("Soll der Abgleich") ? 7 : 6; };
+                Program.OnDialog<dlgFiSaldenabgleich>(d =>
+                {
+                    d.lbAuswahl.SetSelected(1, true); d.lbAuswahl.SetSelected(3, true);
+                    d.cbOhneAbfragen.Checked = true;
+                    d.BeginInvoke((System.Windows.Forms.MethodInvoker)(() => d.pbEsc.PerformClick()));
+                    d.pbOk.PerformClick();
+                    Program.Pump();
+                    offen = d.DialogResult == System.Windows.Forms.DialogResult.None;
+                });
+                Knopf(m, 1202).PerformClick();
+            });
+            Assert.Contains("Soll der Abgleich unterbrochen werden?", Program.Messages);
+            Assert.True(offen);
+            Assert.Equal(500m, Saldo(1000));
+        }
+
         [Fact]
         public void SaldenabgleichKeepsToTheAccountListOverTheOpenYears()
         {
@@ -117,6 +145,10 @@ namespace Abgleich.Tests
                     Program.OnDialog<dlgFiUnbebuchteGeschäftsjahre>(d =>
                     {
                         jahre = d.lbGeJahre.Items.Cast<object>().Select(x => x.ToString()).ToArray();
+                        // OK and Abbrechen stand inside the dialog, where the mouse reaches them
+                        foreach (var b in new System.Windows.Forms.Control[] { d.pbOk, d.pbEsc })
+                            Assert.Same(b, d.ClientArea.GetChildAtPoint(new System.Drawing.Point(b.Left + b.Width / 2, b.Top + b.Height / 2)));
+                        Assert.True(d.ClientArea.ClientRectangle.Contains(d.pbEsc.Bounds));
                         d.pbOk.PerformClick();
                     });
                 Knopf(m, 1207).PerformClick();
@@ -171,6 +203,10 @@ namespace Abgleich.Tests
                 Program.OnDialog<dlgFiKategorienNachtragen>(d =>
                 {
                     if (kore) { d.cmbWelcheBuchungen.SelectedIndex = 1; d.cmbWelcheBuchungen.SendMessage(8198, 0, 0); }
+                    // a typed date is taken and the focus goes on to "bis"
+                    Program.Tippen(d.dfdBelegdatVon, new System.DateTime(2024, 1, 10).ToString("d"));
+                    d.dfdBelegdatBis.Focus();
+                    Assert.Same(d.dfdBelegdatBis, d.ActiveControl);
                     d.pbSuchen.PerformClick();
                     gefunden = (decimal)d.dfnFehlerhafteBuchungen.Number;
                     beleg = (decimal)d.dfnBelegRefID.Number;

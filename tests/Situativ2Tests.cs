@@ -125,7 +125,7 @@ namespace Abgleich.Tests
         public void AzFaelleInsertsTheMissingTaxLinesAndOpensTheBalanceReconciliation()
         {
             AzFall();
-            bool salden = false;
+            int salden = 0;
             Program.Run(m =>
             {
                 JaNichtAnsehen();
@@ -133,13 +133,15 @@ namespace Abgleich.Tests
                 {
                     d.lbAuswahl.SetSelected(1, true);
                     d.pbOk.PerformClick();
-                    Program.OnDialog<dlgFiSaldenabgleich>(s => salden = true);
+                    Program.OnDialog<dlgFiSaldenabgleich>(s => { salden++; Program.OnDialog<dlgFiSaldenabgleich>(z => salden++); });
+                    d.pbEsc.PerformClick();
                 });
                 Program.Aktion(m, 1228);
             });
             Assert.Equal(new[] { "3|KO|1518|S|-19.00|-17.27|19.00|17.27|19.00", "4|KO|1776|S|19.00|17.27|0|0|0" },
                 ((string)Db.Scalar("SELECT string_agg(concat_ws('|', i_zeilen_refid, c_kennung, i_konto, c_sollhabenkz, dec_fremdbetrag, eur_betrag, dec_fremdsteuerbetrag, eur_steuerbetrag, dec_steuer), ';' ORDER BY i_zeilen_refid) FROM fibu_belegzeile WHERE i_zeilen_refid > 2")).Split(';'));
-            Assert.True(salden);
+            Assert.Equal(1, salden);
+            Assert.Single(Program.Messages, t => t.StartsWith("!!! WICHTIGER HINWEIS"));
             Assert.Contains("Anzahl:  1", System.IO.File.ReadAllText(System.IO.Path.Combine(Pelsaria.ProFI.Basis.Var.Statics.gsFehlerVerzeichnis, "fi_abgl_azz.txt")));
         }
 

@@ -27,6 +27,8 @@ namespace Abgleich.Tests
             Assert.Contains("Anlagenbuchhaltung", tabs);
             var korr = fibu.Single(b => b.Text == "Buchungskorrektur");
             Assert.True(korr.Enabled);
+            // the product's name is saved in the profile
+            Assert.Contains("[ABGLEICH]", File.ReadAllLines(Pelsaria.ProFI.Basis.Int.ProfilePfad("REWE-Module", false)));
         }
 
         [Fact]

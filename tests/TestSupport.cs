@@ -151,6 +151,22 @@ namespace Abgleich.Tests
         /// <summary>Sends the ribbon's action message 16585 with the action id to the main window.</summary>
         public static void Aktion(mdiMain m, int id) => m.SendMessage(16585, id, 0);
 
+        /// <summary>Types the text into a field that has the focus, as the keyboard does.</summary>
+        public static void Tippen(TextBox f, string text)
+        {
+            f.Focus(); f.Text = text; f.Modified = true;
+        }
+
+        /// <summary>Clicks the row's first shown cell with the mouse.</summary>
+        public static void Klicken(DataGridView t, int row)
+        {
+            Pump();
+            var r = t.GetCellDisplayRectangle(t.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row, false);
+            var a = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(t, new object[] { a });
+        }
+
         public static void Pump()
         {
             for (int i = 0; i < 20; i++) Application.DoEvents();

@@ -13,6 +13,11 @@ namespace Pelsaria.ProFI.Basis
     public class clsGlobalEditChange : SalDataField
     {
         public SalBoolean Clear() => this.ClearField();
+        /// <summary>PM_ClearField empties the field.</summary>
+        protected override void OnClassWindowActions(WindowActionsEventArgs e)
+        {
+            if (e.ActionType == Const.PM_ClearField) { e.Handled = true; Clear(); }
+        }
         public SalBoolean SetText(SalString s) { Text = s; return true; }
         /// <summary>Is the number a valid decimal with at most nDigits digits, nDec of them after the point?</summary>
         public SalBoolean IsValidDecimal(SalNumber nDigits, SalNumber nDec)

@@ -62,7 +62,18 @@ namespace Pelsaria.ProFI.Basis
             pbEsc = new clsGlobalPbDlgEsc { Name = "pbEsc", Location = new Point(237, 265), Size = new Size(78, 25), TabIndex = 2 };
             ClientArea.Controls.Add(frame1); ClientArea.Controls.Add(pbOk); ClientArea.Controls.Add(pbEsc);
             ClientArea.ResumeLayout(false);
-            AcceptButton = pbOk; CancelButton = pbEsc;
+            // Escape clicks pbEsc; the button itself gives the dialog no result (Windows Forms sets Cancel on it)
+            AcceptButton = pbOk; CancelButton = pbEsc; pbEsc.DialogResult = DialogResult.None;
+        }
+        /// <summary>A dialog whose designer leaves the frame and the buttons where the class puts them gets them laid out
+        /// for its size: the frame above, OK and Cancel at the bottom right.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            Size c = ClientSize;
+            if (frame1.Size == new Size(330, 250)) frame1.Size = new Size(c.Width, c.Height - 52);
+            if (pbOk.Location == new Point(151, 265)) pbOk.Location = new Point(c.Width - 178, c.Height - 37);
+            if (pbEsc.Location == new Point(237, 265)) pbEsc.Location = new Point(c.Width - 92, c.Height - 37);
+            base.OnLoad(e);
         }
     }
 

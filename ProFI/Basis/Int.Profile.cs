@@ -56,16 +56,15 @@ namespace Pelsaria.ProFI.Basis
             return ok;
         }
 
-        /// <summary>Writes a value; a Null value deletes the key, a Null key the whole section.</summary>
+        /// <summary>Writes a value; a Null value deletes the key, a Null key writes the section alone (e.g. the product's name).</summary>
         public static bool ProfileWriteString(SalString sSection, SalString sKey, SalString sValue, SalString sFile, bool bGlobal)
         {
             string p = ProfilePfad(sFile, bGlobal);
             var d = IniRead(p);
             string sec = sSection;
-            if (sKey.IsNull || (string)sKey == "") d.Remove(sec);
-            else
+            if (!d.TryGetValue(sec, out var s)) d[sec] = s = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            if (!sKey.IsNull && (string)sKey != "")
             {
-                if (!d.TryGetValue(sec, out var s)) d[sec] = s = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
                 if (sValue.IsNull) s.Remove(sKey); else s[sKey] = ((string)sValue).Replace("\r", "").Replace("\n", " ");
             }
             try { IniWrite(p, d); return true; } catch (IOException) { return false; }

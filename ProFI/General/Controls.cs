@@ -49,6 +49,7 @@ public class clsKoreAuswahl : SalDataField
     }
     protected override void OnClassWindowActions(WindowActionsEventArgs e)
     {
+        if (e.ActionType == Basis.Const.PM_ClearField) { e.Handled = true; this.ClearField(); return; }
         if (e.ActionType != Sys.SAM_Validate) { base.OnClassWindowActions(e); return; }
         e.Handled = true;
         e.Return = 1;

@@ -103,7 +103,13 @@ namespace Pelsaria.PPJ.Runtime.Windows
 	{
 		public event WindowActionsEventHandler WindowActions;
 		WindowActionsEventHandler ISalWindow.ActionHandlers => WindowActions;
-		void ISalWindow.ClassActions(WindowActionsEventArgs e) => OnClassWindowActions(e);
+		/// <summary>A class without validation of its own accepts a value that is valid for the field's data type.</summary>
+		void ISalWindow.ClassActions(WindowActionsEventArgs e)
+		{
+			if (e.ActionType == Sys.SAM_Validate)
+				e.Return = IsEmpty() || (SalValue.IsNumber(DataType) ? !Number.IsNull : !SalValue.IsDate(DataType) || !DateTime.IsNull) ? Sys.VALIDATE_Ok : Sys.VALIDATE_Cancel;
+			OnClassWindowActions(e);
+		}
 		protected virtual void OnClassWindowActions(WindowActionsEventArgs e) { }
 		public SalNumber SendMessage(SalNumber msg, SalNumber wParam = default(SalNumber), SalNumber lParam = default(SalNumber)) => SalWindow.Send(this, msg, wParam, lParam);
 		public SalBoolean PostMessage(SalNumber msg, SalNumber wParam = default(SalNumber), SalNumber lParam = default(SalNumber)) => SalWindow.Post(this, msg, wParam, lParam);

@@ -201,6 +201,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 						else if (x.Selected != ((f & Sys.ROW_Selected) != 0)) x.Selected = (f & Sys.ROW_Selected) != 0;
 					}
 				});
+			// while rows are put in, the grid selects the current row by itself (e.g. the first row of a table being filled)
+			else if (CurrentRow is DataGridViewRow c && c.Selected && !(c.Tag is int t && (t & Sys.ROW_Selected) != 0)) c.Selected = false;
 			base.OnSelectionChanged(e);
 		}
 		protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ApplyPositions(); }
