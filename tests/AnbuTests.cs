@@ -533,6 +533,41 @@ namespace Abgleich.Tests
             Assert.False(hide);
         }
 
+        // 1220 on account 210: Anbu-only 706 between Fibu-only 705 and 708 (both sides), Anbu-only 710 after Fibu-only 709 (all in the
+        // whole year); each Anbu row fetched while passing a Fibu-only row is shown in its turn, for May–July and for the year
+        [Fact]
+        public void AbstimmungAnlagenkonto_AnbuRowAfterFibuOnlyRow()
+        {
+            Reset();
+            Db.Exec("INSERT INTO fibu_konto (i_firm_refid, i_konto, c_kontoart, i_kennung) VALUES (1, 210, 'KO', 1)");
+            Db.Exec("INSERT INTO an19_bewegart VALUES (10, 'Zugang', 0)");
+            foreach (var (v, p, betrag) in new[] { (706, 6, 450m), (708, 7, 600m), (710, 9, 80m) })
+                Db.Exec("INSERT INTO an19_beleg (i_firmid, i_beleg_refid, si_zeilen_refid, i_bewegart, c_inventarid, si_unternr, i_sollkonto, i_habenkonto, "
+                    + "si_jahr, si_rel_periode, dec_betrag) VALUES (1, @p0, 1, 10, 'A' || @p0, 0, 210, 1200, 2024, @p1, @p2)", v, p, betrag);
+            foreach (var (v, p, betrag) in new[] { (705, 5, 100m), (708, 7, 600m), (709, 8, 50m) })
+                Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_rel_periode, c_sollhabenkz, i_konto, dec_betrag, eur_betrag) "
+                    + "VALUES (1, @p0, 1, 2024, @p1, 'S', 210, @p2, @p2)", v, p, betrag);
+            List<string> mai = null, jahr = null;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAbstimmungAG>(d =>
+                {
+                    d.cmbKonto.SetListSelectedIndex(0);
+                    d.cmbPeriodeVon.SetListSelectedIndex(5); d.cmbPeriodeVon.SendMessage(8198, 0, 0);
+                    d.cmbPeriodeBis.SetListSelectedIndex(6);
+                    d.pbOk.PerformClick();
+                    mai = Lines(d.ctPeriodensalden);
+                    d.cmbPeriodeVon.SetListSelectedIndex(0); d.cmbPeriodeVon.SendMessage(8198, 0, 0);
+                    d.pbOk.PerformClick();
+                    jahr = Lines(d.ctPeriodensalden);
+                });
+                Program.Aktion(m, 1220);
+            });
+            var z = new[] { "705||||0|100.00|100.00 rot", "706|Zugang|A706/0|450.00|0||-450.00 rot", "708|Zugang|A708/0|600.00|1|600.00|0.00" };
+            Assert.Equal(z.Append("|Summen:||1,050.00|0|700.00|-350.00"), mai);
+            Assert.Equal(z.Concat(new[] { "709||||0|50.00|50.00 rot", "710|Zugang|A710/0|80.00|0||-80.00 rot", "|Summen:||1,130.00|0|750.00|-380.00" }), jahr);
+        }
+
         // 1219: the voucher category of fibu_belegkopf copied into the an19_beleg rows without one
         [Fact]
         public void Buchungsabgleich_CopiesCategory()

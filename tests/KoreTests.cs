@@ -347,11 +347,15 @@ namespace Abgleich.Tests
         static string KrZeile(int v, int z) => (string)Db.Scalar("SELECT c_urbelegid || ' ' || i_koartid || ' ' || c_kostid || ' ' || round(dec_betrag, 2) || ' ' || si_jahr || '/' || si_periode "
             + "FROM kr_beleg WHERE i_beleg_refid = @p0 AND si_zeilen_refid = @p1", v, z);
 
-        // 1223: the fee lines without cost postings listed (account on the debit side) and the selected one posted
-        [Fact]
-        public void NachKontoart_ListsAndPostsFees()
+        // 1223: the fee lines without cost postings listed (account on the debit side) and the selected one posted; the same when
+        // the firm keeps its personal accounts in firm 2 (the G/L accounts and cost types stay firm 1's)
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void NachKontoart_ListsAndPostsFees(int personenFirma)
         {
             NachKontoartReset();
+            Db.Exec("UPDATE firm SET i_personen_refid = @p0", personenFirma);
             Assert.Equal(new[] { "4000", "Kontoart: Spesen und Gebühren", "1: 20/2 4000 an 10000 5.00" }, NachKontoart(1223, d => d.rbSpesenUndGebühren));
             Assert.Equal("AR-20 4400 K200 5.00 2024/1", KrZeile(20, 2));
         }

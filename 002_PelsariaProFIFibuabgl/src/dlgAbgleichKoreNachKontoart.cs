@@ -492,7 +492,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         "FROM fibu_belegzeile bz_sug, fibu_konto fk, fibu_belegzeile bz_peko, fibu_belegkopf bk\r\n" +
         "WHERE bk.i_firm_refid=" + BasisVar.Statics.gsFirmRefID +
           " AND bk.i_beleg_refid=bz_sug.i_beleg_refid" + BasisVar.Statics.gListBuchungskreisAll.SqlFormatListFührend("bz_sug") + "\r\n" +
-          "\tAND bz_sug.i_firm_refid=" + BasisVar.Statics.gsFirmRefID + " AND fk.i_firm_refid=" + BasisVar.Statics.gsFirmPersonenRefID + "\r\n" +
+          "\tAND bz_sug.i_firm_refid=" + BasisVar.Statics.gsFirmRefID + " AND fk.i_firm_refid=" + BasisVar.Statics.gsFirmRefID + "\r\n" +
           "\tAND bz_peko.i_firm_refid=" + BasisVar.Statics.gsFirmRefID + " AND bz_sug.i_beleg_refid=bz_peko.i_beleg_refid" + BasisVar.Statics.gsSqlString + "\r\n" +
           "\tAND bz_peko.c_kennung IN ('DE', 'KE')\r\n" +
           "\tAND bz_sug.i_konto=fk.i_konto\r\n" +

@@ -438,6 +438,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			}
 			ctPeriodensalden.nAnbuRefID = SalNumber.Null;
 			ctPeriodensalden.nAnbuZeile = SalNumber.Null;
+			bool bAnbuOffen = false;  // an Anbu row fetched beyond the Fibu row and not yet shown
 			// Merge step: both result sets are ordered by document id and line, so for each Fibu
 			// row the Anbu cursor is advanced until it reaches or passes that key. Anbu rows left
 			// behind with a smaller key have no Fibu partner.
@@ -445,11 +446,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 				// The first Fibu row finds the Anbu key still null from the reset above, so at
 				// least one Anbu fetch happens before any comparison uses real values.
 				while (((ctPeriodensalden.nAnbuRefID < ctPeriodensalden.nFibuRefID) || (ctPeriodensalden.nAnbuRefID == ctPeriodensalden.nFibuRefID && ctPeriodensalden.nAnbuZeile < ctPeriodensalden.nFibuZeile))) {
-					if ((bool)hSqlAnbu.FetchNext(ref Basis.Var.Statics.gnSqlFetch)) {
+					if (bAnbuOffen || (bool)hSqlAnbu.FetchNext(ref Basis.Var.Statics.gnSqlFetch)) {
 						// The key is re-tested after the fetch because the row just read may
 						// already equal or exceed the Fibu key; only a row still below it is
 						// Anbu-only. Rows with a transfer movement type are skipped and never
 						// shown as unmatched.
+						bAnbuOffen = !((ctPeriodensalden.nAnbuRefID < ctPeriodensalden.nFibuRefID) || (ctPeriodensalden.nAnbuRefID == ctPeriodensalden.nFibuRefID && ctPeriodensalden.nAnbuZeile < ctPeriodensalden.nFibuZeile));
 						if (((ctPeriodensalden.nAnbuRefID < ctPeriodensalden.nFibuRefID) || (ctPeriodensalden.nAnbuRefID == ctPeriodensalden.nFibuRefID && ctPeriodensalden.nAnbuZeile < ctPeriodensalden.nFibuZeile)) && !General.Int.AnbuIsUmbuchungBewegart(ctPeriodensalden.nBewegart)) {
 							ctPeriodensalden.SendMessage(PM_Edit, 0, 0);
 							ctPeriodensalden.cnBelegRefID.Number = ctPeriodensalden.nAnbuRefID;
@@ -492,6 +494,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				// box is then set from the amounts alone, so a pair with different amounts stays
 				// unchecked.
 				if (ctPeriodensalden.nAnbuRefID == ctPeriodensalden.nFibuRefID && ctPeriodensalden.nAnbuZeile == ctPeriodensalden.nFibuZeile) {
+					bAnbuOffen = false;
 					ctPeriodensalden.csBewegart.Text = (Basis.Int.AnbuGetBewegart(ctPeriodensalden.nBewegart));
 					ctPeriodensalden.csInvNr.Text = (ctPeriodensalden.sInvNr + "/" + ctPeriodensalden.nUnterNr.ToString(0));
 					ctPeriodensalden.cnAnbuBetrag.Number = ctPeriodensalden.nAnbuBetrag;
@@ -511,7 +514,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 			}
 			// Drains the Anbu rows left after the last Fibu row; all of them are Anbu-only. This
 			// fetch passes the Fibu error handler, not the Anbu one.
-			while ((bool)hSqlAnbu.FetchNext(ref Basis.Var.Statics.gnSqlFetch, whenSqlErrorFibu)) {
+			while (bAnbuOffen || (bool)hSqlAnbu.FetchNext(ref Basis.Var.Statics.gnSqlFetch, whenSqlErrorFibu)) {
+				bAnbuOffen = false;
 				if (!General.Int.AnbuIsUmbuchungBewegart(ctPeriodensalden.nBewegart)) {
 					ctPeriodensalden.SendMessage(PM_Edit, 0, 0);
 					ctPeriodensalden.cnBelegRefID.Number = ctPeriodensalden.nAnbuRefID;
