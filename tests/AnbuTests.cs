@@ -62,6 +62,15 @@ namespace Abgleich.Tests
                     i + 1, "INV" + (i + 1), "Anlage " + (i + 1), nutzdauer[i]);
         }
 
+        /// <summary>Types the text into the row's cell of the column as the user does: the cell's editor, then the edit ended.</summary>
+        static void Tippe(SalTableWindow t, int r, string col, string text)
+        {
+            t.CurrentCell = t.Rows[r].Cells[col];
+            Assert.True(t.BeginEdit(true), col);
+            t.EditingControl.Text = text;
+            t.EndEdit();
+        }
+
         static object Afa(int id) => Db.Scalar("SELECT format('%s %s %s', si_afaid, dec_afa_proz, si_nutzdauer) FROM an19_stamm WHERE i_inv_refid = @p0", id);
 
         // 1216: the selected assets get the new method, life and percent at once (bulk mode), each change logged in the history;
@@ -100,13 +109,13 @@ namespace Abgleich.Tests
                 Db.Scalar("SELECT string_agg(concat_ws(':', i_inv_refid, c_feld, c_alt, c_neu), ' ' ORDER BY i_inv_refid, c_feld <> 'si_afaid', c_feld) FROM an19_stammhistorie"));
         }
 
-        // 1216 per row: with the bulk mode off, an edited row gets the method of its cell (life and percent preset by the method,
-        // then edited) and the change is listed; the other rows stay
+        // 1216 per row: with the bulk mode off, the method, life and percent typed into the cells of two rows (life and percent
+        // preset by the method, then typed over) are written, each change logged in the history; the other row stays
         [Fact]
         public void AfAMethoden_PerRow()
         {
             Reset();
-            Anlagen(60, 48);
+            Anlagen(60, 48, 60);
             Program.Answer = 6;
             string vorbelegt = null;
             Program.Run(m =>
@@ -115,17 +124,21 @@ namespace Abgleich.Tests
                 {
                     var t = d.tblAuswahl;
                     d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
-                    t.Rows[1].Cells["csAfAMethode"].Value = "2 - degressiv";
+                    Tippe(t, 1, "csAfAMethode", "2 - degressiv");
                     vorbelegt = t.cnNutzdauer.Text + "|" + t.cnAfAProz.Text;
-                    t.Rows[1].Cells["cnAfAProz"].Value = (SalNumber)0.25m;
+                    Tippe(t, 1, "cnNutzdauer", "72"); Tippe(t, 1, "cnAfAProz", "0.25");
+                    Tippe(t, 2, "csAfAMethode", "1 - linear"); Tippe(t, 2, "cnNutzdauer", "36"); Tippe(t, 2, "cnAfAProz", "0.3333");
                     d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1216);
             });
-            Assert.Equal("1 0.2 60", Afa(1));
-            Assert.Equal("2 0.25 48", Afa(2));
             Assert.Equal("48.00|", vorbelegt);
-            Assert.Contains("Geänderte Stammdaten:\r\nsi_afaid\r\ndec_afa_proz", Program.Messages);
+            Assert.Equal("1 0.2 60", Afa(1));
+            Assert.Equal("2 0.25 72", Afa(2));
+            Assert.Equal("1 0.3333 36", Afa(3));
+            Assert.Equal("2:si_afaid:1:2 2:dec_afa_proz:0.2:0.25 2:si_nutzdauer:48:72 3:dec_afa_proz:0.2:0.3333 3:si_nutzdauer:60:36",
+                Db.Scalar("SELECT string_agg(concat_ws(':', i_inv_refid, c_feld, c_alt, c_neu), ' ' ORDER BY i_inv_refid, c_feld <> 'si_afaid', c_feld) FROM an19_stammhistorie"));
+            Assert.Contains("Geänderte Stammdaten:\r\nsi_afaid\r\ndec_afa_proz\r\nsi_nutzdauer", Program.Messages);
         }
 
         // 1216 a refused row (percent above twice the linear rate, not taken over) is rolled back and marked X; the rows before and
@@ -216,8 +229,8 @@ namespace Abgleich.Tests
             Assert.Equal("200 B: INV3", zeilen);
         }
 
-        // 1216 F5 with the master data filters: serial number, group, site and location, start of depreciation, method; each asset
-        // but the first fails one of them
+        // 1216 F5 with the master data filters: serial number, group, site and location, start of depreciation (only its "bis"
+        // date: the range open below), method; each asset but the first fails one of them
         [Fact]
         public void AfAMethoden_FilterStammdaten()
         {
@@ -235,7 +248,7 @@ namespace Abgleich.Tests
                     d.dfnInvGrpVon.Number = d.dfnInvGrpBis.Number = 5;
                     d.dfnWerkVon.Number = d.dfnWerkBis.Number = 3;
                     d.dfnOrtVon.Number = d.dfnOrtBis.Number = 4;
-                    d.dfdAfABeginnVon.DateTime = new DateTime(2023, 1, 1); d.dfdAfABeginnBis.DateTime = new DateTime(2023, 6, 30);
+                    d.dfdAfABeginnBis.DateTime = new DateTime(2023, 6, 30);
                     d.cmbAfAMethode.SetListSelectedIndex(2);
                     d.pbFüllen.PerformClick();
                     var t = d.tblAuswahl;
@@ -286,7 +299,7 @@ namespace Abgleich.Tests
                     {
                         var t = d.tblAuswahl;
                         d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
-                        t.Rows[1].Cells["csAfAMethode"].Value = "2 - degressiv";
+                        Tippe(t, 1, "csAfAMethode", "2 - degressiv");
                         t.SendMessage(8198, 0, 1); t.SetRowFlags(1, 2, true);
                         t.SendMessage(8264, 0, 0);
                         plan = App.Statics.tblAfAPlan != null;

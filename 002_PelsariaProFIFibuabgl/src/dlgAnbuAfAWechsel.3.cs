@@ -284,9 +284,9 @@ namespace Pelsaria.ProFI.Fibuabgl
             }
             else
             {
-                // Leaving collective mode drops the multi-selection first, then locks the three
-                // editable columns with column flag 2, so per-row values cannot be typed while the
-                // collective fields are hidden.
+                // Leaving collective mode drops the multi-selection first, then makes the three
+                // columns editable with column flag 2, so per-row values are typed in the table while
+                // the collective fields are hidden.
                 tblAuswahl.ClearSelection();
                 tblAuswahl.SetWindowColor(5, 268435456);
                 tblAuswahl.SetTableFlags(4096, true);

@@ -88,7 +88,9 @@ namespace Pelsaria.ProFI.Basis
         /// use it), flag other than 0: its start.</summary>
         public static SalString SqlFormatDateAsDateTimeX(SalDateTime dt, SalNumber nFlag)
             => dt.IsNull ? "NULL" : SqlFormatDateTime(nFlag == 0 ? ((DateTime)dt).Date.AddDays(1).AddMilliseconds(-1) : ((DateTime)dt).Date);
-        public static SalString SqlDateBetween(SalDateTime von, SalDateTime bis) => "BETWEEN " + SqlFormatDate(von) + " AND " + SqlFormatDate(bis);
+        /// <summary>"BETWEEN von AND bis"; a Null bound leaves that side open.</summary>
+        public static SalString SqlDateBetween(SalDateTime von, SalDateTime bis)
+            => von.IsNull ? "<= " + SqlFormatDate(bis) : bis.IsNull ? ">= " + SqlFormatDate(von) : "BETWEEN " + SqlFormatDate(von) + " AND " + SqlFormatDate(bis);
         /// <summary>"\r\nAND col ..." for a date range; a Null bound stays open; "" when both are Null.</summary>
         public static SalString SqlBetweenDateX(SalString col, SalDateTime von, SalDateTime bis, SalNumber nFlag)
             => Between(col, von.IsNull ? null : (string)SqlFormatDate(von), bis.IsNull ? null : (string)SqlFormatDate(bis));

@@ -537,7 +537,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			GridColumn.HeaderText = title;
 			GridColumn.Width = Math.Max(Width, 5);
 			GridColumn.Visible = visible;
-			GridColumn.ReadOnly = !base.Enabled || (colFlags & 2) != 0;
+			GridColumn.ReadOnly = !base.Enabled && (colFlags & 2) == 0;
 			var al = textAlign == HorizontalAlignment.Right ? DataGridViewContentAlignment.MiddleRight : textAlign == HorizontalAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
 			GridColumn.DefaultCellStyle.Alignment = al;
 			GridColumn.HeaderCell.Style.Alignment = titleAlign == HorizontalAlignment.Right ? DataGridViewContentAlignment.MiddleRight : titleAlign == HorizontalAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
@@ -566,7 +566,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		internal void SetColor(bool back, Color c) { if (GridColumn == null) return; if (back) GridColumn.DefaultCellStyle.BackColor = c; else GridColumn.DefaultCellStyle.ForeColor = c; }
 
 		int colFlags;
-		/// <summary>Column flags; flag 2 locks the column's cells (read only).</summary>
+		/// <summary>Column flags; flag 2 (editable) lets the cells be typed in even where the column is disabled.</summary>
 		public SalBoolean SetColumnFlags(SalNumber flags, SalBoolean set) { colFlags = (bool)set ? colFlags | (int)flags : colFlags & ~(int)flags; Sync(); return true; }
 		public SalBoolean QueryColumnFlags(SalNumber flags) => (colFlags & (int)flags) != 0;
 		public SalBoolean SetFormat(SalString f) { Format = f; Table?.InvalidateColumn(GridColumn.Index); return true; }
