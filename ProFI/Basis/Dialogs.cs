@@ -47,6 +47,9 @@ namespace Pelsaria.ProFI.Basis
         public clsGlobalAktion dfsAktion;
         public clsGlobalPbOk pbOk;
         public clsGlobalPbDlgEsc pbEsc;
+        // where the class puts the frame and the buttons (a dialog of 330 x 302)
+        static readonly Size frameStd = new Size(330, 250);
+        static readonly Point okStd = new Point(151, 265), escStd = new Point(237, 265);
         /// <summary>Identification of the dialog for the product's window list and help.</summary>
         public bool FillEohList { get; set; } = true;
         public string MyGuid { get; set; } = "";
@@ -55,11 +58,11 @@ namespace Pelsaria.ProFI.Basis
         public clsGlobalDialog()
         {
             ClientArea.SuspendLayout();
-            frame1 = new clsGlobalFrame { Name = "frame1", Location = new Point(0, 0), Size = new Size(330, 250), TabIndex = 0 };
+            frame1 = new clsGlobalFrame { Name = "frame1", Location = new Point(0, 0), Size = frameStd, TabIndex = 0 };
             dfsAktion = new clsGlobalAktion { Name = "dfsAktion", Location = new Point(11, 12), Size = new Size(307, 33), TabIndex = 0 };
             frame1.Controls.Add(dfsAktion);
-            pbOk = new clsGlobalPbOk { Name = "pbOk", Text = "&OK", Location = new Point(151, 265), Size = new Size(78, 25), TabIndex = 1 };
-            pbEsc = new clsGlobalPbDlgEsc { Name = "pbEsc", Location = new Point(237, 265), Size = new Size(78, 25), TabIndex = 2 };
+            pbOk = new clsGlobalPbOk { Name = "pbOk", Text = "&OK", Location = okStd, Size = new Size(78, 25), TabIndex = 1 };
+            pbEsc = new clsGlobalPbDlgEsc { Name = "pbEsc", Location = escStd, Size = new Size(78, 25), TabIndex = 2 };
             ClientArea.Controls.Add(frame1); ClientArea.Controls.Add(pbOk); ClientArea.Controls.Add(pbEsc);
             ClientArea.ResumeLayout(false);
             // Escape clicks pbEsc; the button itself gives the dialog no result (Windows Forms sets Cancel on it)
@@ -70,9 +73,9 @@ namespace Pelsaria.ProFI.Basis
         protected override void OnLoad(EventArgs e)
         {
             Size c = ClientSize;
-            if (frame1.Size == new Size(330, 250)) frame1.Size = new Size(c.Width, c.Height - 52);
-            if (pbOk.Location == new Point(151, 265)) pbOk.Location = new Point(c.Width - 178, c.Height - 37);
-            if (pbEsc.Location == new Point(237, 265)) pbEsc.Location = new Point(c.Width - 92, c.Height - 37);
+            if (frame1.Size == frameStd) frame1.Size = new Size(c.Width, c.Height - 52);
+            if (pbOk.Location == okStd) pbOk.Location = new Point(c.Width - 178, c.Height - 37);
+            if (pbEsc.Location == escStd) pbEsc.Location = new Point(c.Width - 92, c.Height - 37);
             base.OnLoad(e);
         }
     }

@@ -90,7 +90,7 @@ namespace Pelsaria.ProFI.Basis
             => dt.IsNull ? "NULL" : SqlFormatDateTime(nFlag == 0 ? ((DateTime)dt).Date.AddDays(1).AddMilliseconds(-1) : ((DateTime)dt).Date);
         /// <summary>"BETWEEN von AND bis"; a Null bound leaves that side open.</summary>
         public static SalString SqlDateBetween(SalDateTime von, SalDateTime bis)
-            => von.IsNull ? "<= " + SqlFormatDate(bis) : bis.IsNull ? ">= " + SqlFormatDate(von) : "BETWEEN " + SqlFormatDate(von) + " AND " + SqlFormatDate(bis);
+            => Range(von.IsNull ? null : (string)SqlFormatDate(von), bis.IsNull ? null : (string)SqlFormatDate(bis));
         /// <summary>"\r\nAND col ..." for a date range; a Null bound stays open; "" when both are Null.</summary>
         public static SalString SqlBetweenDateX(SalString col, SalDateTime von, SalDateTime bis, SalNumber nFlag)
             => Between(col, von.IsNull ? null : (string)SqlFormatDate(von), bis.IsNull ? null : (string)SqlFormatDate(bis));
@@ -99,8 +99,9 @@ namespace Pelsaria.ProFI.Basis
                 bis.IsNull || (nFlag == 0 && bis == 0) ? null : (string)SqlFormatNumber(bis, 4));
         public static SalString SqlBetweenStringX(SalString col, SalString von, SalString bis)
             => Between(col, ((string)von) == "" ? null : (string)SqlFormatNullString(von), ((string)bis) == "" ? null : (string)SqlFormatNullString(bis));
-        static string Between(string col, string a, string b)
-            => a == null && b == null ? "" : "\r\nAND " + (a != null && b != null ? col + " BETWEEN " + a + " AND " + b : a != null ? col + " >= " + a : col + " <= " + b);
+        static string Between(string col, string a, string b) => a == null && b == null ? "" : "\r\nAND " + col + " " + Range(a, b);
+        /// <summary>"BETWEEN a AND b", or "&gt;= a" / "&lt;= b" when the other bound is null.</summary>
+        static string Range(string a, string b) => a != null && b != null ? "BETWEEN " + a + " AND " + b : a != null ? ">= " + a : "<= " + b;
 
         /// <summary>A list such as "1000-1999, 4400" as " AND (col BETWEEN 1000 AND 1999 OR col = 4400)"; "" for an empty list.
         /// sAnd replaces the leading " AND " when given. Numbers stay numbers, anything else is quoted.</summary>
