@@ -62,12 +62,14 @@ namespace Abgleich.Tests
                     i + 1, "INV" + (i + 1), "Anlage " + (i + 1), nutzdauer[i]);
         }
 
-        /// <summary>Types the text into the row's cell of the column as the user does: the cell's editor, then the edit ended.</summary>
+        /// <summary>Types the text into the row's cell of the column as the user does: a click on the cell, its editor, then the edit
+        /// ended; a list cell gets the item picked from its list.</summary>
         static void Tippe(SalTableWindow t, int r, string col, string text)
         {
-            t.CurrentCell = t.Rows[r].Cells[col];
-            Assert.True(t.BeginEdit(true), col);
-            t.EditingControl.Text = text;
+            Program.Klicken(t, r, col);
+            Assert.True(t.IsCurrentCellInEditMode || t.BeginEdit(true), col);
+            if (col == "csAfAMethode") { var l = Assert.IsAssignableFrom<System.Windows.Forms.ComboBox>(t.EditingControl); l.SelectedIndex = l.FindStringExact(text); }
+            else t.EditingControl.Text = text;
             t.EndEdit();
         }
 
@@ -109,15 +111,16 @@ namespace Abgleich.Tests
                 Db.Scalar("SELECT string_agg(concat_ws(':', i_inv_refid, c_feld, c_alt, c_neu), ' ' ORDER BY i_inv_refid, c_feld <> 'si_afaid', c_feld) FROM an19_stammhistorie"));
         }
 
-        // 1216 per row: with the bulk mode off, the method, life and percent typed into the cells of two rows (life and percent
-        // preset by the method, then typed over) are written, each change logged in the history; the other row stays
+        // 1216 per row: with the bulk mode off, the method picked from the cell's list presets life and percent. The rows and cells are
+        // checked as the user leaves them: a row without percent keeps the focus on it, a percent above the method's cap is lowered to
+        // it, a life typed on a linear row gives its percent. The edited rows are written, each change logged; the other row stays
         [Fact]
         public void AfAMethoden_PerRow()
         {
             Reset();
             Anlagen(60, 48, 60);
             Program.Answer = 6;
-            string vorbelegt = null;
+            string vorbelegt = null, verweigert = null;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAnbuAfAWechsel>(d =>
@@ -126,13 +129,20 @@ namespace Abgleich.Tests
                     d.cbSammelUpdate.Checked = false; d.cbSammelUpdate.SendMessage(8198, 0, 0);
                     Tippe(t, 1, "csAfAMethode", "2 - degressiv");
                     vorbelegt = t.cnNutzdauer.Text + "|" + t.cnAfAProz.Text;
-                    Tippe(t, 1, "cnNutzdauer", "72"); Tippe(t, 1, "cnAfAProz", "0.25");
-                    Tippe(t, 2, "csAfAMethode", "1 - linear"); Tippe(t, 2, "cnNutzdauer", "36"); Tippe(t, 2, "cnAfAProz", "0.3333");
+                    Tippe(t, 1, "cnNutzdauer", "72");
+                    Program.Klicken(t, 2, "csAfAMethode");
+                    verweigert = t.CurrentCell.RowIndex + " " + t.CurrentCell.OwningColumn.Name;
+                    Tippe(t, 1, "cnAfAProz", "0.9");
+                    Tippe(t, 2, "csAfAMethode", "1 - linear"); Tippe(t, 2, "cnNutzdauer", "36");
+                    Program.Klicken(t, 2, "cnAfAProz");
                     d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1216);
             });
             Assert.Equal("48.00|", vorbelegt);
+            Assert.Equal("1 cnAfAProz", verweigert);
+            Assert.Contains("Bitte geben Sie den %-Satz für die AfA-Methode an, die Sie für den selektierten Stammsatz verwenden möchten.", Program.Messages);
+            Assert.Contains(Program.Messages, x => x.StartsWith("Der Prozentsatz der gewählten AfA-Methode darf das 2-fache des linearen Satzes (=25.00%)"));
             Assert.Equal("1 0.2 60", Afa(1));
             Assert.Equal("2 0.25 72", Afa(2));
             Assert.Equal("1 0.3333 36", Afa(3));
@@ -262,24 +272,46 @@ namespace Abgleich.Tests
             Assert.Equal("INV1|", zeilen);
         }
 
-        // 1216 a double-click on a row opens its depreciation plan (tblAfAPlan): a line per fiscal year until the book value is written off
+        // 1216 the flat buttons (fill, clear fields, select all/none, account and cost-centre choice) cover no other control
+        [Fact]
+        public void AfAMethoden_FlatButtonsCoverNothing()
+        {
+            Reset();
+            var über = new List<string>();
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgAnbuAfAWechsel>(d =>
+                {
+                    var alle = d.Controls.Cast<System.Windows.Forms.Control>().ToList();
+                    for (int i = 0; i < alle.Count; i++) alle.AddRange(alle[i].Controls.Cast<System.Windows.Forms.Control>());
+                    über.AddRange(from b in alle.OfType<Pelsaria.ProFI.Basis.clsGlobalPBFlat>() from c in alle
+                                  where c != b && c.Visible && b.Visible && c.Parent == b.Parent && b.Bounds.IntersectsWith(c.Bounds) select b.Name + "/" + c.Name);
+                });
+                Program.Aktion(m, 1216);
+            });
+            Assert.Empty(über);
+        }
+
+        // 1216 a double-click on a row opens its depreciation plan once (tblAfAPlan): a line per fiscal year until the book value is written off
         [Fact]
         public void AfAMethoden_DoubleClickOpensPlan()
         {
             Reset();
             Anlagen(60, 48);
             List<string> plan = null;
+            int fenster = 0;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAnbuAfAWechsel>(d =>
                 {
-                    d.tblAuswahl.SendMessage(8198, 0, 1);
-                    d.tblAuswahl.SendMessage(8201, 0, 1);
+                    Program.Klicken(d.tblAuswahl, 1, doppelt: true);
+                    fenster = System.Windows.Forms.Application.OpenForms.OfType<tblAfAPlan>().Count();
                     plan = App.Statics.tblAfAPlan?.tblPlan.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
                         .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.Value))).ToList();
                 });
                 Program.Aktion(m, 1216);
             });
+            Assert.Equal(1, fenster);
             Assert.Equal(new[] { "2023|1200.00|300.00|0.00|900.00", "2024|900.00|300.00|0.00|600.00", "2025|600.00|300.00|0.00|300.00",
                 "2026|300.00|300.00|0.00|0.00" }, plan);
         }

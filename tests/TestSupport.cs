@@ -157,15 +157,22 @@ namespace Abgleich.Tests
             f.Focus(); f.Text = text; f.Modified = true;
         }
 
-        /// <summary>Clicks the row's first shown cell with the mouse.</summary>
-        public static void Klicken(DataGridView t, int row)
+        /// <summary>Clicks the row's cell of the column (else its first shown cell) with the mouse, twice for a double-click (the
+        /// pointer on the cell, as the table reads it there).</summary>
+        public static void Klicken(DataGridView t, int row, string col = null, bool doppelt = false)
         {
             Pump();
-            var r = t.GetCellDisplayRectangle(t.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row, false);
+            t.Focus();
+            var r = t.GetCellDisplayRectangle(col != null ? t.Columns[col].Index : t.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row, false);
             var a = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
-            foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+            Cursor.Position = t.PointToScreen(a.Location);
+            foreach (string m in doppelt ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnDoubleClick", "OnMouseUp" } : new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(t, new object[] { a });
         }
+
+        /// <summary>Presses the key in the form, as the keyboard does when no field takes it.</summary>
+        public static void Taste(Form f, Keys k)
+            => typeof(Form).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { k });
 
         public static void Pump()
         {

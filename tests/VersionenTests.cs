@@ -25,5 +25,26 @@ namespace Abgleich.Tests
             });
             Assert.Equal(new[] { "1035 14010304 update", "21 14010200 setup", "21 14009000 alt" }, zeilen);
         }
+
+        // Escape clicks the dialog's Abbrechen button (its class ends the dialog) once
+        [Fact]
+        public void EscapeClosesTheDialogOnce()
+        {
+            Db.Reset();
+            int klicks = 0;
+            bool offen = true;
+            Program.Run(m =>
+            {
+                Program.OnDialog<dlgVersionen>(d =>
+                {
+                    d.pbEsc.WindowActions += (s, e) => { if (e.ActionType == 8198) klicks++; };
+                    Program.Taste(d, System.Windows.Forms.Keys.Escape);
+                    offen = d.DialogResult == System.Windows.Forms.DialogResult.None;
+                });
+                dlgVersionen.ModalDialog(m);
+            });
+            Assert.False(offen);
+            Assert.Equal(1, klicks);
+        }
     }
 }

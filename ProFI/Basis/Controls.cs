@@ -115,6 +115,12 @@ namespace Pelsaria.ProFI.Basis
     public class clsGlobalPbDlgEsc : clsGlobalPushbutton
     {
         public clsGlobalPbDlgEsc() { Text = "Abbrechen"; DialogResult = DialogResult.None; }
+        /// <summary>Escape clicks the button wherever it stands (Windows Forms sets Cancel on it; the button gives the dialog no result).</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (FindForm() is Form f && f.CancelButton == null) { f.CancelButton = this; DialogResult = DialogResult.None; }
+        }
         protected override void OnClassWindowActions(WindowActionsEventArgs e)
         {
             if (e.ActionType != Sys.SAM_Click) return;
@@ -139,7 +145,7 @@ namespace Pelsaria.ProFI.Basis
         public Enums.PIC_ID ImageId { get; set; }
         public string ImageName { get; set; }
         public Color TransparentColor { get; set; }
-        public clsGlobalPBFlat() { FlatStyle = FlatStyle.Flat; FlatAppearance.BorderSize = 0; }
+        public clsGlobalPBFlat() { FlatStyle = FlatStyle.Flat; FlatAppearance.BorderSize = 0; Size = new Size(24, 22); }
         /// <summary>Sets the tool tip (and the text when the button has no picture).</summary>
         public void Init(SalString sTip, SalString sText = default(SalString))
         {
@@ -147,10 +153,10 @@ namespace Pelsaria.ProFI.Basis
             if (Image == null && Text == "") Text = sTip;
         }
     }
-    public class clsGlobalPBFlatAuswahl : clsGlobalPBFlat { }
+    public class clsGlobalPBFlatAuswahl : clsGlobalPBFlat { public clsGlobalPBFlatAuswahl() { Text = "…"; } }
     /// <summary>Fills the window's table; F5 clicks it.</summary>
     public class clsGlobalPBFlatFüllen : clsGlobalPBFlat { public clsGlobalPBFlatFüllen() { Text = "↻"; AcceleratorKey = Keys.F5; clsToolTip.TTAddTool(this, "Füllen (F5)", ""); } }
-    public class clsGlobalPBFlatFelderLeeren : clsGlobalPBFlat { }
+    public class clsGlobalPBFlatFelderLeeren : clsGlobalPBFlat { public clsGlobalPBFlatFelderLeeren() { Text = "⌫"; } }
     public class clsGlobalPBFlatSelectAll : clsGlobalPBFlat { public clsGlobalPBFlatSelectAll() { Text = "☑"; clsToolTip.TTAddTool(this, "Alle markieren", ""); } }
     public class clsGlobalPBFlatSelectNone : clsGlobalPBFlat { public clsGlobalPBFlatSelectNone() { Text = "☐"; clsToolTip.TTAddTool(this, "Keine markieren", ""); } }
     /// <summary>Copy button: its handler copies the table to the clipboard.</summary>

@@ -65,8 +65,7 @@ namespace Pelsaria.ProFI.Basis
             pbEsc = new clsGlobalPbDlgEsc { Name = "pbEsc", Location = escStd, Size = new Size(78, 25), TabIndex = 2 };
             ClientArea.Controls.Add(frame1); ClientArea.Controls.Add(pbOk); ClientArea.Controls.Add(pbEsc);
             ClientArea.ResumeLayout(false);
-            // Escape clicks pbEsc; the button itself gives the dialog no result (Windows Forms sets Cancel on it)
-            AcceptButton = pbOk; CancelButton = pbEsc; pbEsc.DialogResult = DialogResult.None;
+            AcceptButton = pbOk;
         }
         /// <summary>A dialog whose designer leaves the frame and the buttons where the class puts them gets them laid out
         /// for its size: the frame above, OK and Cancel at the bottom right.</summary>

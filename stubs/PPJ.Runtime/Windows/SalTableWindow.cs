@@ -30,6 +30,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			AllowUserToAddRows = false; AllowUserToDeleteRows = false; AllowUserToResizeRows = false;
 			RowHeadersWidth = 24; SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2; BackgroundColor = SystemColors.Window;
+			// a binding context of its own: Mono's grid resets its current cell when it first asks its form for one (a list cell's editor does)
+			BindingContext = new BindingContext();
 			SalWindow.Hook(this, false);
 		}
 
@@ -288,6 +290,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		{
 			base.OnCellBeginEdit(e);
 			var x = Rows[e.RowIndex];
+			// the list of an Enum cell: the column's items
+			if (x.Cells[e.ColumnIndex] is DataGridViewComboBoxCell cb) { cb.Items.Clear(); foreach (var i in ((SalTableColumn)Columns[e.ColumnIndex].Tag).ComboBox.Items) cb.Items.Add(i.ToString()); }
 			if (!before.ContainsKey(x)) { var v = new object[Columns.Count]; for (int i = 0; i < v.Length; i++) v[i] = x.Cells[i].Value; before[x] = v; }
 		}
 		/// <summary>Undoes the user's edits of the focus row (else the context row): its values from before the
@@ -420,7 +424,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			base.OnCellValueChanged(e);
 			if (loading == 0 && e.RowIndex >= 0)
 			{
-				ctx = Num(e.RowIndex); SetRowFlags(ctx, Sys.ROW_Edited, true);
+				ctx = Num(e.RowIndex); SetRowFlags(ctx, Sys.ROW_Edited, true); edited = Rows[e.RowIndex].Cells[e.ColumnIndex];
 				// the user's edit of a cell: SAM_AnyEdit to its column
 				if (e.ColumnIndex >= 0 && Columns[e.ColumnIndex].Tag is SalTableColumn c) SalWindow.Send(c, Sys.SAM_AnyEdit, 0, 0);
 			}
@@ -469,16 +473,31 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			SalWindow.Send(this, Sys.SAM_DoubleClick, 0, ctx);
 		}
 
-		protected override void OnRowValidating(DataGridViewCellCancelEventArgs e)
+		// the cell the user edited and has not left yet
+		DataGridViewCell edited; bool leaving;
+		/// <summary>A move of the user (the table has the focus; not the program's own) leaves the current cell only when its checks pass.</summary>
+		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+			=> (loading > 0 || !ContainsFocus || Disposing || LeaveCell(rowIndex, columnIndex)) && base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+		protected override void OnValidating(System.ComponentModel.CancelEventArgs e) { base.OnValidating(e); if (!LeaveCell(-1, -1)) e.Cancel = true; }
+
+		/// <summary>The user leaves the current cell for (row, col), -1: the table. A cell they edited gets SAM_Validate to its column;
+		/// an edited or new row that they leave gets SAM_RowValidate (lParam = row). False when one is refused: the cell stays.</summary>
+		bool LeaveCell(int row, int col)
 		{
-			base.OnRowValidating(e);
-			if (loading > 0 || e.RowIndex < 0 || e.RowIndex >= Rows.Count) return;
-			int r = Num(e.RowIndex);
-			if (((int)GetRowFlags(r) & (Sys.ROW_Edited | Sys.ROW_New)) == 0) return;
-			ctx = r;
-			var a = SalWindow.SendArgs(this, Sys.SAM_RowValidate, 0, r);
-			if (a.ReturnSet && !(bool)a.Return) e.Cancel = true;
+			var cc = CurrentCell;
+			if (cc == null || leaving || (cc.RowIndex == row && cc.ColumnIndex == col)) return true;
+			leaving = true;
+			try
+			{
+				EndEdit();
+				ctx = Num(cc.RowIndex);
+				if (edited == cc && Refused(SalWindow.SendArgs(cc.OwningColumn.Tag as Control, Sys.SAM_Validate))) return false;
+				edited = null;
+				return cc.RowIndex == row || ((int)GetRowFlags(ctx) & (Sys.ROW_Edited | Sys.ROW_New)) == 0 || !Refused(SalWindow.SendArgs(this, Sys.SAM_RowValidate, 0, ctx));
+			}
+			finally { leaving = false; }
 		}
+		static bool Refused(WindowActionsEventArgs a) => a.ReturnSet && !(bool)a.Return;
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
@@ -527,12 +546,15 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		internal void Sync()
 		{
 			if (GridColumn == null || Table == null) return;
-			if (cellType == CellType.CheckBox && !(GridColumn is DataGridViewCheckBoxColumn))
+			// a check box column shows check boxes, an Enum column its list in the cell
+			var kind = cellType == CellType.CheckBox ? typeof(DataGridViewCheckBoxColumn) : cellType == CellType.Enum ? typeof(DataGridViewComboBoxColumn) : GridColumn.GetType();
+			if (GridColumn.GetType() != kind)
 			{
-				int i = GridColumn.Index;
+				int i = GridColumn.Index, shown = GridColumn.DisplayIndex;
 				Table.Columns.RemoveAt(i);
-				GridColumn = new DataGridViewCheckBoxColumn { ValueType = typeof(object), SortMode = DataGridViewColumnSortMode.NotSortable };
-				Table.Columns.Insert(i, GridColumn);
+				GridColumn = (DataGridViewColumn)Activator.CreateInstance(kind);
+				GridColumn.ValueType = typeof(object); GridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+				Table.Columns.Insert(i, GridColumn); GridColumn.DisplayIndex = shown;
 			}
 			GridColumn.Tag = this;
 			GridColumn.Name = Name;

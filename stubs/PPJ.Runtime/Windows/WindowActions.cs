@@ -82,7 +82,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			c.Leave += (s, e) => Send(c, Sys.SAM_KillFocus, 0, 0);
 			c.KeyUp += (s, e) => { if (SendArgs(c, Sys.WM_KEYUP, (int)e.KeyCode, 0).Handled) e.Handled = true; };
 			if (click) c.Click += (s, e) => Send(c, Sys.SAM_Click, 0, 0);
-			c.DoubleClick += (s, e) => Send(c, Sys.SAM_DoubleClick, 0, 0);
+			// a table sends SAM_DoubleClick from its cell's double-click (with the row)
+			if (!(c is SalTableWindow)) c.DoubleClick += (s, e) => Send(c, Sys.SAM_DoubleClick, 0, 0);
 		}
 
 		/// <summary>Sends a message: sets Sys.wParam/lParam/hWndItem for the handlers and restores them afterwards.</summary>
