@@ -120,7 +120,8 @@ namespace Abgleich.Tests
             Reset();
             Anlagen(60, 48, 60);
             Program.Answer = 6;
-            string vorbelegt = null, verweigert = null;
+            string vorbelegt = null, verweigert = null, leer = null;
+            bool zurück = false;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAnbuAfAWechsel>(d =>
@@ -132,6 +133,19 @@ namespace Abgleich.Tests
                     Tippe(t, 1, "cnNutzdauer", "72");
                     Program.Klicken(t, 2, "csAfAMethode");
                     verweigert = t.CurrentCell.RowIndex + " " + t.CurrentCell.OwningColumn.Name;
+                    // the rate emptied: with the boxes shown, the cell's message gives the focus back to the table, and each click on another
+                    // row or on a filter field is refused with one message
+                    Tippe(t, 1, "cnAfAProz", "0.1"); Tippe(t, 1, "cnAfAProz", "");
+                    int vor = Program.Messages.Count;
+                    Program.MitBoxen(() =>
+                    {
+                        Program.Klicken(t, 2, "csAfAMethode");
+                        Program.Pump();
+                        zurück = t.ContainsFocus;
+                        Program.Klicken(t, 2, "csAfAMethode");
+                        Program.Klicken(d.dfsInvNrVon);
+                    });
+                    leer = Program.Messages.Count - vor + " " + t.CurrentCell.RowIndex + " " + t.CurrentCell.OwningColumn.Name;
                     Tippe(t, 1, "cnAfAProz", "0.9");
                     Tippe(t, 2, "csAfAMethode", "1 - linear"); Tippe(t, 2, "cnNutzdauer", "36");
                     Program.Klicken(t, 2, "cnAfAProz");
@@ -141,6 +155,8 @@ namespace Abgleich.Tests
             });
             Assert.Equal("48.00|", vorbelegt);
             Assert.Equal("1 cnAfAProz", verweigert);
+            Assert.True(zurück);
+            Assert.Equal("3 1 cnAfAProz", leer);
             Assert.Contains("Bitte geben Sie den %-Satz für die AfA-Methode an, die Sie für den selektierten Stammsatz verwenden möchten.", Program.Messages);
             Assert.Contains(Program.Messages, x => x.StartsWith("Der Prozentsatz der gewählten AfA-Methode darf das 2-fache des linearen Satzes (=25.00%)"));
             Assert.Equal("1 0.2 60", Afa(1));
@@ -272,12 +288,14 @@ namespace Abgleich.Tests
             Assert.Equal("INV1|", zeilen);
         }
 
-        // 1216 the flat buttons (fill, clear fields, select all/none, account and cost-centre choice) cover no other control
+        // 1216 the flat buttons (fill, clear fields, select all/none, account and cost-centre choice) cover no other control; the table
+        // shows its columns in the order of their positions
         [Fact]
         public void AfAMethoden_FlatButtonsCoverNothing()
         {
             Reset();
             var über = new List<string>();
+            List<int> spalten = null;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAnbuAfAWechsel>(d =>
@@ -286,10 +304,14 @@ namespace Abgleich.Tests
                     for (int i = 0; i < alle.Count; i++) alle.AddRange(alle[i].Controls.Cast<System.Windows.Forms.Control>());
                     über.AddRange(from b in alle.OfType<Pelsaria.ProFI.Basis.clsGlobalPBFlat>() from c in alle
                                   where c != b && c.Visible && b.Visible && c.Parent == b.Parent && b.Bounds.IntersectsWith(c.Bounds) select b.Name + "/" + c.Name);
+                    var t = d.tblAuswahl;
+                    spalten = t.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().Where(c => c.Visible)
+                        .OrderBy(c => t.GetColumnDisplayRectangle(c.Index, false).X).Select(c => ((SalTableColumn)c.Tag).Position).ToList();
                 });
                 Program.Aktion(m, 1216);
             });
             Assert.Empty(über);
+            Assert.Equal(spalten.OrderBy(p => p), spalten);
         }
 
         // 1216 a double-click on a row opens its depreciation plan once (tblAfAPlan): a line per fiscal year until the book value is written off
@@ -506,13 +528,14 @@ namespace Abgleich.Tests
             => string.Join("|", new SalTableColumn[] { t.cnBelegRefID, t.csBewegart, t.csInvNr, t.cnAnbuBetrag, t.cbGleich, t.cnFibuBetrag, t.cnDiff }
                 .Select(c => c.Text.Trim())) + (t.Rows[i].Cells["cnBelegRefID"].Style.ForeColor.R == 255 ? " rot" : "");
 
-        // 1220: Anbu vouchers beside the ledger lines of the asset account with "=" or the difference and a totals row
+        // 1220: Anbu vouchers beside the ledger lines of the asset account with "=" (a tick) or the difference and a totals row
         [Fact]
         public void AbstimmungAnlagenkonto_ListsBothSides()
         {
             Reset();
             Anlagenkonto();
             List<string> lines = null, summe = null;
+            string häkchen = null;
             Program.Run(m =>
             {
                 Program.OnDialog<dlgAbstimmungAG>(d =>
@@ -520,9 +543,11 @@ namespace Abgleich.Tests
                     d.cmbKonto.SetListSelectedIndex(0);
                     d.pbOk.PerformClick();
                     lines = Lines(d.ctPeriodensalden);
+                    häkchen = Program.Häkchen(d.ctPeriodensalden, "cbGleich");
                 });
                 Program.Aktion(m, 1220);
             });
+            Assert.Equal("1 0 0 0 0", häkchen);
             Assert.Equal(new[] { "10|Zugang|A10/0|1,000.00|1|1,000.00|0.00", "11|Zugang|A11/0|500.00|0|400.00|-100.00", "12|Zugang|A12/0|200.00|0||-200.00 rot",
                 "13||||0|-50.00|-50.00 rot", "|Summen:||1,700.00|0|1,350.00|-350.00" }, lines);
         }

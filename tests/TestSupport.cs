@@ -161,18 +161,59 @@ namespace Abgleich.Tests
         /// pointer on the cell, as the table reads it there).</summary>
         public static void Klicken(DataGridView t, int row, string col = null, bool doppelt = false)
         {
-            Pump();
-            t.Focus();
             var r = t.GetCellDisplayRectangle(col != null ? t.Columns[col].Index : t.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row, false);
-            var a = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
-            Cursor.Position = t.PointToScreen(a.Location);
-            foreach (string m in doppelt ? new[] { "OnMouseDown", "OnMouseUp", "OnMouseDown", "OnDoubleClick", "OnMouseUp" } : new[] { "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(t, new object[] { a });
+            Klicken(t, r.X + 2, r.Y + 2, doppelt);
+        }
+
+        /// <summary>Clicks the control at (x, y) with the mouse: the pointer there and the button's window messages (down, up; down
+        /// again as a double-click), as the mouse sends them.</summary>
+        public static void Klicken(Control c, int x = 2, int y = 2, bool doppelt = false)
+        {
+            Pump();
+            Cursor.Position = c.PointToScreen(new System.Drawing.Point(x, y));
+            foreach (int m in doppelt ? new[] { 0x201, 0x202, 0x203, 0x202 } : new[] { 0x201, 0x202 })
+                typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(c, new object[] { Message.Create(c.Handle, m, (IntPtr)(m == 0x202 ? 0 : 1), (IntPtr)(y << 16 | x)) });
         }
 
         /// <summary>Presses the key in the form, as the keyboard does when no field takes it.</summary>
         public static void Taste(Form f, Keys k)
             => typeof(Form).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { k });
+
+        /// <summary>Runs the action with the message boxes shown for real (modal, as the user sees them); each is answered with Answer
+        /// (an OK box with OK) once it stands, its text goes to Messages.</summary>
+        public static void MitBoxen(Action action)
+        {
+            var hook = SalMessageBox.TestAnswer;
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            EventHandler idle = (s, e) =>
+            {
+                var b = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (b == null) return;
+                Messages.Add((string)b.GetType().GetField("msgbox_text", flags).GetValue(b));
+                b.DialogResult = (MessageBoxButtons)b.GetType().GetField("msgbox_buttons", flags).GetValue(b) == MessageBoxButtons.OK ? DialogResult.OK : (DialogResult)Answer;
+                b.Close();
+            };
+            SalMessageBox.TestAnswer = null;
+            Application.Idle += idle;
+            try { action(); }
+            finally { Application.Idle -= idle; SalMessageBox.TestAnswer = hook; }
+        }
+
+        /// <summary>The check boxes of the column as the table paints them, a row each: 1 ticked, 0 not (a dark point inside the box).</summary>
+        public static string Häkchen(DataGridView t, string col)
+        {
+            using (var b = new System.Drawing.Bitmap(t.Width, t.Height))
+            {
+                t.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, t.Width, t.Height));
+                return string.Join(" ", Enumerable.Range(0, t.RowCount).Where(r => t.Rows[r].Displayed).Select(r =>
+                {
+                    var c = t.GetCellDisplayRectangle(t.Columns[col].Index, r, false);
+                    int x = c.X + (c.Width - 13) / 2 + 3, y = c.Y + (c.Height - 13) / 2 + 3;
+                    return Enumerable.Range(0, 49).Any(i => b.GetPixel(x + i % 7, y + i / 7).GetBrightness() < 0.5) ? "1" : "0";
+                }));
+            }
+        }
 
         public static void Pump()
         {

@@ -24,10 +24,20 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			Form owner = Form.ActiveForm;
 			if (owner != null && owner.IsMdiContainer && owner.ActiveMdiChild != null) owner = owner.ActiveMdiChild;
 			Cursor.Current = Cursors.Default;
+			// the control that has the focus gets it back after the box (Mono without a window manager leaves it nowhere)
+			Control focus = null;
+			foreach (Form f in Application.OpenForms) focus = Focused(f) ?? focus;
 			var r = owner != null && owner.Visible && !owner.InvokeRequired
 				? MessageBox.Show(owner, text, caption, buttons, icon, def)
 				: MessageBox.Show(text, caption, buttons, icon, def);
+			if (focus != null && !focus.IsDisposed && focus.Visible) focus.Focus();
 			return (int)r;
+		}
+		static Control Focused(Control c)
+		{
+			if (c.Focused) return c;
+			foreach (Control x in c.Controls) if (x.ContainsFocus) return Focused(x);
+			return null;
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			l.Sort((a, b) => a.Position != b.Position ? (a.Position <= 0 ? int.MaxValue : a.Position).CompareTo(b.Position <= 0 ? int.MaxValue : b.Position) : SalColumns.IndexOf(a) - SalColumns.IndexOf(b));
 			return l;
 		}
-		/// <summary>Puts the grid columns in position order (moving the grid columns; their cell values move along).</summary>
+		/// <summary>Puts the grid columns in position order (moving the grid columns; their cell values move along), as they are shown.</summary>
 		internal void ApplyPositions()
 		{
 			var l = ByPosition();
@@ -69,6 +69,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 					for (int r = 0; r < v.Length; r++) Rows[r].Cells[i].Value = v[r];
 				});
 			}
+			// Mono's grid shows the columns in their display order
+			foreach (DataGridViewColumn c in Columns) c.DisplayIndex = c.Index;
 		}
 
 		protected override void OnColumnHeaderMouseDoubleClick(DataGridViewCellMouseEventArgs e)
@@ -446,6 +448,19 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			e.FormattingApplied = true;
 		}
 
+		// Mono's check box cell ticks only a bool value: a check box column's cell shows the tick of its checked value
+		protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+		{
+			base.OnCellPainting(e);
+			var c = e.RowIndex >= 0 && e.ColumnIndex >= 0 ? Columns[e.ColumnIndex].Tag as SalTableColumn : null;
+			if (e.Handled || c == null || c.CellType != CellType.CheckBox) return;
+			e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+			bool on = SalValue.Text(e.Value, c.DataType, c.Format) == c.CheckBox.CheckedValue;
+			CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2),
+				on ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+			e.Handled = true;
+		}
+
 		protected override void OnCellParsing(DataGridViewCellParsingEventArgs e)
 		{
 			base.OnCellParsing(e);
@@ -475,10 +490,17 @@ namespace Pelsaria.PPJ.Runtime.Windows
 
 		// the cell the user edited and has not left yet
 		DataGridViewCell edited; bool leaving;
-		/// <summary>A move of the user (the table has the focus; not the program's own) leaves the current cell only when its checks pass.</summary>
+		/// <summary>A move of the user (with the mouse, or while the table has the focus; not the program's own) leaves the current cell only when its checks pass.</summary>
 		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
-			=> (loading > 0 || !ContainsFocus || Disposing || LeaveCell(rowIndex, columnIndex)) && base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
-		protected override void OnValidating(System.ComponentModel.CancelEventArgs e) { base.OnValidating(e); if (!LeaveCell(-1, -1)) e.Cancel = true; }
+			=> (loading > 0 || !(ContainsFocus || throughMouseClick) || Disposing || LeaveCell(rowIndex, columnIndex)) && base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+		// Mono validates twice for one click on a text field (the field takes the focus, then the click selects it): one refusal, one message
+		bool refused;
+		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
+		{
+			base.OnValidating(e);
+			if (!refused && !LeaveCell(-1, -1)) { refused = true; BeginInvoke((Action)(() => refused = false)); }
+			e.Cancel |= refused;
+		}
 
 		/// <summary>The user leaves the current cell for (row, col), -1: the table. A cell they edited gets SAM_Validate to its column;
 		/// an edited or new row that they leave gets SAM_RowValidate (lParam = row). False when one is refused: the cell stays.</summary>
@@ -550,11 +572,11 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			var kind = cellType == CellType.CheckBox ? typeof(DataGridViewCheckBoxColumn) : cellType == CellType.Enum ? typeof(DataGridViewComboBoxColumn) : GridColumn.GetType();
 			if (GridColumn.GetType() != kind)
 			{
-				int i = GridColumn.Index, shown = GridColumn.DisplayIndex;
+				int i = GridColumn.Index;
 				Table.Columns.RemoveAt(i);
 				GridColumn = (DataGridViewColumn)Activator.CreateInstance(kind);
 				GridColumn.ValueType = typeof(object); GridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
-				Table.Columns.Insert(i, GridColumn); GridColumn.DisplayIndex = shown;
+				Table.Columns.Insert(i, GridColumn);
 			}
 			GridColumn.Tag = this;
 			GridColumn.Name = Name;
