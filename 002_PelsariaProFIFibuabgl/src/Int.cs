@@ -164,8 +164,13 @@ namespace Pelsaria.ProFI.Fibuabgl
                                             + "\r\n" + "\tAND si_zeilen_refid = " + Pelsaria.ProFI.Basis.Int.SqlFormatNumber(
                                             KoreKorrekturLocals.pnZeilenRefID, 0) + "\r\n" + "\tAND si_lfd_nr = "
                                             + Pelsaria.ProFI.Basis.Int.SqlFormatNumber(KoreKorrekturLocals.nLfdNr, 0);
-                                    (KoreKorrekturLocals.phSqlUpdate).PrepareAndExecute(
-                                        Pelsaria.ProFI.Basis.Var.Statics.gsSqlString);
+                                    if (!(KoreKorrekturLocals.phSqlUpdate).PrepareAndExecute(
+                                        Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, by))
+                                        {
+                                            KoreKorrekturLocals.rpsFehlermeldung = Pelsaria.ProFI.Basis.Int.NLSTranslate(
+                                                    "Die Schablone kann nicht aktualisiert werden.");
+                                            return(0);
+                                        }
                                 }
                             
                             // nLfdNr and nBetrag still hold the last fetched line, which is the
@@ -191,8 +196,13 @@ namespace Pelsaria.ProFI.Fibuabgl
                                                     KoreKorrekturLocals.pnZeilenRefID, 0) + "\r\n"
                                                     + "\tAND si_lfd_nr = " + Pelsaria.ProFI.Basis.Int.SqlFormatNumber(
                                                     KoreKorrekturLocals.nLfdNr, 0);
-                                            (KoreKorrekturLocals.phSqlUpdate).PrepareAndExecute(
-                                                Pelsaria.ProFI.Basis.Var.Statics.gsSqlString);
+                                            if (!(KoreKorrekturLocals.phSqlUpdate).PrepareAndExecute(
+                                                Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, by))
+                                                {
+                                                    KoreKorrekturLocals.rpsFehlermeldung = Pelsaria.ProFI.Basis.Int.NLSTranslate(
+                                                            "Die Schablone kann nicht aktualisiert werden.");
+                                                    return(0);
+                                                }
                                         }
                                     return(1);
                                 }
