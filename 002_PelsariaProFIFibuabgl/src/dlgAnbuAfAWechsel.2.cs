@@ -420,6 +420,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 					else
 						e.Return = Int.MessageCancel(sDummy);
 				}
+				Sal.WaitCursor(false);
 			}
 		}
 
