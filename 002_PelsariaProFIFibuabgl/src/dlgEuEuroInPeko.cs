@@ -219,9 +219,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 				this.dfnDebitorenUmgestellt.Number = this.hSqlUpdate.GetModifiedRows();
 				Int.GlobalSqlCommit(this.hSqlUpdate);
 			} else {
-				// On failure the method returns with pbEsc still disabled and the wait cursor
-				// still on.
+				// On failure the method re-enables pbEsc and resets the wait cursor before
+				// returning.
 				Int.GlobalSqlRollback(this.hSqlUpdate);
+				pbEsc.EnableWindow();
+				Sal.WaitCursor(SalBoolean.False);
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
@@ -240,6 +242,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 				Int.GlobalSqlCommit(this.hSqlUpdate);
 			} else {
 				Int.GlobalSqlRollback(this.hSqlUpdate);
+				pbEsc.EnableWindow();
+				Sal.WaitCursor(SalBoolean.False);
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
