@@ -290,7 +290,7 @@ namespace Abgleich.Tests
         }
 
         // 1224 Teil 2: a debtor line with a wrong euro amount, the ER line absorbing it: the line and the item's euro amounts
-        // recomputed, the ER line gone; Teil 5: an empty ER line goes; a closed year stays
+        // recomputed, the ER line gone; Teil 5: an empty ER line goes; a closed year stays; a voucher of Teil 3 stays out of Teil 4
         [Fact]
         public void Rundungsdifferenzen_RecomputesPersonalLinesAndDropsEmptyErLines()
         {
@@ -300,11 +300,13 @@ namespace Abgleich.Tests
             Db.Exec("INSERT INTO op_vorgang_deb (i_firm_refid, i_op_refid, c_vorgang, dt_datum, dec_nettobetrag, dec_steuerbetrag) VALUES (1, 3, 'P', now(), 100, 16)");
             Beleg(4, "2001-03-13", ("SK", "S", 4000, 10, 5.11m), ("SK", "H", 1200, 10, 5.11m), ("ER", "S", 2150, 0, 0));
             Beleg(5, "2000-03-13", ("SK", "S", 4000, 10, 5.11m), ("SK", "H", 1200, 10, 5.11m), ("ER", "S", 2150, 0, 0));
+            Beleg(6, "2001-03-14", ("SK", "S", 4000, 10, 5.11m), ("SK", "H", 1200, 9, 4.60m), ("ER", "H", 2700, 0, 1));
             Program.Answer = 6;
             Job<dlgEuEuroRundungsdifferenzen>("pbEuroRundungsdifferenzen", d => d.pbOk.PerformClick());
             Assert.Equal("DES10000:116/59.31 SKH8400:116/59.31", Zeilen(3));
             Assert.Equal(59.31m, Db.Scalar("SELECT eur_bruttobetrag FROM op_debitor"));
             Assert.Equal((null, 0m), (Eur(4, "ER"), Eur(5, "ER")));
+            Assert.Equal("SKS4000:10/5.11 SKH1200:9/4.60 ERH2700:0/0.51", Zeilen(6));
         }
 
         // 1225 with an account range holding no general ledger account: only the personal accounts in the range are worked on

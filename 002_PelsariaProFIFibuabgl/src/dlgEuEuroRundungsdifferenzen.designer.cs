@@ -162,6 +162,9 @@ namespace Pelsaria.ProFI.Fibuabgl {
 			switch (e.ActionType) {
 				case 8198:
 					pbOk_OnSAM_Click(sender, e);
+					// Escape and the cursor come back however the run ends, a failed step included.
+					pbEsc.EnableWindow();
+					Sal.WaitCursor((SalBoolean)(false));
 					break;
 			}
 		}
@@ -659,6 +662,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
 					}
 				}
 			}
+			ErrBeleg.Clear();
 			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 4")));
 			General.Var.Statics.FiHinweis.Text((SalString)(""));
 			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("initialisieren")));
@@ -696,6 +700,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
 					}
 				}
 			}
+			ErrBeleg.Clear();
 			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 5")));
 			General.Var.Statics.FiHinweis.Text((SalString)(""));
 			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("initialisieren")));
