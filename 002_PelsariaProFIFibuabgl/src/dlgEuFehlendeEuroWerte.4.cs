@@ -256,7 +256,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				}
 				// The open item currency is read per found item, so this statement binds
 				// :nOpRefID, which each fetch of the outer search updates.
-				Basis.Var.Statics.gsSqlString = (" SELECT  	c_waehrung" + SalConstant.cmcCrLf + "		INTO	:sWährung" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = " + Int.SqlFormatNumber(_loc.nOpRefID, 0));
+				Basis.Var.Statics.gsSqlString = (" SELECT  	c_waehrung" + SalConstant.cmcCrLf + "		INTO	:sWährung" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = :nOpRefID");
 				if (!_loc.hSqlPar_OPKopf.Prepare(Basis.Var.Statics.gsSqlString))
 				{
 					return 0;
@@ -269,7 +269,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				{
 					_loc.sHilf = "op_vorgang_kred";
 				}
-				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_beleg_refid )" + SalConstant.cmcCrLf + "		INTO	:nBelegRefID" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = " + Int.SqlFormatNumber(_loc.nOpRefID, 0));
+				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_beleg_refid )" + SalConstant.cmcCrLf + "		INTO	:nBelegRefID" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = :nOpRefID");
 				if (!_loc.hSqlPar_OPZeile.Prepare(Basis.Var.Statics.gsSqlString))
 				{
 					return 0;
@@ -282,8 +282,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 				{
 					_loc.sHilf = "op_vorgang_kred";
 				}
-				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_op_refid )" + SalConstant.cmcCrLf + "		INTO	:nOpRefID" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	eur_steuerbetrag != 0 AND eur_steuerbetrag != NULL" + SalConstant.cmcCrLf + "		AND	( dec_steuerbetrag != 0 OR dec_steuerbetrag = NULL ) ");
-				if (!_loc.hSqlPar_FindOP.Prepare(Basis.Var.Statics.gsSqlString))
+				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_op_refid )" + SalConstant.cmcCrLf + "		INTO	:nOpRefID" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	eur_steuerbetrag != 0 AND eur_steuerbetrag IS NOT NULL" + SalConstant.cmcCrLf + "		AND	( dec_steuerbetrag != 0 OR dec_steuerbetrag IS NULL ) ");
+				if (!_loc.hSqlPar_FindOP.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
 				{
 					return 0;
 				}
