@@ -216,8 +216,8 @@ namespace Pelsaria.ProFI.Fibuabgl
             }                                                                                                                                                               // FIBUABGL.00037
 
             Sal.WaitCursor(true);
-            // Escape stays disabled while the years are processed and is enabled again after the
-            // loop has finished.
+            // Escape stays disabled while the years are processed and is enabled again when the
+            // run ends, whether it succeeds or fails.
             pbEsc.DisableWindow();                                                                                                                                          // FIBUABGL.00038
 
             sEinschränkung = KonteneinschränkungX();                                                                                                                        // FIBUABGL.00039
@@ -255,6 +255,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                     // Every exit after processing has started calls FiHinweis.Ende, the failure
                     // paths included.
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00055
+                    pbEsc.EnableWindow();
+                    Sal.WaitCursor(false);
                     e.Return = false;                                                                                                                                       // FIBUABGL.00056
                     return;                                                                                                                                                 // FIBUABGL.00057
                 }                                                                                                                                                           // FIBUABGL.00058
@@ -267,6 +269,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                     if((bool) JahrAbschluß.SakoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), 0, (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_EURO) == false)           // FIBUABGL.00061
                     {                                                                                                                                                       // FIBUABGL.00062
                         General.Var.Statics.FiHinweis.Ende();                                                                                                               // FIBUABGL.00063
+                        pbEsc.EnableWindow();
+                        Sal.WaitCursor(false);
                         e.Return = false;                                                                                                                                   // FIBUABGL.00064
                         return;                                                                                                                                             // FIBUABGL.00065
                     }                                                                                                                                                       // FIBUABGL.00066
@@ -274,6 +278,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                     if((bool) JahrAbschluß.SakoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), 0, (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_JEUEROOHNÖKOREU) == false)// FIBUABGL.00067
                     {                                                                                                                                                       // FIBUABGL.00068
                         General.Var.Statics.FiHinweis.Ende();                                                                                                               // FIBUABGL.00069
+                        pbEsc.EnableWindow();
+                        Sal.WaitCursor(false);
                         e.Return = false;                                                                                                                                   // FIBUABGL.00070
                         return;                                                                                                                                             // FIBUABGL.00071
                     }                                                                                                                                                       // FIBUABGL.00072
@@ -282,6 +288,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                 if((bool) JahrAbschluß.PekoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), KonteneinschränkungX(), (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_EURO) == false)// FIBUABGL.00074
                 {                                                                                                                                                           // FIBUABGL.00075
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00076
+                    pbEsc.EnableWindow();
+                    Sal.WaitCursor(false);
                     e.Return = false;                                                                                                                                       // FIBUABGL.00077
                     return;                                                                                                                                                 // FIBUABGL.00078
                 }                                                                                                                                                           // FIBUABGL.00079
@@ -289,6 +297,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                 if((bool) JahrAbschluß.PekoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), KonteneinschränkungX(), (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_JEUEROOHNÖKOREU) == false)// FIBUABGL.00080
                 {                                                                                                                                                           // FIBUABGL.00081
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00082
+                    pbEsc.EnableWindow();
+                    Sal.WaitCursor(false);
                     e.Return = false;                                                                                                                                       // FIBUABGL.00083
                     return;                                                                                                                                                 // FIBUABGL.00084
                 }                                                                                                                                                           // FIBUABGL.00085
@@ -302,6 +312,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                                        ))                                                                                                                                   // FIBUABGL.00087SA
                 {                                                                                                                                                           // FIBUABGL.00088
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00089
+                    pbEsc.EnableWindow();
+                    Sal.WaitCursor(false);
                     General.Int.FiBeep(Basis.Int.NLSTranslate("Die Euro-Periodensalden wurden nicht bestimmt. Das Commit schlug fehl."));                                  // FIBUABGL.00090
                     e.Return = false;                                                                                                                                       // FIBUABGL.00091
                     return;                                                                                                                                                 // FIBUABGL.00092
