@@ -102,7 +102,7 @@ namespace Abgleich.Tests
         }
 
         /// <summary>A firm with an advance-payment case: versions 11000100 (2024-01-01) and 11000204 (2024-06-01) of the
-        /// program, account 1518 (kennung 5) and voucher 1 booked in between with a line of 119 USD at 19 % tax, but no tax amount.</summary>
+        /// program, account 1518 (kennung 5) and voucher 1 booked in between (2024-03-01 10:00) with a line of 119 USD at 19 % tax, but no tax amount.</summary>
         static void AzFall()
         {
             Db.Reset();
@@ -115,7 +115,7 @@ namespace Abgleich.Tests
             Db.Exec("INSERT INTO fibu_belegkopf (i_firm_refid, i_beleg_refid, si_jahr, d_gebucht) VALUES (1,1,2024,'2024-03-01')");
             Db.Exec("INSERT INTO fibu_belegzeile (i_firm_refid, i_beleg_refid, i_zeilen_refid, si_jahr, si_periode, si_rel_periode, si_belegart, i_buchungskreis, "
                 + "c_sollhabenkz, i_konto, i_steuerkonto, i_steuer_refid, dec_steuer, dec_steuerbetrag, dec_fremdbetrag, c_waehrung, d_beleg, d_gebucht, c_urbelegid) "
-                + "VALUES (1,1,1,2024,3,3,1,0,'S',1518,1776,3,19,0,119,'USD','2024-03-01','2024-03-01','AZ1'),(1,1,2,2024,3,3,1,0,'H',1200,NULL,NULL,0,0,119,'USD','2024-03-01','2024-03-01','AZ1')");
+                + "VALUES (1,1,1,2024,3,3,1,0,'S',1518,1776,3,19,0,119,'USD','2024-03-01','2024-03-01 10:00','AZ1'),(1,1,2,2024,3,3,1,0,'H',1200,NULL,NULL,0,0,119,'USD','2024-03-01','2024-03-01 10:00','AZ1')");
         }
 
         /// <summary>Yes to every question but the one whether to show the log.</summary>
@@ -132,6 +132,7 @@ namespace Abgleich.Tests
                 Program.OnDialog<dlgFiAZFaelleOhneFWSteuerbetrag>(d =>
                 {
                     d.lbAuswahl.SetSelected(1, true);
+                    d.dfdBuchungVon.DateTime = d.dfdBuchungBis.DateTime = new System.DateTime(2024, 3, 1);
                     d.pbOk.PerformClick();
                     Program.OnDialog<dlgFiSaldenabgleich>(s => { salden++; Program.OnDialog<dlgFiSaldenabgleich>(z => salden++); });
                     d.pbEsc.PerformClick();

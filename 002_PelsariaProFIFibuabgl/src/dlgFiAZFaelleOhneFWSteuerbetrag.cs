@@ -203,12 +203,13 @@ namespace Pelsaria.ProFI.Fibuabgl
                 {
                     if ((bool)dfdBuchungBis.DateTime)
                     {
-                        // Equal bounds collapse to an equality test. A missing bound leaves that
+                        // Equal bounds select that whole day: the upper bound is formatted as a
+                        // datetime, so the whole end day is included. A missing bound leaves that
                         // side open, and no dates at all add no restriction.
                         if (dfdBuchungVon.DateTime == dfdBuchungBis.DateTime)
-                        	return " AND d_gebucht=" + Int.SqlFormatDate(dfdBuchungVon.DateTime);
+                        	return " AND d_gebucht BETWEEN " + Int.SqlFormatDate(dfdBuchungVon.DateTime) + " AND " + Int.SqlFormatDateAsDateTimeX(dfdBuchungVon.DateTime, 0);
                         else
-                        	return " AND d_gebucht BETWEEN " + Int.SqlFormatDate(dfdBuchungVon.DateTime) + " AND " + Int.SqlFormatDate(dfdBuchungBis.DateTime);
+                        	return " AND d_gebucht BETWEEN " + Int.SqlFormatDate(dfdBuchungVon.DateTime) + " AND " + Int.SqlFormatDateAsDateTimeX(dfdBuchungBis.DateTime, 0);
                     }
                     else
                     {
@@ -218,7 +219,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                 else
                 {
                     if ((bool)dfdBuchungBis.DateTime)
-                    	return " AND d_gebucht <=" + Int.SqlFormatDate(dfdBuchungBis.DateTime);
+                    	return " AND d_gebucht <=" + Int.SqlFormatDateAsDateTimeX(dfdBuchungBis.DateTime, 0);
                 }
 
                 return "";
@@ -399,6 +400,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                     Pelsaria.ProFI.General.Int.FiBuchGetEigenEurobetrag(l.Steuerbetrag.Fremd, l.sWaehrung, l.dBeleg, ref l.Steuerbetrag.nEig, ref l.Steuerbetrag.nEur);
                                     
                                     l.Protokoll.WriteLine(l.nGeJahr + ", " + l.nBelegRefid + ", " + l.nZeilenRefid + " --> " + l.Steuerbetrag.Fremd + " " + l.sWaehrung);
+                                    bool bInsertOk = false;
 
 									if(l.isEgErwerb){
 										#region Eg-Erwerb
@@ -422,7 +424,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 										sqlAzKonten.Append(", 'pelsaria', 0, 0, 0, 0, 0)");
                                         
 										Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 
 										sqlAzKonten.Clear();
 
@@ -454,7 +456,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 										sqlAzKonten.Append(", 'pelsaria', 0, 0, 0, 0, 0)");
                                         
 										Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = bInsertOk && (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 										#endregion
 									}else{
 										#region nicht-EG-Erwerb
@@ -480,7 +482,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 										sqlAzKonten.Append(", 'pelsaria', " + Int.SqlFormatNumber(l.nSteuerRefid, 0) + ", " + Int.SqlFormatNumber(l.nSteuersatz, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Eigen, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Euro, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Fremd, 2) + ")");
 
                                         Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 
                                         l.nNeueZeile += 1;	// Neue Zeile
 
@@ -494,14 +496,24 @@ namespace Pelsaria.ProFI.Fibuabgl
                                         sqlAzKonten.Append(", 'pelsaria', 0, 0, 0, 0, 0)");
                                         
                                         Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = bInsertOk && (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 										#endregion
 									}
 
                                     // Each document's inserted lines are committed on their own. A
                                     // later failure does not undo documents that were already
                                     // corrected.
-                                    Int.GlobalSqlCommit(l.hSqlUpdate);
+                                    if (bInsertOk)
+                                    {
+                                        Int.GlobalSqlCommit(l.hSqlUpdate);
+                                    }
+                                    else
+                                    {
+                                        l.hSqlUpdate.Rollback();
+                                        l.nCount--;
+                                        l.nError++;
+                                        l.Protokoll.WriteLine("Fehler Einfügen Korrekturzeilen Buchungsnummer: " + l.nBelegRefid);
+                                    }
                                 }
 							}
                         }
