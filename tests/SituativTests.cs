@@ -38,7 +38,7 @@ namespace Abgleich.Tests
 
         static decimal? KopfEur(int v) => (decimal?)Db.Scalar("SELECT eur_betrag FROM fibu_belegkopf WHERE i_beleg_refid = @p0", v);
 
-        // 1203: the header's EUR amount set to the sum of the debit lines (without the DB lines), the log written
+        // 1203: the header's EUR amount set to the sum of the debit lines (without the DB lines), the log written; only vouchers with a line in the account range
         [Fact]
         public void Buchungsabgleich_SetsHeaderEuroToTheLines()
         {
@@ -46,6 +46,7 @@ namespace Abgleich.Tests
             Beleg(1, "2024-01-10", 100, ("SK", "S", 4000, 60), ("SK", "S", 4100, 50), ("DB", "S", 1400, 7), ("SK", "H", 1200, 110));
             Beleg(2, "2024-01-11", 30, ("SK", "S", 4000, 30), ("SK", "H", 1200, 30));
             Beleg(3, "2024-03-01", 10, ("SK", "S", 4000, 20), ("SK", "H", 1200, 20));
+            Beleg(4, "2024-01-12", 5, ("SK", "S", 4500, 20), ("SK", "H", 1200, 20));
             Program.Answer = 6;
             string log = null;
             Program.Run(m =>
@@ -54,6 +55,8 @@ namespace Abgleich.Tests
                 {
                     d.lbAuswahl.SetSelected(1, true);
                     d.dfdBuchungBis.DateTime = new DateTime(2024, 1, 31);
+                    d.dfnAbKonto.Number = 4000;
+                    d.dfnBisKonto.Number = 4100;
                     d.pbOk.PerformClick();
                 });
                 Program.Aktion(m, 1203);
@@ -64,6 +67,7 @@ namespace Abgleich.Tests
             Assert.Equal(110m, KopfEur(1));
             Assert.Equal(30m, KopfEur(2));
             Assert.Equal(10m, KopfEur(3));
+            Assert.Equal(5m, KopfEur(4));
             Assert.Contains("1: 100.00 --> 110.00", log);
             Assert.Contains(Program.Messages, t => t.StartsWith("Möchten Sie die Fehlerdatei ansehen?"));
         }

@@ -428,7 +428,7 @@ public class dlgFiBuchungsabgleich: clsGlobalDialog
       int nJahr;
       int.TryParse(cmbGeschäftsjahr.Text, out nJahr);
       Var.Statics.gsSqlString = "FROM fibu_belegkopf\r\n\tWHERE i_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\tAND\tsi_jahr = " + nJahr.ToString()
-      +" \r\n\t" + DatumseinschränkungX() + " \r\n" + "\tORDER BY i_beleg_refid ";
+      +" \r\n\t" + (KonteneinschränkungX() == "" ? SalString.Null : "AND i_beleg_refid IN (SELECT i_beleg_refid FROM fibu_belegzeile WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + KonteneinschränkungX() + ")") + " \r\n\t" + DatumseinschränkungX() + " \r\n" + "\tORDER BY i_beleg_refid ";
       locals.BK.Prepare(Var.Statics.gsSqlString);
       locals.BK.Execute(0);
       Basis.Int.Yield(pbEsc);
