@@ -671,7 +671,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			this.nX = Var.Statics.ghSqlFibuAbgleich.VarSetup(this);
 			this.nX = this.ctHabenseite.Populate(Var.Statics.ghSqlFibuAbgleich, "", 1);
 			this.ctHabenseite.DefineSplitWindow(1, false);
-			this.ctHabenseite.InsertRow(TBL_MinSplitRow);
+			this.ctHabenseite.SetContextRow(this.ctHabenseite.InsertRow(TBL_MinSplitRow));
 			this.ctHabenseite.cnEigBetrag.Number = this.ctHabenseite.ColumnSum(this.ctHabenseite.cnEigBetrag.GetColumnID(), 0, 256);
 			this.ctHabenseite.cnEurBetrag.Number = this.ctHabenseite.ColumnSum(this.ctHabenseite.cnEurBetrag.GetColumnID(), 0, 256);
 			this.ctHabenseite.cnFreBetrag.Number = this.ctHabenseite.ColumnSum(this.ctHabenseite.cnFreBetrag.GetColumnID(), 0, 256);
