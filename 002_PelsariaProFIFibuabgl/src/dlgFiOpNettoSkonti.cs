@@ -706,7 +706,13 @@ namespace Pelsaria.ProFI.Fibuabgl
                 this.nAnzDebitor = 0;
                 // Debtors and creditors share the ten connections. dfsPekoArt shows the current
                 // side and is also passed in as the side code.
+                this.sError = "";
                 this.OpSkontiKorrigieren(Basis.Int.SqlZerlegeAufzählungX("i_beleg_refid", SalString.Null, this.dfsBelege.Text), this.hSql1, this.hSql2, this.hSql3, this.hSql4, this.hSql5, this.hSql6, this.hSql7, this.hSql8, this.hSql9, this.hSql10, dfsPekoArt.Text, ref this.sError, ref this.nAnzDebitor);
+                if (this.sError != "")
+                {
+                    this.Protokoll.WriteLine(" >>> " + this.sError);
+                    General.Int.FiBeep(this.sError);
+                }
 
                 this.Protokoll.WriteLine(Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate("--> insgesamt ##1 Debitoren-OP-Vorgänge"), this.nAnzDebitor.ToString(0)));
                 this.Protokoll.WriteLine("");
@@ -720,7 +726,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 
                 this.dfsPekoArt.Text = "KE";
                 this.nAnzKreditor = 0;
+                this.sError = "";
                 this.OpSkontiKorrigieren(Basis.Int.SqlZerlegeAufzählungX("i_beleg_refid", SalString.Null, this.dfsBelege.Text), this.hSql1, this.hSql2, this.hSql3, this.hSql4, this.hSql5, this.hSql6, this.hSql7, this.hSql8, this.hSql9, this.hSql10, dfsPekoArt.Text, ref this.sError, ref this.nAnzKreditor);
+                if (this.sError != "")
+                {
+                    this.Protokoll.WriteLine(" >>> " + this.sError);
+                    General.Int.FiBeep(this.sError);
+                }
 
                 this.Protokoll.WriteLine(Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate("--> insgesamt ##1 Kreditoren-OP-Vorgänge"), this.nAnzKreditor.ToString(0)));
                 this.Protokoll.WriteLine("");
