@@ -126,6 +126,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 			if (e.ActionType == 8198)
 			{
 				pbOk_OnSAM_Click(sender, e);
+				// Escape comes back however the actions end, a failed step included.
+				pbEsc.EnableWindow();
 			}
 		}
 	}

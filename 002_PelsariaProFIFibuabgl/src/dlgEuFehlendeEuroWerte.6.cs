@@ -59,8 +59,8 @@ public partial class dlgEuFehlendeEuroWerte : clsGlobalDialog
 			e.Return = false;
 			return;
 		}
-		// Escape stays disabled while the actions run. It is only re-enabled on the success path
-		// at the end, not on the early returns.
+		// Escape stays disabled while the actions run; pbOk_WindowActions enables it again
+		// however they end.
 		pbEsc.DisableWindow();
 		sEinschränkung = "";
 		sOpEinschränkung = "";
