@@ -1095,11 +1095,14 @@ namespace Pelsaria.ProFI.Fibuabgl
 				e.Return = (SalNumber)false;
 				return;
 			}
-			// Its return value is not checked. The row counts as successful unless adding the tax
-			// line failed.
+			// Its return value is not checked. The row fails when adding the tax line failed or
+			// the correction reports an error, which goes to the log.
+			w_sError = "";
 			OpSkontiKorrigieren(hSql1, hSql2, hSql3, hSql4, hSql5, hSql6, hSql7, hSql8, hSql9, hSql10, w_Protokoll, ctBuchungsListe.cnBelegRefID.Number, ctBuchungsListe.csKontoArt.Text, 0, ref w_sError, ref w_nCount);
+			if (w_sError != "")
+				w_Protokoll.WriteLine(" >>> " + w_sError);
 			w_Protokoll.WriteLine("");
-			e.Return = (SalNumber)true;
+			e.Return = (SalNumber)(w_sError == "");
 		}
 	}
 }
