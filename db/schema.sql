@@ -1,5 +1,5 @@
 -- PostgreSQL 15 schema of the reconciliation program (Abgleich): every table and column that the
--- code of 002_PelsariaProFIFibuabgl, 001_PelsariaProFIApinstrw (dlgVersionen) and the startup in
+-- code of ProFI/Fibuabgl, ProFI/Ap_instrw (dlgVersionen) and the startup in
 -- ProFI/Basis read or write. Types follow the column prefixes: i_ integer, si_ smallint,
 -- c_ varchar, dec_/eur_ numeric, d_ date, dt_ timestamp (d_gebucht holds the booking time: timestamp).
 -- ROWID: the code selects ROWID, keeps it in a string variable and binds it back as a string
