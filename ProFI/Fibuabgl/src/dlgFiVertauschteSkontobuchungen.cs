@@ -120,7 +120,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             e.Handled = true;
             Sal.SendClassMessage(8193, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
-            // Row flag 0x2000 marks rows whose check sums do not net to zero; clearing this table
+            // Row flag 0x2000 marks rows whose check sums net to zero; clearing this table
             // flag first lets those rows be flagged.
             ctVertauschteBuchungen.SetTableFlags(0x1000, false);
             //hSqlPrüfeDebitoren
@@ -497,8 +497,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 				{
 					ctVertauschteBuchungen.oSumme.Add(ctVertauschteBuchungen.oZeile);
 				}
-				// A nonzero net (Wert true) means the lines do not reconcile, and the row is
-				// marked with 0x2000 so that OK skips it.
+				// A zero net (Wert false) means the lines reconcile with the open items, and the
+				// row is marked with 0x2000 so that OK skips it.
 				if (!ctVertauschteBuchungen.oSumme.Wert())
 				{
 					ctVertauschteBuchungen.SetRowFlags(PPJ.Runtime.Sys.lParam, 0x2000, true);
