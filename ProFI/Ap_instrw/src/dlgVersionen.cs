@@ -103,10 +103,10 @@ namespace Pelsaria.ProFI.Ap_instrw
     {
       switch (e.ActionType)
       {
-        case 16393:
+        case Const.UMSG_Create:
           this.dlgVersionen_OnUMSG_Create(sender, e);
           break;
-        case 8248:
+        case Sys.SAM_CreateComplete:
           this.dlgVersionen_OnSAM_CreateComplete(sender, e);
           break;
       }
@@ -128,9 +128,9 @@ namespace Pelsaria.ProFI.Ap_instrw
       // Populating is sent only after creation is complete, so that all four tables exist.
       // DB-Versionen also fills the file tab as a side effect. The commits afterwards end the read
       // transactions that the lookups opened on both shared cursors.
-      this.ctDBversionen.SendMessage(16585, 0, 0);
-      this.ctAPDversionen.SendMessage(16585, 0, 0);
-      this.ctHistorischeVersionen.SendMessage(16585, 0, 0);
+      this.ctDBversionen.SendMessage(Const.PM_Populate, 0, 0);
+      this.ctAPDversionen.SendMessage(Const.PM_Populate, 0, 0);
+      this.ctHistorischeVersionen.SendMessage(Const.PM_Populate, 0, 0);
 
       Int.GlobalSqlCommit(Var.Statics.ghSqlFind);
       Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
@@ -142,7 +142,7 @@ namespace Pelsaria.ProFI.Ap_instrw
     {
       switch (e.ActionType)
       {
-        case 16585:
+        case Const.PM_Populate:
           this.ctDBversionen_OnPM_Populate(sender, e);
           break;
       }
@@ -182,7 +182,7 @@ namespace Pelsaria.ProFI.Ap_instrw
     {
       switch (e.ActionType)
       {
-        case 16585:
+        case Const.PM_Populate:
           this.ctAPDversionen_OnPM_Populate(sender, e);
           break;
       }
@@ -206,7 +206,7 @@ namespace Pelsaria.ProFI.Ap_instrw
     {
       switch (e.ActionType)
       {
-        case 16585:
+        case Const.PM_Populate:
           this.ctHistorischeVersionen_OnPM_Populate(sender, e);
           break;
       }
@@ -233,7 +233,7 @@ INTO :cnModulID, :cnVersion, :cdtEinsatz, :csManipulator";
     {
       switch (e.ActionType)
       {
-        case 8198:
+        case Sys.SAM_Click:
           this.pbDrucken_OnSAM_Click(sender, e);
           break;
         case 8207:

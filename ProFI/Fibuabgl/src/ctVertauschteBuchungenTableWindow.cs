@@ -110,7 +110,7 @@ namespace Pelsaria.ProFI.Fibuabgl
             }
             private void cnBelegRefID_WindowActions(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
             {
-                if (e.ActionType == 8201)
+                if (e.ActionType == Sys.SAM_DoubleClick)
                 {
                     cnBelegRefID_OnSAM_DoubleClick(sender, e);
                 }

@@ -58,12 +58,10 @@ namespace Pelsaria.ProFI.Fibuabgl {
 			WindowActionsEventArgs e) {
 		//===================================================================
 			switch ((e).ActionType) {
-				// 16393 and 16394 are the dialog's own create and destroy messages, as named in
-				// the comments beside them.
-				case 16393: // UMSG_Create
+				case Const.UMSG_Create:
 					dlgAbgleichAnbuBeleg_OnUMSG_Create(sender, e);
 					break;
-				case 16394: // UMSG_Destroy
+				case Const.UMSG_Destroy:
 					dlgAbgleichAnbuBeleg_OnUMSG_Destroy(sender, e);
 					break;
 			}

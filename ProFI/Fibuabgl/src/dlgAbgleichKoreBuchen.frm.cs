@@ -158,15 +158,15 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch(e.ActionType)
 			{
-				case 16393: // User-Message UMSG_CREATE
+				case Const.UMSG_Create: 
 					this.dlgAbgleichKoreBuchen_OnUMSG_Create(sender, e);
 					break;
 
-				case 8248: // System-Action SAM_CreateComplete
+				case Sys.SAM_CreateComplete:
 					this.dlgAbgleichKoreBuchen_OnSAM_CreateComplete(sender, e);
 					break;
 
-				case 16394: // User-Message UMSG_DESTROY
+				case Const.UMSG_Destroy: 
 					this.dlgAbgleichKoreBuchen_OnUMSG_Destroy(sender, e);
 					break;
 
@@ -200,7 +200,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			dfdKoreBuchungVon.InitDate(SalDateTime.Current.MonthBegin());
 			dfdKoreBuchungBis.InitDate(SalDateTime.Current);
 			// Message 177 with 0 and -1 selects the whole text of the from-date field.
-			dfdKoreBuchungVon.SendMessage(177, 0, -1);
+			dfdKoreBuchungVon.SendMessage(Sys.EM_SETSEL, 0, -1);
 			Sal.WaitCursor(false);
 		}
 
@@ -266,7 +266,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 					naFalscheBelegRefID[dfnLfdNr.Number] = 0;
 					naFalscheZeilenRefID[dfnLfdNr.Number] = 0;
 					naKoArtNr[dfnLfdNr.Number] = 0;
-					dfnLfdNr.SendMessage(16686, 0, dfnLfdNr.Number - 1);
+					dfnLfdNr.SendMessage(Const.PM_Hallo, 0, dfnLfdNr.Number - 1);
 				}
 			}
 			else
@@ -278,7 +278,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void dfdKoreBuchungVon_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8193) // System-Action SAM_Create
+			if(e.ActionType == Sys.SAM_Create)
 			{
 				this.dfdKoreBuchungVon_OnSAM_Create(sender, e);
 			}
@@ -296,7 +296,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void cmbPeriodeVon_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8193) // System-Action SAM_Create
+			if(e.ActionType == Sys.SAM_Create)
 			{
 				this.cmbPeriodeVon_OnSAM_Create(sender, e);
 			}
@@ -310,7 +310,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				groupBox1.Text = (string)Int.NLSTranslate("Periode");
 				// After its own setup the handler forwards SAM_Create to the class default with
 				// the original parameters.
-				Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
+				Sal.SendClassMessage(Sys.SAM_Create, Sys.wParam, Sys.lParam);
 			}
 			else
 			{
@@ -323,11 +323,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch(e.ActionType)
 			{
-				case 8193: // System-Action SAM_Create
+				case Sys.SAM_Create:
 					this.dfnKontoVon_OnSAM_Create(sender, e);
 					break;
 
-				case 16690: // Private-Message PM_F2
+				case Const.PM_F2: 
 					this.dfnKontoVon_OnPM_F2(sender, e);
 					break;
 			}
@@ -359,7 +359,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbKtoVon_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8198) // System-Action SAM_Click
+			if(e.ActionType == Sys.SAM_Click)
 			{
 				this.pbKtoVon_OnSAM_Click(sender, e);
 			}
@@ -368,18 +368,18 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbKtoVon_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			dfnKontoVon.SendMessage(16690, 0, 0);
+			dfnKontoVon.SendMessage(Const.PM_F2, 0, 0);
 		}
 
 		private void dfnKontoBis_WindowActions(object sender, WindowActionsEventArgs e)
 		{
 			switch(e.ActionType)
 			{
-				case 8193: // System-Action SAM_Create
+				case Sys.SAM_Create:
 					this.dfnKontoBis_OnSAM_Create(sender, e);
 					break;
 
-				case 16690: // Private-Message PM_F2
+				case Const.PM_F2: 
 					this.dfnKontoBis_OnPM_F2(sender, e);
 					break;
 			}
@@ -404,7 +404,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbKtoBis_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8198) // System-Action SAM_Click
+			if(e.ActionType == Sys.SAM_Click)
 			{
 				this.pbKtoBis_OnSAM_Click(sender, e);
 			}
@@ -413,12 +413,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbKtoBis_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			dfnKontoBis.SendMessage(16690, 0, 0);
+			dfnKontoBis.SendMessage(Const.PM_F2, 0, 0);
 		}
 
 		private void dfnBetrag_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8193) // System-Action SAM_Create
+			if(e.ActionType == Sys.SAM_Create)
 			{
 				this.dfnBetrag_OnSAM_Create(sender, e);
 			}
@@ -428,12 +428,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			e.Handled = true;
 			dfnBetrag.i_Geldbetrag.SetWährungsformat(Var.Statics.gsFirmaWährungsformat);
-			Sal.SendClassMessage(8193, 1, 0);
+			Sal.SendClassMessage(Sys.SAM_Create, 1, 0);
 		}
 
 		private void dfnEuroBetrag_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8193) // System-Action SAM_Create
+			if(e.ActionType == Sys.SAM_Create)
 			{
 				this.dfnEuroBetrag_OnSAM_Create(sender, e);
 			}
@@ -449,18 +449,18 @@ namespace Pelsaria.ProFI.Fibuabgl
 				return;
 			}
 			dfnEuroBetrag.i_Geldbetrag.SetWährungsformat(Var.Statics.gsFirmaEuroformat);
-			Sal.SendClassMessage(8193, 1, 0);
+			Sal.SendClassMessage(Sys.SAM_Create, 1, 0);
 		}
 
 		private void ctBuchung_WindowActions(object sender, WindowActionsEventArgs e)
 		{
 			switch(e.ActionType)
 			{
-				case 8193: // System-Action SAM_Create
+				case Sys.SAM_Create:
 					this.ctBuchung_OnSAM_Create(sender, e);
 					break;
 
-				case 8237: // System-Action SAM_FetchRowDone
+				case Sys.SAM_FetchRowDone:
 					this.ctBuchung_OnSAM_FetchRowDone(sender, e);
 					break;
 			}
@@ -507,11 +507,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch(e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					this.pbFehlendeKoBusSuchen_OnSAM_Click(sender, e);
 					break;
 
-				case 16686:
+				case Const.PM_Hallo:
 					this.pbFehlendeKoBusSuchen_OnPM_Hallo(sender, e);
 					break;
 			}
@@ -532,7 +532,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				bSucheFortsetzen = 1;
 				dfnKontenGesamtanzahl.SetText(Int.NLSTranslate("SQL-Suchkommando vorbereiten"));
 				dfnBelegzeilenGesamtanzahl.SetText("");
-				pbFehlendeKoBusSuchen.SendMessage(16686, Sys.wParam, 0);
+				pbFehlendeKoBusSuchen.SendMessage(Const.PM_Hallo, Sys.wParam, 0);
 				bSucheFortsetzen = 0;
 				Sal.WaitCursor(false);
 			}
@@ -638,7 +638,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				// hPar_SqlAbgleich belongs to the caller and is not disconnected here; it feeds
 				// the table of all lines of the current voucher.
 				hPar_SqlAbgleich.Prepare(Var.Statics.gsSqlString);
-				dfnLfdNr.SendMessage(16686, Sys.wParam, 0);
+				dfnLfdNr.SendMessage(Const.PM_Hallo, Sys.wParam, 0);
 			}
 			else
 			{
@@ -666,7 +666,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbVorhergehende_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8198) // System-Action SAM_Click
+			if(e.ActionType == Sys.SAM_Click)
 			{
 				this.pbVorhergehende_OnSAM_Click(sender, e);
 			}
@@ -678,7 +678,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			// Position 1 is the first entry, so moving back needs at least 2.
 			if(dfnLfdNr.Number > 1)
 			{
-				dfnLfdNr.SendMessage(16686, 0, dfnLfdNr.Number - 2);
+				dfnLfdNr.SendMessage(Const.PM_Hallo, 0, dfnLfdNr.Number - 2);
 			}
 			else
 			{
@@ -688,7 +688,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void dfnLfdNr_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 16686) // Private-Message PM_Hallo
+			if(e.ActionType == Const.PM_Hallo) 
 			{
 				this.dfnLfdNr_OnPM_Hallo(sender, e);
 			}
@@ -741,7 +741,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbNachfolgende_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8198) // System-Action SAM_Click
+			if(e.ActionType == Sys.SAM_Click)
 			{
 				this.pbNachfolgende_OnSAM_Click(sender, e);
 			}
@@ -753,7 +753,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			// Stepping forward stops at the number of gaps found.
 			if(dfnLfdNr.Number < dfnFehlerhafteBuchungen.Number)
 			{
-				dfnLfdNr.SendMessage(16686, 0, dfnLfdNr.Number);
+				dfnLfdNr.SendMessage(Const.PM_Hallo, 0, dfnLfdNr.Number);
 			}
 			else
 			{
@@ -765,11 +765,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch(e.ActionType)
 			{
-				case 8193: // System-Action SAM_Create
+				case Sys.SAM_Create:
 					this.pbBuchungNacherfassen_OnSAM_Create(sender, e);
 					break;
 
-				case 8198: // System-Action SAM_Click
+				case Sys.SAM_Click:
 					this.pbBuchungNacherfassen_OnSAM_Click(sender, e);
 					break;
 			}
@@ -815,7 +815,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		/// </summary>
 		private void pbEsc_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if(e.ActionType == 8198) // System-Action SAM_Click
+			if(e.ActionType == Sys.SAM_Click)
 			{
 				this.pbEsc_OnSAM_Click(sender, e);
 			}

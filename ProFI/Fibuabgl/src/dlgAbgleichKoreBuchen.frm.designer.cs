@@ -838,7 +838,7 @@ namespace Pelsaria.ProFI.Fibuabgl
             #region ---cnEuroBetrag---
             private void cnEuroBetrag_WindowActions(object sender, WindowActionsEventArgs e)
             {
-            	if (e.ActionType == 8193) // System-Action SAM_Create
+            	if (e.ActionType == Sys.SAM_Create)
                 {
                     this.cnEuroBetrag_OnSAM_Create(sender, e);
                 }
@@ -857,7 +857,7 @@ namespace Pelsaria.ProFI.Fibuabgl
             #region ---cnBuchkreis---
             private void cnBuchkreis_WindowActions(object sender, WindowActionsEventArgs e)
             {
-            	if (e.ActionType == 8193) // System-Action SAM_Create
+            	if (e.ActionType == Sys.SAM_Create)
                 {
                     this.cnBuchkreis_OnSAM_Create(sender, e);
                 }

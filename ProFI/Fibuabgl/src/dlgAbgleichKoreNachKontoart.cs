@@ -107,7 +107,7 @@ namespace Pelsaria.ProFI.Fibuabgl
     {
       switch (e.ActionType)
       {
-      case 16393:
+      case Const.UMSG_Create:
         this.dlgAbgleichKoreNachKontoart_OnUMSG_Create(sender, e);
         break;
       case Constants.SAM_CREATECOMPLETE:

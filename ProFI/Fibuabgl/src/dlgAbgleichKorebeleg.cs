@@ -203,10 +203,10 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
 
     private void dlgAbgleichKoreBeleg_WindowActions(object sender, WindowActionsEventArgs e) {
         switch (e.ActionType) {
-            case 16393:
+            case Const.UMSG_Create:
                 dlgAbgleichKoreBeleg_OnUMSG_Create(sender, e);
                 break;
-            case 16394:
+            case Const.UMSG_Destroy:
                 dlgAbgleichKoreBeleg_OnUMSG_Destroy(sender, e);
                 break;
         }
@@ -250,10 +250,10 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
 
     private void cbUrbelegID_WindowActions(object sender, WindowActionsEventArgs e) {
         switch (e.ActionType) {
-            case 8193:
+            case Sys.SAM_Create:
                 cbUrbelegID_OnSAM_Create(sender, e);
                 break;
-            case 8198:
+            case Sys.SAM_Click:
                 cbUrbelegID_OnSAM_Click(sender, e);
                 break;
         }
@@ -289,10 +289,10 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
 
     private void cbBuchtext_WindowActions(object sender, WindowActionsEventArgs e) {
         switch (e.ActionType) {
-            case 8193:
+            case Sys.SAM_Create:
                 cbBuchtext_OnSAM_Create(sender, e);
                 break;
-            case 8198:
+            case Sys.SAM_Click:
                 cbBuchtext_OnSAM_Click(sender, e);
                 break;
         }
@@ -325,7 +325,7 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
 
     private void pbOk_WindowActions(object sender, WindowActionsEventArgs e) {
         switch (e.ActionType) {
-            case 8198:
+            case Sys.SAM_Click:
                 pbOk_OnSAM_Click(sender, e);
                 break;
             case 4103:
@@ -496,10 +496,10 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
 
     private void pbParamUpdate_WindowActions(object sender, WindowActionsEventArgs e) {
         switch (e.ActionType) {
-            case 8193:
+            case Sys.SAM_Create:
                 pbParamUpdate_OnSAM_Create(sender, e);
                 break;
-            case 8198:
+            case Sys.SAM_Click:
                 pbParamUpdate_OnSAM_Click(sender, e);
                 break;
         }

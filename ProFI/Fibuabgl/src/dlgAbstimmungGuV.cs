@@ -69,10 +69,10 @@ namespace Pelsaria.ProFI.Fibuabgl
     {
       switch (e.ActionType)
       {
-        case 16393:
+        case Const.UMSG_Create:
           this.dlgAbstimmungGuV_OnUMSG_Create(sender, e);
           break;
-        case 16394:
+        case Const.UMSG_Destroy:
           this.dlgAbstimmungGuV_OnUMSG_Destroy(sender, e);
           break;
       }//end_switch
@@ -200,11 +200,11 @@ namespace Pelsaria.ProFI.Fibuabgl
       {
         // Choosing the whole year clears the end period and disables the To list.
         this.cmbPeriodeBis.SetListSelectedIndex((-1));
-        this.cmbPeriodeBis.SendMessage(16714, 0, 0);
+        this.cmbPeriodeBis.SendMessage(Const.PM_Disable, 0, 0);
       }
       else
       {
-        this.cmbPeriodeBis.SendMessage(16713, 0, 0);
+        this.cmbPeriodeBis.SendMessage(Const.PM_Enable, 0, 0);
         // The To list is shifted one place against From, so From index minus 1 is the same period
         // in To. An earlier end period is pushed up to the start.
         nHilfe = this.cmbPeriodeVon.GetListSelectedIndex() - 1;
@@ -285,7 +285,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         nHilfe += 1;
       }
       while (!(nHilfe > 13));
-      this.cmbPeriodeBis.SendMessage(16714, 0, 0);
+      this.cmbPeriodeBis.SendMessage(Const.PM_Disable, 0, 0);
 
       return;
     }
@@ -315,14 +315,14 @@ namespace Pelsaria.ProFI.Fibuabgl
     private void pbOk_OnSAM_Click(Object sender, WindowActionsEventArgs e)
     {
       e.Handled = true;
-      this.ctPeriodensalden.SendMessage(16585, 0, 0);
+      this.ctPeriodensalden.SendMessage(Const.PM_Populate, 0, 0);
     }
 
     private void ctPeriodensalden_WindowActions(object sender, WindowActionsEventArgs e)
     {
       switch (e.ActionType)
       {
-        case 16585:
+        case Const.PM_Populate:
           this.ctPeriodensalden_OnPM_Populate(sender, e);
           break;
         case 16709:
@@ -356,7 +356,7 @@ namespace Pelsaria.ProFI.Fibuabgl
       this.ctPeriodensalden.nJahr = ((SalString)this.cmbJahr.Text).Left(4).ToNumber();
       // This tells the child columns whether the chosen year is before the year the company
       // switched to euro.
-      this.ctPeriodensalden.SendMessageToChildren(16719
+      this.ctPeriodensalden.SendMessageToChildren(Const.PM_Waehrung
           , this.ctPeriodensalden.nJahr < Basis.Int.GlobalErmJahr(Basis.Var.Statics.gdtFirmaInEuro), 0);
 
       if (this.cmbPeriodeVon.Text == Basis.Int.NLSTranslate(Basis.Var.Statics.BUCH_PeriodeGeschäftsjahr_Str))

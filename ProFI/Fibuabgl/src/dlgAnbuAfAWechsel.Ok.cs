@@ -203,7 +203,7 @@ public partial class dlgAnbuAfAWechsel : clsGlobalDialog
             }
             else
             {
-              pbFüllen.SendMessage(8198, 1, 0);
+              pbFüllen.SendMessage(Sys.SAM_Click, 1, 0);
               Int.MessageInfo(Int.NLSTranslate("Die Änderung der AfA-Methode(n) wurde durchgeführt."));
             }
           }

@@ -59,7 +59,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
             SqlStart();
 
-            tblAuswahl.SendMessageToChildren(16584, 1, 0);
+            tblAuswahl.SendMessageToChildren(Const.PM_Sql, 1, 0);
             
             
             // Zusammenstellung der Sql-Abfrage

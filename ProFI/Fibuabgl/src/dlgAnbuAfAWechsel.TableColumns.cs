@@ -50,14 +50,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnWerk_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				// 8210 is dispatched as the caption double-click and 16584 as the SQL build
-				// message; any other action type falls through unhandled.
+				// Any other action type falls through unhandled.
 				switch (e.ActionType)
 				{
-					case 8210:
+					case Sys.SAM_CaptionDoubleClick:
 						cnWerk_OnSAM_CaptionDoubleClick(sender, e);
 						break;
-					case 16584:
+					case Const.PM_Sql:
 						cnWerk_OnPM_Sql(sender, e);
 						break;
 				}
@@ -138,9 +137,9 @@ namespace Pelsaria.ProFI.Fibuabgl
 			//
 			private void cnOrt_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				// Only the SQL build message 16584 is handled here; this column has no caption
+				// Only the SQL build message is handled here; this column has no caption
 				// double-click sort.
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnOrt_OnPM_Sql(sender, e);
 			}
 
@@ -162,7 +161,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnAfAMethode_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnAfAMethode_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -191,7 +190,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnAfABegonnen_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnAfABegonnen_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -217,7 +216,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnAHK_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnAHK_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -244,7 +243,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnBuchwert_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnBuchwert_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -271,7 +270,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnSchrottwert_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnSchrottwert_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -297,7 +296,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnWBWert_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnWBWert_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -327,7 +326,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnAfABasis_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnAfABasis_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -353,7 +352,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnAfARest_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnAfARest_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -379,7 +378,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnNDBisher_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnNDBisher_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -405,7 +404,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnProzBisher_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnProzBisher_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -431,7 +430,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnSonderRefID_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnSonderRefID_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -457,7 +456,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cdSonderBeginn_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cdSonderBeginn_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -483,7 +482,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnSonderDauer_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnSonderDauer_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -509,7 +508,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnSonderProz_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnSonderProz_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -535,7 +534,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnSonderBetrag_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnSonderBetrag_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -561,7 +560,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			private void cnSonderKum_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584)
+				if (e.ActionType == Const.PM_Sql)
 					cnSonderKum_OnPM_Sql(sender, e);
 			}
 			// Methode 'OnPM_Sql'
@@ -589,10 +588,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				switch (e.ActionType)
 				{
-					case 8210:
+					case Sys.SAM_CaptionDoubleClick:
 						csSerie_OnSAM_CaptionDoubleClick(sender, e);
 						break;
-					case 16584:
+					case Const.PM_Sql:
 						csSerie_OnPM_Sql(sender, e);
 						break;
 				}
@@ -658,10 +657,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 				{
 					// Create is handled in addition to the SQL message so the column can be hidden
 					// before it is first shown.
-					case 8193: // SAM_Create
+					case Sys.SAM_Create:
 						cnBuchkreis_OnSAM_Create(sender, e);
 						break;
-					case 16584:
+					case Const.PM_Sql:
 						cnBuchkreis_OnPM_Sql(sender, e);
 						break;
 				}

@@ -177,7 +177,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			}
 			private void csRowID_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584) // VisWindowAction.OnPM_Sql
+				if (e.ActionType == Const.PM_Sql)
 					csRowID_OnPM_Sql(sender, e);
 			}
 			private void csRowID_OnPM_Sql(object sender, WindowActionsEventArgs e)
@@ -189,7 +189,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			}
 			private void cnInventarRefID_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584) // VisWindowAction.OnPM_Sql
+				if (e.ActionType == Const.PM_Sql)
 					cnInventarRefID_OnPM_Sql(sender, e);
 			}
 			private void cnInventarRefID_OnPM_Sql(object sender, WindowActionsEventArgs e)
@@ -201,10 +201,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				switch (e.ActionType)
 				{
-					case 8210: // VisWindowAction.OnSAM_CaptionDoubleClick
+					case Sys.SAM_CaptionDoubleClick:
 						csInvNr_OnSAM_CaptionDoubleClick(sender, e);
 						break;
-					case 16584: // VisWindowAction.OnPM_Sql
+					case Const.PM_Sql:
 						csInvNr_OnPM_Sql(sender, e);
 						break;
 				}
@@ -234,7 +234,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			}
 			private void cnUnterNr_WindowActions(object sender, WindowActionsEventArgs e)
 			{
-				if (e.ActionType == 16584) // VisWindowAction.OnPM_Sql
+				if (e.ActionType == Const.PM_Sql)
 					cnUnterNr_OnPM_Sql(sender, e);
 			}
 			private void cnUnterNr_OnPM_Sql(object sender, WindowActionsEventArgs e)
@@ -246,10 +246,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				switch (e.ActionType)
 				{
-					case 8210: // VisWindowAction.OnSAM_CaptionDoubleClick
+					case Sys.SAM_CaptionDoubleClick:
 						csName_OnSAM_CaptionDoubleClick(sender, e);
 						break;
-					case 16584: // VisWindowAction.OnPM_Sql
+					case Const.PM_Sql:
 						csName_OnPM_Sql(sender, e);
 						break;
 				}
@@ -278,10 +278,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				switch (e.ActionType)
 				{
-					case 8210: // VisWindowAction.OnSAM_CaptionDoubleClick
+					case Sys.SAM_CaptionDoubleClick:
 						cdAfABeginn_OnSAM_CaptionDoubleClick(sender, e);
 						break;
-					case 16584: // VisWindowAction.OnPM_Sql
+					case Const.PM_Sql:
 						cdAfABeginn_OnPM_Sql(sender, e);
 						break;
 				}
@@ -305,13 +305,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				switch (e.ActionType)
 				{
-					case 8196: // VisWindowAction.OnSAM_AnyEdit
+					case Sys.SAM_AnyEdit:
 						csAfAMethode_OnSAM_AnyEdit(sender, e);
 						break;
-					case 8210: // VisWindowAction.OnSAM_CaptionDoubleClick
+					case Sys.SAM_CaptionDoubleClick:
 						csAfAMethode_OnSAM_CaptionDoubleClick(sender, e);
 						break;
-					case 8204: // VisWindowAction.OnSAM_Validate
+					case Sys.SAM_Validate:
 						csAfAMethode_OnSAM_Validate(sender, e);
 						break;
 				}

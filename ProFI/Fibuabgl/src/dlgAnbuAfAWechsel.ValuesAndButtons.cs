@@ -36,10 +36,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193: //SAM_Create
+				case Sys.SAM_Create:
 					cmbTabelle_OnSAM_Create(sender, e);
 					break;
-				case 16704: //PM_ClearField
+				case Const.PM_ClearField:
 					cmbTabelle_OnPM_ClearField(sender, e);
 					break;
 			}
@@ -70,16 +70,16 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193: //SAM_Create
+				case Sys.SAM_Create:
 					dfnNutzdauer_OnSAM_Create(sender, e);
 					break;
-				case 257: //WM_KEYUP
+				case Sys.WM_KEYUP:
 					dfnNutzdauer_OnWM_KEYUP(sender, e);
 					break;
-				case 8204: //SAM_Validate
+				case Sys.SAM_Validate:
 					dfnNutzdauer_OnSAM_Validate(sender, e);
 					break;
-				case 16704: //PM_ClearField
+				case Const.PM_ClearField:
 					dfnNutzdauer_OnPM_ClearField(sender, e);
 					break;
 			}
@@ -107,7 +107,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 					dfnNutzdauer.Number = nDummy;
 					dfnNutzdauer.SetModified(true);
 					// Selects the whole text so the next keystroke replaces the converted value.
-					dfnNutzdauer.SendMessage(177, 0, -1);
+					dfnNutzdauer.SendMessage(Sys.EM_SETSEL, 0, -1);
 				}
 			}
 		}
@@ -152,7 +152,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 
 			dfnNutzdauer.Clear();
-			dfnNutzdauer.SendMessage(16714, 0, 0);
+			dfnNutzdauer.SendMessage(Const.PM_Disable, 0, 0);
 			(dfnNutzdauer as SalDataField).HideWindowAndLabel();
 		}
 
@@ -160,13 +160,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193: //SAM_Create
+				case Sys.SAM_Create:
 					dfnAfAProz_OnSAM_Create(sender, e);
 					break;
-				case 8204: //SAM_Validate
+				case Sys.SAM_Validate:
 					dfnAfAProz_OnSAM_Validate(sender, e);
 					break;
-				case 16704: //PM_ClearField
+				case Const.PM_ClearField:
 					dfnAfAProz_OnPM_ClearField(sender, e);
 					break;
 			}
@@ -222,13 +222,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 
 			dfnAfAProz.Clear();
-			dfnAfAProz.SendMessage(16714, 0, 0);
+			dfnAfAProz.SendMessage(Const.PM_Disable, 0, 0);
 			(dfnAfAProz as SalDataField).HideWindowAndLabel();
 		}
 
 		private void pbF12_WindowActions(System.Object sender, Pelsaria.PPJ.Runtime.Windows.WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198) //SAM_Click
+			if (e.ActionType == Sys.SAM_Click)
 				pbF12_OnSAM_Click(sender, e);
 		}
 		private void pbF12_OnSAM_Click(object sender, WindowActionsEventArgs e)
@@ -242,10 +242,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193: //SAM_Create
+				case Sys.SAM_Create:
 					pbFüllen_OnSAM_Create(sender, e);
 					break;
-				case 8198: //SAM_Click
+				case Sys.SAM_Click:
 					pbFüllen_OnSAM_Click(sender, e);
 					break;
 			}
@@ -256,7 +256,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			// The class handler runs first, then the click handler, so the table is filled once
 			// when the dialog is created.
-			global::Pelsaria.PPJ.Runtime.Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
+			global::Pelsaria.PPJ.Runtime.Sal.SendClassMessage(Sys.SAM_Create, Sys.wParam, Sys.lParam);
 			pbFüllen_OnSAM_Click(sender, e);
 		}
 		private void pbFüllen_OnSAM_Click(object sender, WindowActionsEventArgs e)
@@ -266,13 +266,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			// Both the children's check message and the table fill must succeed; otherwise the
 			// edit mode is left unchanged.
-			if (SendMessageToChildren(16687, 0, 0) && tblAuswahl.SendMessage(16585, 0, 0))
+			if (SendMessageToChildren(Const.PM_Ciao, 0, 0) && tblAuswahl.SendMessage(Const.PM_Populate, 0, 0))
 			{
 				if (cbSammelUpdate.Checked)
 				{
 					// In bulk mode the bulk fields are shown; the hint appears only when wParam is
 					// zero, so a fill done on creation stays silent.
-					SendMessageToChildren(16714, 0, 0);
+					SendMessageToChildren(Const.PM_Disable, 0, 0);
 					dfnNutzdauer.ShowWindowAndLabel();
 					dfnAfAProz.ShowWindowAndLabel();
 					if (!Sys.wParam)
@@ -280,7 +280,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				}
 				else
 				{
-					SendMessageToChildren(16713, 0, 0);
+					SendMessageToChildren(Const.PM_Enable, 0, 0);
 					dfnNutzdauer.HideWindowAndLabel();
 					dfnAfAProz.HideWindowAndLabel();
 					// The edit colour is changed only when the global option differs from the
@@ -294,7 +294,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbNeu_WindowActions(System.Object sender, Pelsaria.PPJ.Runtime.Windows.WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198) //SAM_Click
+			if (e.ActionType == Sys.SAM_Click)
 				pbNeu_OnSAM_Click(sender, e);
 		}
 		private void pbNeu_OnSAM_Click(Object sender, WindowActionsEventArgs e)
@@ -302,8 +302,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			// Fields are switched back before they are cleared, then focus returns to the first
 			// filter field.
-			SendMessageToChildren(16713, 0, 0);
-			SendMessageToChildren(16704, 0, 0);
+			SendMessageToChildren(Const.PM_Enable, 0, 0);
+			SendMessageToChildren(Const.PM_ClearField, 0, 0);
 			dfsInvNrVon.SetFocus();
 		}
 
@@ -311,10 +311,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198: //SAM_Click
+				case Sys.SAM_Click:
 					pbSelectionAll_OnSAM_Click(sender, e);
 					break;
-				case 16704: //PM_ClearField
+				case Const.PM_ClearField:
 					pbSelectionAll_OnPM_ClearField(sender, e);
 					break;
 			}
@@ -340,10 +340,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198: //SAM_Click
+				case Sys.SAM_Click:
 					pbClearSelection_OnSAM_Click(sender, e);
 					break;
-				case 16704: //PM_ClearField
+				case Const.PM_ClearField:
 					pbClearSelection_OnPM_ClearField(sender, e);
 					break;
 			}
@@ -366,7 +366,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbAfAPlan_WindowActions(System.Object sender, Pelsaria.PPJ.Runtime.Windows.WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198) //SAM_Click
+			if (e.ActionType == Sys.SAM_Click)
 				pbAfAPlan_OnSAM_Click(sender, e);
 		}
 		private void pbAfAPlan_OnSAM_Click(Object sender, WindowActionsEventArgs e)
@@ -428,28 +428,28 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193: //SAM_Create;
+				case Sys.SAM_Create:
 					tblAuswahl_OnSAM_Create(sender, e);
 					break;
-				case 16585: //PM_Populate
+				case Const.PM_Populate:
 					tblAuswahl_OnPM_Populate(sender, e);
 					break;
-				case 8237: //SAM_FetchRowDone
+				case Sys.SAM_FetchRowDone:
 					tblAuswahl_OnSAM_FetchRowDone(sender, e);
 					break;
-				case 8221: //SAM_RowValidate
+				case Sys.SAM_RowValidate:
 					tblAuswahl_OnSAM_RowValidate(sender, e);
 					break;
-				case 16704: //PM_ClearField
+				case Const.PM_ClearField:
 					tblAuswahl_OnPM_ClearField(sender, e);
 					break;
-				case 8198: //SAM_Click
+				case Sys.SAM_Click:
 					tblAuswahl_OnSAM_Click(sender, e);
 					break;
-				case 8201: //SAM_DoubleClick
+				case Sys.SAM_DoubleClick:
 					tblAuswahl_OnSAM_DoubleClick(sender, e);
 					break;
-				case 8264: //SAM_ContextMenu
+				case Sys.SAM_ContextMenu:
 					tblAuswahl_OnSAM_ContextMenu(sender, e);
 					break;
 			}
@@ -458,7 +458,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			e.Handled = true;
 
-			global::Pelsaria.PPJ.Runtime.Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
+			global::Pelsaria.PPJ.Runtime.Sal.SendClassMessage(Sys.SAM_Create, Sys.wParam, Sys.lParam);
 			// The class handler runs before the table flag is cleared, so this setting is not
 			// overwritten by it.
 			tblAuswahl.SetTableFlags(0x1000, false);

@@ -60,10 +60,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void dlgAuswahlFibuAbgleich_WindowActions(object sender, Pelsaria.PPJ.Runtime.Windows.WindowActionsEventArgs e)
 		{
-			// Only the create action 16393 is handled, and every other action falls through to the
+			// Only the create action is handled, and every other action falls through to the
 			// default processing.
 			switch (e.ActionType) {
-				case 16393:
+				case Const.UMSG_Create:
 					dlgAuswahlFibuAbgleich_OnUMSG_Create(sender, e);
 					break;
 			}
@@ -108,22 +108,21 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbBuchungskorrektur_OnWM_KEYUP(object sender, Pelsaria.PPJ.Runtime.Windows.WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			// wParam carries the Windows virtual key code, where 37 to 40 are left, up, right and
-			// down. Left and right do the same thing, jumping to the paired button in the other
-			// column.
+			// wParam carries the Windows virtual key code. Left and right do the same thing,
+			// jumping to the paired button in the other column.
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					// Up from the top row wraps to the close button.
 					pbEsc.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbSaldenabgleich.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbBuchungsabgleich.SetFocus();
 					break;
 			}
@@ -164,11 +163,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbEsc.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					// Moving down skips pbFehlendeKategorien when its create handler has disabled
 					// it. This check has to match the condition in
 					// pbFehlendeKategorien_OnSAM_Create.
@@ -182,8 +181,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 					}
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbBuchungskorrektur.SetFocus();
 					break;
 			}
@@ -223,16 +222,16 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbBuchungskorrektur.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbOpVorgänge.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbFehlendeKategorien.SetFocus();
 					break;
 			}
@@ -286,16 +285,16 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbSaldenabgleich.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbOpNettoSkonti.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbBuchungsabgleich.SetFocus();
 					break;
 			}
@@ -335,16 +334,16 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbBuchungsabgleich.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbUnbebuchteGJsSchließen.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbOpNettoSkonti.SetFocus();
 					break;
 			}
@@ -388,7 +387,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					// Mirrors the down-arrow skip in pbOk_OnWM_KEYUP. When pbFehlendeKategorien is
 					// disabled, up goes straight to the balance button.
 					if (pbFehlendeKategorien.IsEnabled())
@@ -401,7 +400,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 					}
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					// pbHWZahlungAufEuroOP is disabled for EUR or EWS companies, and
 					// pbSkontoSteuerAufteilung for EUR or non-EWS companies. In a non-EUR company
 					// exactly one of them is enabled. In an EUR company both are disabled, so the
@@ -420,8 +419,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 					}
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbOpVorgänge.SetFocus();
 					break;
 			}
@@ -461,16 +460,16 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbOpVorgänge.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbArchivFlags.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbHWZahlungAufEuroOP.SetFocus();
 					break;
 			}
@@ -522,11 +521,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbOpNettoSkonti.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					// When this button is enabled, the company is non-EUR and not EWS, so
 					// pbSkontoSteuerAufteilung is disabled and down normally lands on
 					// pbFalscheSteuerBeimSkonto. The check stays so the chain holds if either
@@ -541,8 +540,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 					}
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbUnbebuchteGJsSchließen.SetFocus();
 					break;
 			}
@@ -582,16 +581,16 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbUnbebuchteGJsSchließen.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbVertauschteSkontobuchungen.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbSkontoSteuerAufteilung.SetFocus();
 					break;
 			}
@@ -643,7 +642,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					// Up skips a disabled pbHWZahlungAufEuroOP. If either create rule for the two
 					// currency buttons changes, every IsEnabled chain in this dialog must change
 					// with it.
@@ -657,12 +656,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 					}
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbFalscheSteuerBeimSkonto.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbArchivFlags.SetFocus();
 					break;
 			}
@@ -702,17 +701,17 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbArchivFlags.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					// Down from the bottom row goes to the close button.
 					pbEsc.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbFalscheSteuerBeimSkonto.SetFocus();
 					break;
 			}
@@ -756,7 +755,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					// Tries the nearest enabled button above, in order, so up never lands on a
 					// disabled button. The last fallback, pbOpNettoSkonti, is never disabled here.
 					if (pbSkontoSteuerAufteilung.IsEnabled())
@@ -773,12 +772,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 					}
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					pbEsc.SetFocus();
 					break;
 				// Kursor left/right
-				case 37:
-				case 39:
+				case Sys.VK_LEFT:
+				case Sys.VK_RIGHT:
 					pbVertauschteSkontobuchungen.SetFocus();
 					break;
 			}
@@ -870,11 +869,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			switch ((int) Sys.wParam) {
 				// Kursor up
-				case 38:
+				case Sys.VK_UP:
 					pbFalscheSteuerBeimSkonto.SetFocus();
 					break;
 				// Kursor down
-				case 40:
+				case Sys.VK_DOWN:
 					// Down from the close button wraps back to the balance button, and up goes to
 					// the last button of the right column. The close button has no left or right
 					// jump.

@@ -76,10 +76,10 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		}
 		private void dlgEuEuroRundungsdifferenzen_WindowActions(object sender, WindowActionsEventArgs e) {
 			switch (e.ActionType) {
-				case 16393:
+				case Const.UMSG_Create:
 					dlgEuEuroRundungsdifferenzen_OnUMSG_Create(sender, e);
 					break;
-				case 16394:
+				case Const.UMSG_Destroy:
 					dlgEuEuroRundungsdifferenzen_OnUMSG_Destroy(sender, e);
 					break;
 			}
@@ -120,7 +120,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		#endregion
 		private void dfdDatumVon_WindowActions(object sender, WindowActionsEventArgs e) {
 			switch (e.ActionType) {
-				case 8204:
+				case Sys.SAM_Validate:
 					dfdDatumVon_OnSAM_Validate(sender, e);
 					break;
 			}
@@ -140,7 +140,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		#endregion
 		private void dfdDatumBis_WindowActions(object sender, WindowActionsEventArgs e) {
 			switch (e.ActionType) {
-				case 8204:
+				case Sys.SAM_Validate:
 					dfdDatumBis_OnSAM_Validate(sender, e);
 					break;
 			}
@@ -160,7 +160,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		#endregion
 		private void pbOk_WindowActions(object sender, WindowActionsEventArgs e) {
 			switch (e.ActionType) {
-				case 8198:
+				case Sys.SAM_Click:
 					pbOk_OnSAM_Click(sender, e);
 					// Escape and the cursor come back however the run ends, a failed step included.
 					pbEsc.EnableWindow();

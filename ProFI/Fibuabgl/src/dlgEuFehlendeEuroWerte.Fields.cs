@@ -36,7 +36,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		}
 		private void cmbGeschäftsjahr_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8193)
+			if (e.ActionType == Sys.SAM_Create)
 			{
 				cmbGeschäftsjahr_OnSAM_Create(sender, e);
 			}
@@ -73,7 +73,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		}
 		private void dfdDatumVon_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8204)
+			if (e.ActionType == Sys.SAM_Validate)
 			{
 				dfdDatumVon_OnSAM_Validate(sender, e);
 			}
@@ -99,7 +99,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		}
 		private void dfdDatumBis_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8204)
+			if (e.ActionType == Sys.SAM_Validate)
 			{
 				dfdDatumBis_OnSAM_Validate(sender, e);
 			}
@@ -123,7 +123,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		}
 		private void pbOk_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				pbOk_OnSAM_Click(sender, e);
 				// Escape comes back however the actions end, a failed step included.

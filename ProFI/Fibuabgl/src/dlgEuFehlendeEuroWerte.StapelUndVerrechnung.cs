@@ -313,13 +313,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				// 16393 and 16394 are the create and destroy user messages handled below.
-				case 16393:
+				case Const.UMSG_Create:
 				{
 					this.dlgEuFehlendeEuroWerte_OnUMSG_Create(sender, e);
 					break;
 				}
-				case 16394:
+				case Const.UMSG_Destroy:
 				{
 					this.dlgEuFehlendeEuroWerte_OnUMSG_Destroy(sender, e);
 					break;
@@ -362,7 +361,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193:
+				case Sys.SAM_Create:
 				{
 					this.lbAuswahl_OnSAM_Create(sender, e);
 					break;

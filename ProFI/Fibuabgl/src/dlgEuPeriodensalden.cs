@@ -97,10 +97,10 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch(e.ActionType)
             {
-                case 16393:
+                case Const.UMSG_Create:
                     this.dlgEuPeriodensalden_OnUMSG_Create(sender, e);
                     return;
-                case 16394:
+                case Const.UMSG_Destroy:
                     this.dlgEuPeriodensalden_OnUMSG_Destroy(sender, e);
                     return;
             }
@@ -137,7 +137,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch(e.ActionType)
             {
-                case 8193:
+                case Sys.SAM_Create:
                     this.lbAuswahl_OnSAM_Create(sender, e);
                     return;
             }
@@ -168,7 +168,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch(e.ActionType)
             {
-                case 8198:
+                case Sys.SAM_Click:
                     this.pbOk_OnSAM_Click(sender, e);
                     return;
             }

@@ -53,10 +53,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-			case 8248: // OnSAM_CreateComplete
+			case Sys.SAM_CreateComplete:
 				this.dlgFiArchivFlags_OnSAM_CreateComplete(sender, e);
 				break;
-			case 16393: // OnUMSG_Create
+			case Const.UMSG_Create:
 				this.dlgFiArchivFlags_OnUMSG_Create(sender, e);
 				break;
 			}
@@ -78,7 +78,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void dlgFiArchivFlags_OnSAM_CreateComplete(Object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			ctVerwendeteArchivFlags.PostMessage((SalNumber)16585, (SalNumber)0, (SalNumber)0);
+			ctVerwendeteArchivFlags.PostMessage(Const.PM_Populate, 0, 0);
 			Sal.WaitCursor((SalBoolean)false);
 		} // OnSAM_CreateComplete: dlgFiArchivFlags 
 		/// <summary>
@@ -88,7 +88,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-			case 16585: // OnPM_Populate
+			case Const.PM_Populate:
 				this.ctVerwendeteArchivFlags_OnPM_Populate(sender, e);
 				break;
 			}
@@ -131,7 +131,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-			case 8198: // OnSAM_Click
+			case Sys.SAM_Click:
 				this.pbOk_OnSAM_Click(sender, e);
 				break;
 			}

@@ -666,13 +666,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 16393:
+				case Const.UMSG_Create:
 					dlgFiFalscheSteuerBeimSkonto_OnUMSG_Create(sender, e);
 					return;
-				case 8248:
+				case Sys.SAM_CreateComplete:
 					dlgFiFalscheSteuerBeimSkonto_OnSAM_CreateComplete(sender, e);
 					return;
-				case 16394:
+				case Const.UMSG_Destroy:
 					dlgFiFalscheSteuerBeimSkonto_OnUMSG_Destroy(sender, e);
 					return;
 			}
@@ -712,7 +712,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				dfsProtokolldatei.Text = Pelsaria.ProFI.Basis.Var.Statics.gsFehlerVerzeichnis + "Abgleich_Steuer.txt";
 			}
 			// Posted rather than sent, so the table is filled after creation has finished.
-			ctBuchungsListe.PostMessage(16585, 0, 0);
+			ctBuchungsListe.PostMessage(Const.PM_Populate, 0, 0);
 		}
 
 		private void dlgFiFalscheSteuerBeimSkonto_OnUMSG_Destroy(object sender, WindowActionsEventArgs e)
@@ -738,7 +738,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbAusgabeNachExcel_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				pbAusgabeNachExcel_OnSAM_Click(sender, e);
 			}
@@ -749,15 +749,15 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			// The class default (the export) runs only when copying to the clipboard succeeded
 			// first.
-			if ((bool)pbZwischenablage.SendMessage(8198, Sys.wParam, Sys.lParam))
+			if ((bool)pbZwischenablage.SendMessage(Sys.SAM_Click, Sys.wParam, Sys.lParam))
 			{
-				Sal.SendClassMessage(8198, Sys.wParam, Sys.lParam);
+				Sal.SendClassMessage(Sys.SAM_Click, Sys.wParam, Sys.lParam);
 			}
 		}
 
 		private void pbZwischenablage_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				pbZwischenablage_OnSAM_Click(sender, e);
 			}
@@ -774,7 +774,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbTabelleFüllen_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				pbTabelleFüllen_OnSAM_Click(sender, e);
 			}
@@ -783,23 +783,23 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbTabelleFüllen_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			ctBuchungsListe.SendMessage(16585, 0, 0);
+			ctBuchungsListe.SendMessage(Const.PM_Populate, 0, 0);
 		}
 
 		private void ctBuchungsListe_WindowActions(object sender, WindowActionsEventArgs e)
 		{
 			switch (e.ActionType)
 			{
-				case 8193:
+				case Sys.SAM_Create:
 					ctBuchungsListe_OnSAM_Create(sender, e);
 					return;
-				case 16585:
+				case Const.PM_Populate:
 					ctBuchungsListe_OnPM_Populate(sender, e);
 					return;
-				case 8210:
+				case Sys.SAM_CaptionDoubleClick:
 					ctBuchungsListe_OnSAM_CaptionDoubleClick(sender, e);
 					return;
-				case 8201:
+				case Sys.SAM_DoubleClick:
 					ctBuchungsListe_OnSAM_DoubleClick(sender, e);
 					return;
 			}
@@ -808,7 +808,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void ctBuchungsListe_OnSAM_Create(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
+			Sal.SendClassMessage(Sys.SAM_Create, Sys.wParam, Sys.lParam);
 			// Table flag 4096 is cleared on creation.
 			ctBuchungsListe.SetTableFlags(4096, false);
 		}
@@ -933,7 +933,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			e.Handled = true;
 			ctBuchungsListe.nKeyState = Pelsaria.ProFI.Basis.Ext.GetKeyStateReplacement(Pelsaria.ProFI.Basis.Ext.KeyStateEnum.VK_CONTROL);
-			Sal.SendClassMessage(8210, Sys.wParam, Sys.lParam);
+			Sal.SendClassMessage(Sys.SAM_CaptionDoubleClick, Sys.wParam, Sys.lParam);
 			Sal.WaitCursor(true);
 			// Without Ctrl held, the selection and the row colours are reset after sorting.
 			if (ctBuchungsListe.nKeyState >= 0)
@@ -953,7 +953,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				// Message 16 (WM_CLOSE) closes a booking window left open by an earlier
 				// double-click, so only one stays open.
-				ctBuchungsListe.l_hWndBuchung.SendMessage(16, 0, 0);
+				ctBuchungsListe.l_hWndBuchung.SendMessage(Sys.WM_CLOSE, 0, 0);
 			}
 			if (ctBuchungsListe.csKontoArt.Text == "DE")
 			{
@@ -972,10 +972,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193:
+				case Sys.SAM_Create:
 					pbProtokollEditieren_OnSAM_Create(sender, e);
 					return;
-				case 8198:
+				case Sys.SAM_Click:
 					pbProtokollEditieren_OnSAM_Click(sender, e);
 					return;
 			}
@@ -985,7 +985,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			e.Handled = true;
 			pbProtokollEditieren.ImageId = Pelsaria.ProFI.Basis.Enums.PIC_ID.NotebookEdit;
-			Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
+			Sal.SendClassMessage(Sys.SAM_Create, Sys.wParam, Sys.lParam);
 		}
 
 		private void pbProtokollEditieren_OnSAM_Click(object sender, WindowActionsEventArgs e)
@@ -1000,7 +1000,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbOk_OnSAM_Click(sender, e);
 					return;
 				case 16716:
@@ -1076,7 +1076,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				w_Protokoll.WriteEndeProtokoll();
 				w_Protokoll.Close();
 				// The table is filled again, so corrected documents leave the list.
-				pbTabelleFüllen.SendMessage(8198, 0, 0);
+				pbTabelleFüllen.SendMessage(Sys.SAM_Click, 0, 0);
 			}
 			else
 			{

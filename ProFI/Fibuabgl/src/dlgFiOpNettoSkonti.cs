@@ -456,13 +456,13 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch (e.ActionType)
             {
-                case 16393:
+                case Const.UMSG_Create:
                     this.dlgFiOpNettoSkonti_OnUMSG_Create(sender, e);
                     break;
-                case 8248:
+                case Sys.SAM_CreateComplete:
                     this.dlgFiOpNettoSkonti_OnSAM_CreateComplete(sender, e);
                     break;
-                case 16394:
+                case Const.UMSG_Destroy:
                     this.dlgFiOpNettoSkonti_OnUMSG_Destroy(sender, e);
                     break;
             }
@@ -619,10 +619,10 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch (e.ActionType)
             {
-                case 8193:
+                case Sys.SAM_Create:
                     this.pbProtokollEditieren_OnSAM_Create(sender, e);
                     break;
-                case 8198:
+                case Sys.SAM_Click:
                     this.pbProtokollEditieren_OnSAM_Click(sender, e);
                     break;
             }
@@ -662,7 +662,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
         private void pbOk_WindowActions(object sender, WindowActionsEventArgs e)
         {
-            if (e.ActionType == 8198)
+            if (e.ActionType == Sys.SAM_Click)
             {
                 this.pbOk_OnSAM_Click(sender, e);
             }

@@ -81,16 +81,15 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             e.Handled = true;
             // Posted rather than sent so that filling the table waits until the dialog has
-            // finished creating; 16585 is routed to the populate handler by the table's
-            // dispatcher.
-            ctVertauschteBuchungen.PostMessage(16585, 0, 0);
+            // finished creating.
+            ctVertauschteBuchungen.PostMessage(Const.PM_Populate, 0, 0);
         }
         private void pbAusgabeNachExcel_OnSAM_Click(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
             e.Handled = true;
-            if ((bool) pbZwischenablage.SendMessage(8198, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam))
+            if ((bool) pbZwischenablage.SendMessage(Sys.SAM_Click, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam))
             {
-                Sal.SendClassMessage(8198, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
+                Sal.SendClassMessage(Sys.SAM_Click, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
             }
         }
         private void pbZwischenablage_OnSAM_Click(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
@@ -108,18 +107,18 @@ namespace Pelsaria.ProFI.Fibuabgl
             e.Handled = true;
             // The class default runs first, then the table is filled at once; on create this means
             // a second fill besides the one posted on create-complete.
-            Sal.SendClassMessage(8193, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
-            ctVertauschteBuchungen.SendMessage(16585, 0, 0);
+            Sal.SendClassMessage(Sys.SAM_Create, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
+            ctVertauschteBuchungen.SendMessage(Const.PM_Populate, 0, 0);
         }
         private void pbTabelleNeuFüllen_OnSAM_Click(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
             e.Handled = true;
-            ctVertauschteBuchungen.SendMessage(16585, 0, 0);
+            ctVertauschteBuchungen.SendMessage(Const.PM_Populate, 0, 0);
         }
         private void ctVertauschteBuchungen_OnSAM_Create(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
             e.Handled = true;
-            Sal.SendClassMessage(8193, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
+            Sal.SendClassMessage(Sys.SAM_Create, PPJ.Runtime.Sys.wParam, PPJ.Runtime.Sys.lParam);
             // Row flag 0x2000 marks rows whose check sums net to zero; clearing this table
             // flag first lets those rows be flagged.
             ctVertauschteBuchungen.SetTableFlags(0x1000, false);
@@ -872,15 +871,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 		}
         private void dlgFiVertauschteSkontobuchungen_WindowActions(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
-            int actionType = e.ActionType;
-            if (actionType == 8248)
+            if (e.ActionType == Sys.SAM_CreateComplete)
             {
                 this.dlgFiVertauschteSkontobuchungen_OnSAM_CreateComplete(sender, e);
                 return;
             }
-            // 16393 is the create message that the handler for OnUMSG_Create reacts to; all other
-            // actions pass through unhandled.
-            if (actionType != 16393)
+            // All other actions pass through unhandled.
+            if (e.ActionType != Const.UMSG_Create)
             {
                 return;
             }
@@ -889,7 +886,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
         private void pbAusgabeNachExcel_WindowActions(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
-            if (e.ActionType != 8198)
+            if (e.ActionType != Sys.SAM_Click)
             {
                 return;
             }
@@ -898,7 +895,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
         private void pbZwischenablage_WindowActions(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
-            if (e.ActionType != 8198)
+            if (e.ActionType != Sys.SAM_Click)
             {
                 return;
             }
@@ -909,12 +906,12 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch (e.ActionType)
             {
-            case 8193:
+            case Sys.SAM_Create:
                 this.pbTabelleNeuFüllen_OnSAM_Create(sender, e);
                 // Create goes on to the end of the switch; click returns; both leave the method
                 // the same way.
                 break;
-            case 8198:
+            case Sys.SAM_Click:
                 this.pbTabelleNeuFüllen_OnSAM_Click(sender, e);
                 return;
             default:
@@ -925,19 +922,19 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
             switch (e.ActionType)
             {
-            case 8193:
+            case Sys.SAM_Create:
                 this.ctVertauschteBuchungen_OnSAM_Create(sender, e);
                 return;
-            case 8194:
+            case Sys.SAM_Destroy:
                 this.ctVertauschteBuchungen_OnSAM_Destroy(sender, e);
                 return;
             default:
-                if (e.ActionType == 8237)
+                if (e.ActionType == Sys.SAM_FetchRowDone)
                 {
                     this.ctVertauschteBuchungen_OnSAM_FetchRowDone(sender, e);
                     return;
                 }
-                if (e.ActionType != 16585)
+                if (e.ActionType != Const.PM_Populate)
                 {
                     return;
                 }
@@ -949,7 +946,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
         private void pbOk_WindowActions(object sender, PPJ.Runtime.Windows.WindowActionsEventArgs e)
         {
-            if (e.ActionType != 8198)
+            if (e.ActionType != Sys.SAM_Click)
             {
                 return;
             }

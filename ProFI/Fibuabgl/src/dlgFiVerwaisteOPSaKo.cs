@@ -270,7 +270,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 16393:
+				case Const.UMSG_Create:
 					dlgFiVerwaisteOPSaKo_OnUMSG_Create(sender, e);
 					break;
 			}
@@ -297,7 +297,7 @@ namespace Pelsaria.ProFI.Fibuabgl
         {
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbF12_OnSAM_Click(sender, e);
 					break;
 			}
@@ -306,17 +306,17 @@ namespace Pelsaria.ProFI.Fibuabgl
         private void pbF12_OnSAM_Click(object sender, WindowActionsEventArgs e)
         {
 			e.Handled = true;
-			Sal.SendClassMessage(8198, Sys.wParam, Sys.lParam);
+			Sal.SendClassMessage(Sys.SAM_Click, Sys.wParam, Sys.lParam);
 		}
 
 		private void ctVerwaisteOPs_WindowActions(object sender, WindowActionsEventArgs e)
 		{
 			switch (e.ActionType)
 			{
-				case 8193:
+				case Sys.SAM_Create:
 					ctVerwaisteOPs_OnSAM_Create(sender, e);
 					break;
-				case 16585:
+				case Const.PM_Populate:
 					ctVerwaisteOPs_OnPM_Populate(sender, e);
 					break;
 			}
@@ -341,10 +341,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8193:
+				case Sys.SAM_Create:
 					pbListeDrucken_OnSAM_Create(sender, e);
 					break;
-				case 8198:
+				case Sys.SAM_Click:
 					pbListeDrucken_OnSAM_Click(sender, e);
 					break;
 				case 17886:
@@ -356,7 +356,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbListeDrucken_OnSAM_Create(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
+			Sal.SendClassMessage(Sys.SAM_Create, Sys.wParam, Sys.lParam);
 			// The print button stays disabled after creation. Only its own click handler enables
 			// it again.
 			this.pbListeDrucken.DisableWindow();
@@ -381,7 +381,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbKeinenSelektieren_OnSAM_Click(sender, e);
 					break;
 			}
@@ -392,7 +392,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			Sal.WaitCursor(true);
 			this.ctVerwaisteOPs.SetFlagsAnyRows(6, false, 0, 0);
-			this.ctVerwaisteOPs.SendMessage(8198, 0, 0);
+			this.ctVerwaisteOPs.SendMessage(Sys.SAM_Click, 0, 0);
 			Sal.WaitCursor(false);
 		}
 
@@ -400,7 +400,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbAlleSelektieren_OnSAM_Click(sender, e);
 					break;
 			}
@@ -422,7 +422,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				counter++;
 			}
 			// Notifies the table of the changed selection, as the select-none button does too.
-			this.ctVerwaisteOPs.SendMessage(8198, 0, 0);
+			this.ctVerwaisteOPs.SendMessage(Sys.SAM_Click, 0, 0);
 			Sal.WaitCursor(false);
 		}
 
@@ -430,7 +430,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbTabelleFüllen_OnSAM_Click(sender, e);
 					break;
 			}
@@ -439,14 +439,14 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbTabelleFüllen_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			this.ctVerwaisteOPs.SendMessage(16585, 0, 0);
+			this.ctVerwaisteOPs.SendMessage(Const.PM_Populate, 0, 0);
 		}
 
 		private void pbLöschen_WindowActions(object sender, WindowActionsEventArgs e)
 		{
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbLöschen_OnSAM_Click(sender, e);
 					break;
 			}
@@ -459,7 +459,7 @@ namespace Pelsaria.ProFI.Fibuabgl
             {
 				// The list is reloaded after a successful delete so the grid shows what remains.
 				// After a failure the grid is left as it was.
-				this.ctVerwaisteOPs.SendMessage(16585, 0, 0);
+				this.ctVerwaisteOPs.SendMessage(Const.PM_Populate, 0, 0);
 			}
 			return;
 		}
@@ -468,7 +468,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-				case 8198:
+				case Sys.SAM_Click:
 					pbEsc_OnSAM_Click(sender, e);
 					break;
 			}

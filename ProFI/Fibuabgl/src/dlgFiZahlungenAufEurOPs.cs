@@ -43,13 +43,13 @@ namespace Pelsaria.ProFI.Fibuabgl
 		{
 			switch (e.ActionType)
 			{
-			case 16393:
+			case Const.UMSG_Create:
 				dlgFiZahlungenAufEurOPs_OnUMSG_Create(sender, e);
 				break;
-			case 8248:
+			case Sys.SAM_CreateComplete:
 				dlgFiZahlungenAufEurOPs_OnSAM_CreateComplete(sender, e);
 				break;
-			case 16394:
+			case Const.UMSG_Destroy:
 				dlgFiZahlungenAufEurOPs_OnUMSG_Destroy(sender, e);
 				break;
 			}
@@ -83,7 +83,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void rbDebitoren_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				rbDebitoren_OnSAM_Click(sender, e);
 			}
@@ -94,12 +94,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 			e.Handled = true;
 			// Both radio buttons send the same populate message; the handler reads which one is
 			// checked, so the message need not carry the choice.
-			ctDanebeneOPs.SendMessage(16585, 0, 0);
+			ctDanebeneOPs.SendMessage(Const.PM_Populate, 0, 0);
 		}
 
 		private void rbKreditoren_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				rbKreditoren_OnSAM_Click(sender, e);
 			}
@@ -108,17 +108,17 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void rbKreditoren_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			ctDanebeneOPs.SendMessage(16585, 0, 0);
+			ctDanebeneOPs.SendMessage(Const.PM_Populate, 0, 0);
 		}
 
 		private void ctDanebeneOPs_WindowActions(object sender, WindowActionsEventArgs e)
 		{
 			switch (e.ActionType)
 			{
-			case 8237:
+			case Sys.SAM_FetchRowDone:
 				ctDanebeneOPs_OnSAM_FetchRowDone(sender, e);
 				break;
-			case 16585:
+			case Const.PM_Populate:
 				ctDanebeneOPs_OnPM_Populate(sender, e);
 				break;
 			}
@@ -166,7 +166,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbOk_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198)
+			if (e.ActionType == Sys.SAM_Click)
 			{
 				pbOk_OnSAM_Click(sender, e);
 			}

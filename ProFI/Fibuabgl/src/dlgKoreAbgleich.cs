@@ -45,7 +45,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void dlgKoreAbgleich_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 16393) //UMSG_Create
+			if (e.ActionType == Const.UMSG_Create)
 				dlgKoreAbgleich_OnUMSG_Create(sender, e);
 		}
 
@@ -89,7 +89,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 		private void pbOk_WindowActions(object sender, WindowActionsEventArgs e)
 		{
-			if (e.ActionType == 8198) //SAM_Click
+			if (e.ActionType == Sys.SAM_Click)
 				pbOk_OnSAM_Click(sender, e);
 		}
 

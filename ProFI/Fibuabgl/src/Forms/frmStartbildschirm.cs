@@ -30,9 +30,9 @@ namespace Pelsaria.ProFI.Fibuabgl.Forms
 
 		private void frmStartbildschirm_WindowActions(object sender, Pelsaria.PPJ.Runtime.Windows.WindowActionsEventArgs e)
 		{
-			// Action type 16393 is the only window action handled here, and it triggers the
+			// The create message is the only window action handled here, and it triggers the
 			// one-time fill of the screen.
-			if ((e.ActionType == 16393)) {
+			if ((e.ActionType == Const.UMSG_Create)) {
 				frmStartbildschirm_OnUMSG_Create(sender, e);
 			}
 		}

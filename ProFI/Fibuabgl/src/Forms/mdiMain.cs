@@ -159,32 +159,32 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
     {
         // Each button's Tag carries the message number handled by mdiMain_OnPM_Populate together
         // with its action id, so a click is routed back through WindowActions to the list window.
-        rbSaldenabgleich.Tag = new ClickEventData(16585, 1202, 0);
-        rbBuchungsabgleich.Tag = new ClickEventData(16585, 1203, 0);
-        rbUnbebuchteGJahreSchliessen.Tag = new ClickEventData(16585, 1207, 0);
-        rbSaldenabgleichFordVerbDebKred.Tag = new ClickEventData(16585, 1210, 0);
+        rbSaldenabgleich.Tag = new ClickEventData(PM_Aktion, 1202, 0);
+        rbBuchungsabgleich.Tag = new ClickEventData(PM_Aktion, 1203, 0);
+        rbUnbebuchteGJahreSchliessen.Tag = new ClickEventData(PM_Aktion, 1207, 0);
+        rbSaldenabgleichFordVerbDebKred.Tag = new ClickEventData(PM_Aktion, 1210, 0);
 
-        rbBuchungskorrektur.Tag = new ClickEventData(16585, 1201, 0);
-        rbFehlerndeKategorienNachtragen.Tag = new ClickEventData(16585, 1204, 0);
-        rbSteuerinfosInOpVorgaenge.Tag = new ClickEventData(16585, 1205, 0);
-        rbNettoSkonti.Tag = new ClickEventData(16585, 1206, 0);
-        rbEwZahlungenAufEurOps.Tag = new ClickEventData(16585, 1208, 0);
-        rbArchivFlags.Tag = new ClickEventData(16585, 1209, 0);
-        rbVerwaisteOPSaKo.Tag = new ClickEventData(16585, 1227, 0);
-        rbAZFaelleOhneFWSteuerbetrag.Tag = new ClickEventData(16585, 1228, 0);
+        rbBuchungskorrektur.Tag = new ClickEventData(PM_Aktion, 1201, 0);
+        rbFehlerndeKategorienNachtragen.Tag = new ClickEventData(PM_Aktion, 1204, 0);
+        rbSteuerinfosInOpVorgaenge.Tag = new ClickEventData(PM_Aktion, 1205, 0);
+        rbNettoSkonti.Tag = new ClickEventData(PM_Aktion, 1206, 0);
+        rbEwZahlungenAufEurOps.Tag = new ClickEventData(PM_Aktion, 1208, 0);
+        rbArchivFlags.Tag = new ClickEventData(PM_Aktion, 1209, 0);
+        rbVerwaisteOPSaKo.Tag = new ClickEventData(PM_Aktion, 1227, 0);
+        rbAZFaelleOhneFWSteuerbetrag.Tag = new ClickEventData(PM_Aktion, 1228, 0);
 
-        rbKoreSaldenabgleich.Tag = new ClickEventData(16585, 1211, 0);
-        rbKoreBuchungsabgleich.Tag = new ClickEventData(16585, 1212, 0);
-        rbAbstimmungGuvKonten.Tag = new ClickEventData(16585, 1215, 0);
+        rbKoreSaldenabgleich.Tag = new ClickEventData(PM_Aktion, 1211, 0);
+        rbKoreBuchungsabgleich.Tag = new ClickEventData(PM_Aktion, 1212, 0);
+        rbAbstimmungGuvKonten.Tag = new ClickEventData(PM_Aktion, 1215, 0);
 
-        rbFehlendeKostenbuchung.Tag = new ClickEventData(16585, 1213, 0);
-        rbFehlendeKostenbuchungenKontoart.Tag = new ClickEventData(16585, 1223, 0);
+        rbFehlendeKostenbuchung.Tag = new ClickEventData(PM_Aktion, 1213, 0);
+        rbFehlendeKostenbuchungenKontoart.Tag = new ClickEventData(PM_Aktion, 1223, 0);
 
-        rbAnbuBuchungsabgleich.Tag = new ClickEventData(16585, 1219, 0);
+        rbAnbuBuchungsabgleich.Tag = new ClickEventData(PM_Aktion, 1219, 0);
 
-        rbAfaMethodenAendern.Tag = new ClickEventData(16585, 1216, 0);
-        rbKalkulatorischeAfa.Tag = new ClickEventData(16585, 1217, 0);
-        rbAbstimmungAnlagenkonto.Tag = new ClickEventData(16585, 1220, 0);
+        rbAfaMethodenAendern.Tag = new ClickEventData(PM_Aktion, 1216, 0);
+        rbKalkulatorischeAfa.Tag = new ClickEventData(PM_Aktion, 1217, 0);
+        rbAbstimmungAnlagenkonto.Tag = new ClickEventData(PM_Aktion, 1220, 0);
 
         // Key tips are set before the base initialisation so that the base class sees the tab
         // letters.
@@ -206,17 +206,17 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         // the populate message used by the ribbon buttons.
         switch (e.ActionType)
         {
-            case 16393:
+            case Const.UMSG_Create:
                 {
                     mdiMain_OnUMSG_Create(sender, e);
                     break;
                 }
-            case 8248:
+            case Sys.SAM_CreateComplete:
                 {
                     mdiMain_OnSAM_CreateComplete(sender, e);
                     break;
                 }
-            case 16:
+            case Sys.SAM_Close:
                 {
                     mdiMain_OnSAM_Close(sender, e);
                     break;
@@ -231,7 +231,7 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
                     mdiMain_OnPM_CheckRecht(sender, e);
                     break;
                 }
-            case 16585:
+            case Const.PM_Populate:
                 {
                     mdiMain_OnPM_Populate(sender, e);
                     break;
@@ -250,7 +250,7 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         }
         else
         {
-            Sal.SendClassMessage(16585, Sys.wParam, Sys.lParam);
+            Sal.SendClassMessage(Const.PM_Populate, Sys.wParam, Sys.lParam);
         }
     }
 
@@ -415,7 +415,7 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         e.Handled = true;
         // Ending the Windows session is turned into the regular close message, so the disconnect
         // and position save in mdiMain_OnSAM_Close also run at logoff.
-        SendMessage(16, 0, 0); // Skript-CloseMsg pruefen
+        SendMessage(Sys.WM_CLOSE, 0, 0); // Skript-CloseMsg pruefen
     }
 
     protected override void Dispose(bool disposing)
@@ -619,8 +619,8 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         this.rgFibuSituativ.Items.Add(this.rbArchivFlags);
         this.rgFibuSituativ.Items.Add(this.rbVerwaisteOPSaKo);
         this.rgFibuSituativ.Items.Add(this.rbAZFaelleOhneFWSteuerbetrag);
-        this.rgFibuSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlFibuAbgleich", Tag = new ClickEventData(16585, 1218, 0) });
-        this.rgFibuSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlEuroAbgleich", Tag = new ClickEventData(16585, 1222, 0) });
+        this.rgFibuSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlFibuAbgleich", Tag = new ClickEventData(PM_Aktion, 1218, 0) });
+        this.rgFibuSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlEuroAbgleich", Tag = new ClickEventData(PM_Aktion, 1222, 0) });
         this.rgFibuSituativ.Name = "rgFibuSituativ";
         this.rgFibuSituativ.Text = "Situativ";
         //
@@ -693,7 +693,7 @@ public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
         this.rgKoreSituativ.Items.Add(this.rbFehlendeKostenbuchung);
         this.rgKoreSituativ.Items.Add(this.rbFehlendeKostenbuchungenKontoart);
         this.rgKoreSituativ.Items.Add(this.rbKoreBuchungsabgleich);
-        this.rgKoreSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlKoreAbgleich", Tag = new ClickEventData(16585, 1221, 0) });
+        this.rgKoreSituativ.Items.Add(new C1.Win.C1Ribbon.RibbonButton { Name = "rbAuswahlKoreAbgleich", Tag = new ClickEventData(PM_Aktion, 1221, 0) });
         this.rgKoreSituativ.Name = "rgKoreSituativ";
         this.rgKoreSituativ.Text = "Situativ";
         //
