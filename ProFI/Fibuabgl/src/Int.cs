@@ -129,9 +129,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                                     KoreKorrekturLocals.pnBelegRefID, 0) + "\r\n" + "\tAND si_zeilen_refid = "
                                     + Pelsaria.ProFI.Basis.Int.SqlFormatNumber(KoreKorrekturLocals.pnZeilenRefID, 0)
                                     + "\r\n" + @"ORDER BY si_lfd_nr";
-                            WhenSqlErrorHandler by = (hSql) => (SalBoolean)false;
                             if (!(KoreKorrekturLocals.phSqlKore).PrepareAndExecute(
-                                    Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, by))
+                                    Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, when))
                                 {
                                     KoreKorrekturLocals.rpsFehlermeldung = Pelsaria.ProFI.Basis.Int.NLSTranslate(
                                             "Die Schablone kann nicht ermittelt werden.");
@@ -143,7 +142,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                             KoreKorrekturLocals.nSumme = 0;
                             KoreKorrekturLocals.nLänge = 0;
                             while ((KoreKorrekturLocals.phSqlKore).FetchNext(
-                                    ref Pelsaria.ProFI.Basis.Var.Statics.gnSqlFetch, by))
+                                    ref Pelsaria.ProFI.Basis.Var.Statics.gnSqlFetch, when))
                                 {
                                     KoreKorrekturLocals.nLänge = KoreKorrekturLocals.nLänge + 1;
                                     // Each line gets its proportional share of the new amount,
@@ -165,7 +164,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                             KoreKorrekturLocals.pnZeilenRefID, 0) + "\r\n" + "\tAND si_lfd_nr = "
                                             + Pelsaria.ProFI.Basis.Int.SqlFormatNumber(KoreKorrekturLocals.nLfdNr, 0);
                                     if (!(KoreKorrekturLocals.phSqlUpdate).PrepareAndExecute(
-                                        Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, by))
+                                        Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, when))
                                         {
                                             KoreKorrekturLocals.rpsFehlermeldung = Pelsaria.ProFI.Basis.Int.NLSTranslate(
                                                     "Die Schablone kann nicht aktualisiert werden.");
@@ -197,7 +196,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                                     + "\tAND si_lfd_nr = " + Pelsaria.ProFI.Basis.Int.SqlFormatNumber(
                                                     KoreKorrekturLocals.nLfdNr, 0);
                                             if (!(KoreKorrekturLocals.phSqlUpdate).PrepareAndExecute(
-                                                Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, by))
+                                                Pelsaria.ProFI.Basis.Var.Statics.gsSqlString, when))
                                                 {
                                                     KoreKorrekturLocals.rpsFehlermeldung = Pelsaria.ProFI.Basis.Int.NLSTranslate(
                                                             "Die Schablone kann nicht aktualisiert werden.");

@@ -75,7 +75,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 		/// </summary>
 		public bool PruefeZeitraum()
 		{
-			bool e = false;
+			bool bAbgeschlossen = false;
 			using(new SalContext(this))
 			{
 				if(Var.Statics.gbFirmaPeriodenBestimmt)
@@ -90,19 +90,19 @@ namespace Pelsaria.ProFI.Fibuabgl
 					SuchDatBis.Komplettiere();
 					if(SuchDatVon.nJahr < Sal.DateYear(General.Var.Statics.gdtKore_LetzteKalk) || SuchDatBis.nJahr < Sal.DateYear(General.Var.Statics.gdtKore_LetzteKalk))
 					{
-						e = true;
+						bAbgeschlossen = true;
 					}
 					else
 					{
 						if(SuchDatVon.nJahr == Sal.DateYear(General.Var.Statics.gdtKore_LetzteKalk) && Sal.DateMonth(General.Var.Statics.gdtKore_LetzteKalk) >= SuchDatVon.nAbsPeriode)
 						{
-							e = true;
+							bAbgeschlossen = true;
 						}
 						else
 						{
 							if(SuchDatBis.nJahr == Sal.DateYear(General.Var.Statics.gdtKore_LetzteKalk) && Sal.DateMonth(General.Var.Statics.gdtKore_LetzteKalk) >= SuchDatBis.nAbsPeriode)
 							{
-								e = true;
+								bAbgeschlossen = true;
 							}
 						}
 					}
@@ -113,10 +113,10 @@ namespace Pelsaria.ProFI.Fibuabgl
 					// calculation date to trigger the warning.
 					if(dfdKoreBuchungVon.DateTime <= General.Var.Statics.gdtKore_LetzteKalk || dfdKoreBuchungBis.DateTime <= General.Var.Statics.gdtKore_LetzteKalk)
 					{
-						e = true;
+						bAbgeschlossen = true;
 					}
 				}
-				if(e)
+				if(bAbgeschlossen)
 				{
 					// Style 4 shows Yes/No buttons, and 6 is the Yes result.
 					if(Int.MessageAsk(Int.NLSTranslate("Sie haben einen Zeitraum zur Überprüfung ausgewählt, der in der Kostenrechnung bereits (teilweise) abgeschlossen ist. Falls fehlende Kostenbuchungen gefunden werden und Sie diese nacherfassen, so werden Kostenrechnungswerte für den abgeschlossenen Zeitraum verändert. Möchten Sie trotzdem die Überprüfung vornehmen?"), 4) == 6)
@@ -549,27 +549,27 @@ namespace Pelsaria.ProFI.Fibuabgl
 			{
 				if(Var.Statics.gbFirmaPeriodenBestimmt)
 				{
-					SalString x = SalString.Null;
-					SalString _as = SalString.Null;
+					SalString sPeriodeVon = SalString.Null;
+					SalString sPeriodeBis = SalString.Null;
 					if(cmbPeriodeVon.Text != "")
 					{
-						x = "AND (\r\n" +
+						sPeriodeVon = "AND (\r\n" +
 							"( z.si_jahr = " + Int.SqlFormatNumber(SuchDatVon.nGeJahr, 0) + " AND z.si_rel_periode >= " + Int.SqlFormatNumber(SuchDatVon.nRelPeriode, 0) + ")" +
 							"OR (z.si_jahr > " + Int.SqlFormatNumber(SuchDatVon.nGeJahr, 0) + ")\r\n" +
 							")";
 					}
 					if(cmbPeriodeBis.Text != "")
 					{
-						if(x)
+						if(sPeriodeVon)
 						{
-							_as = "\r\n";
+							sPeriodeBis = "\r\n";
 						}
-						_as = "AND (\r\n" +
+						sPeriodeBis = "AND (\r\n" +
 							"( z.si_jahr = " + Int.SqlFormatNumber(SuchDatBis.nGeJahr, 0) + " AND z.si_rel_periode <= " + Int.SqlFormatNumber(SuchDatBis.nRelPeriode, 0) + ")" +
 							"OR (z.si_jahr < " + Int.SqlFormatNumber(SuchDatBis.nGeJahr, 0) + ")\r\n" +
 							")";
 					}
-					Var.Statics.gsSqlString = x + _as;
+					Var.Statics.gsSqlString = sPeriodeVon + sPeriodeBis;
 				}
 				else
 				{

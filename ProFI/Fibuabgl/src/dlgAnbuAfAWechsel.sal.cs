@@ -124,9 +124,9 @@ namespace Pelsaria.ProFI.Fibuabgl
         /// </summary>
         public SalNumber GetAfAMethoden()
         {
-            SqlLocals.GetAfAMethodenLocals _ = new SqlLocals.GetAfAMethodenLocals();
+            SqlLocals.GetAfAMethodenLocals locals = new SqlLocals.GetAfAMethodenLocals();
 
-            using (new SalContext(this, _))
+            using (new SalContext(this, locals))
             {
                 // ORDER BY 1 sorts by si_afa_refid, which fixes the order of the list entries.
                 Var.Statics.gsSqlString = "SELECT si_afa_refid, si_art\r\n" +
@@ -156,35 +156,35 @@ namespace Pelsaria.ProFI.Fibuabgl
                     // Methods of kind 0 are listed for selection and loaded as normal methods. ID
                     // 0 is loaded into both arrays whatever its kind, so that index is always
                     // present.
-                    if (_.nX == 0 || _.nArt == 0)
+                    if (locals.nX == 0 || locals.nArt == 0)
                     {
-                        if (!((General.fcAnbu_AfAMethode)(NormalAfA[_.nX])).Get(
-                            Var.Statics.ghSqlGlobal, _.nX, ref _.sError))
+                        if (!((General.fcAnbu_AfAMethode)(NormalAfA[locals.nX])).Get(
+                            Var.Statics.ghSqlGlobal, locals.nX, ref locals.sError))
                         {
-                            Int.MessageCancel(_.sError);
+                            Int.MessageCancel(locals.sError);
                             return new SalNumber(0);
                         }
 
                         // Each entry reads "ID - name", e.g. "3 - " plus the name, so the method
                         // ID can be read back from the leading number of the selected text.
                         Sal.ListAdd(cmbAfAMethode,
-                            _.nX.ToString(0) + new SalString(" - ") +
+                            locals.nX.ToString(0) + new SalString(" - ") +
                             ((General.fcAnbu_AfAMethode)(NormalAfA[
-                                _.nX])).GetName());
+                                locals.nX])).GetName());
                         Sal.ListAdd(tblAuswahl.csAfAMethode,
-                            _.nX.ToString(0) + new SalString(" - ") +
+                            locals.nX.ToString(0) + new SalString(" - ") +
                             ((General.fcAnbu_AfAMethode)(NormalAfA[
-                                _.nX])).GetName());
+                                locals.nX])).GetName());
                     }
 
                     // Kind 1 methods are only loaded into SonderAfA and never appear in either
                     // list. Kind 2 is already excluded by the query.
-                    if (_.nX == 0 || _.nArt == 1)
+                    if (locals.nX == 0 || locals.nArt == 1)
                     {
-                        if (!((General.fcAnbu_AfAMethode)(SonderAfA[_.nX])).Get(
-                            Var.Statics.ghSqlGlobal, _.nX, ref _.sError))
+                        if (!((General.fcAnbu_AfAMethode)(SonderAfA[locals.nX])).Get(
+                            Var.Statics.ghSqlGlobal, locals.nX, ref locals.sError))
                         {
-                            Int.MessageCancel(_.sError);
+                            Int.MessageCancel(locals.sError);
                             return new SalNumber(0);
                         }
                     }

@@ -17,30 +17,30 @@ namespace Pelsaria.ProFI.Fibuabgl
 		/// </summary>
 		public SalNumber EuroInStapel(SalSqlHandle hParSqlUpdate, SalSqlHandle hParSqlFind, SalString sParEinschränkung)
 		{
-			SqlLocals.EuroInStapelLocals _loc = new SqlLocals.EuroInStapelLocals();
-			using (new SalContext(this, _loc))
+			SqlLocals.EuroInStapelLocals locals = new SqlLocals.EuroInStapelLocals();
+			using (new SalContext(this, locals))
 			{
-				_loc.hParSqlUpdate = hParSqlUpdate;
-				_loc.hParSqlFind = hParSqlFind;
-				_loc.sParEinschränkung = sParEinschränkung;
+				locals.hParSqlUpdate = hParSqlUpdate;
+				locals.hParSqlFind = hParSqlFind;
+				locals.sParEinschränkung = sParEinschränkung;
 				General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Stapel"));
 				General.Var.Statics.FiHinweis.Text("");
 				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("initialisieren"));
 				// The bind names :Betrag.nEur, :Steuer.nEur and the key fields must match the INTO
 				// list of the search below. Each fetch fills them and the update writes them back.
 				Basis.Var.Statics.gsSqlString = (" UPDATE	fibu_stapel" + SalConstant.cmcCrLf + "		SET 	eur_betrag = :Betrag.nEur, " + SalConstant.cmcCrLf + "			eur_steuerbetrag = :Steuer.nEur" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	i_stapel_refid = :nStapelRefID" + SalConstant.cmcCrLf + "		AND	i_lfdnr = :nLfdNr " + SalConstant.cmcCrLf + "		AND	si_zeilenr = :nZeilenNr ");
-				if (!_loc.hParSqlUpdate.Prepare(Basis.Var.Statics.gsSqlString))
+				if (!locals.hParSqlUpdate.Prepare(Basis.Var.Statics.gsSqlString))
 				{
-					Int.GlobalSqlRollback(_loc.hParSqlUpdate);
+					Int.GlobalSqlRollback(locals.hParSqlUpdate);
 					return 0;
 				}
 				// sParEinschränkung is appended as raw SQL, so it must be empty or begin with its
 				// own AND.
-				Basis.Var.Statics.gsSqlString = (" SELECT i_stapel_refid, i_lfdnr, si_zeilenr, dec_eigenbetrag, dec_eigensteuer, si_jahr, d_beleg" + SalConstant.cmcCrLf + "		INTO	:nStapelRefID, :nLfdNr, :nZeilenNr, :Betrag.nEig, :Steuer.nEig, :nGeJahr, :dtBeleg" + SalConstant.cmcCrLf + "		FROM	fibu_stapel" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		" + _loc.sParEinschränkung);
-				if (_loc.hParSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
+				Basis.Var.Statics.gsSqlString = (" SELECT i_stapel_refid, i_lfdnr, si_zeilenr, dec_eigenbetrag, dec_eigensteuer, si_jahr, d_beleg" + SalConstant.cmcCrLf + "		INTO	:nStapelRefID, :nLfdNr, :nZeilenNr, :Betrag.nEig, :Steuer.nEig, :nGeJahr, :dtBeleg" + SalConstant.cmcCrLf + "		FROM	fibu_stapel" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		" + locals.sParEinschränkung);
+				if (locals.hParSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
 				{
 					General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("wird angepasst"));
-					while (_loc.hParSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+					while (locals.hParSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
 					{
 						General.Var.Statics.FiHinweis.Text(nBelegRefID.ToString(0));
 						// Only rows from business years after 1998, or with a voucher date on or
@@ -50,38 +50,38 @@ namespace Pelsaria.ProFI.Fibuabgl
 						{
 							// If the conversion fails, the euro amount falls back to zero so the
 							// row is still updated rather than skipped.
-							if (!Int.EuroEigenBetrag(Basis.Var.Statics.gsFirmaWährung, Basis.Var.Statics.FIEU_dtEuroStart, 0M, 0M, ref _loc.Betrag.nFre, _loc.Betrag.nEig, ref _loc.Betrag.nEur))
+							if (!Int.EuroEigenBetrag(Basis.Var.Statics.gsFirmaWährung, Basis.Var.Statics.FIEU_dtEuroStart, 0M, 0M, ref locals.Betrag.nFre, locals.Betrag.nEig, ref locals.Betrag.nEur))
 							{
-								_loc.Betrag.nEur = 0M;
+								locals.Betrag.nEur = 0M;
 							}
-							_loc.Betrag.nEur += 0M;
-							if (_loc.Steuer.nEig)
+							locals.Betrag.nEur += 0M;
+							if (locals.Steuer.nEig)
 							{
-								if (!Int.EuroEigenBetrag(Basis.Var.Statics.gsFirmaWährung, Basis.Var.Statics.FIEU_dtEuroStart, 0M, 0M, ref _loc.Steuer.nFre, _loc.Steuer.nEig, ref _loc.Steuer.nEur))
+								if (!Int.EuroEigenBetrag(Basis.Var.Statics.gsFirmaWährung, Basis.Var.Statics.FIEU_dtEuroStart, 0M, 0M, ref locals.Steuer.nFre, locals.Steuer.nEig, ref locals.Steuer.nEur))
 								{
-									_loc.Steuer.nEur = 0M;
+									locals.Steuer.nEur = 0M;
 								}
-								_loc.Steuer.nEur += 0M;
+								locals.Steuer.nEur += 0M;
 							}
 							else
 							{
-								_loc.Steuer.nEur = 0M;
+								locals.Steuer.nEur = 0M;
 							}
 						}
 						else
 						{
-							_loc.Betrag.nEur = 0M;
-							_loc.Steuer.nEur = 0M;
+							locals.Betrag.nEur = 0M;
+							locals.Steuer.nEur = 0M;
 						}
-						if (!_loc.hParSqlUpdate.Execute())
+						if (!locals.hParSqlUpdate.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpdate);
+							Int.GlobalSqlRollback(locals.hParSqlUpdate);
 							return 0;
 						}
 					}
 					// One commit for all rows, so a failure in any row discards every earlier
 					// update from this call.
-					Int.GlobalSqlCommit(_loc.hParSqlUpdate);
+					Int.GlobalSqlCommit(locals.hParSqlUpdate);
 				}
 				return 1;
 			}
@@ -103,133 +103,133 @@ namespace Pelsaria.ProFI.Fibuabgl
 		/// </summary>
 		public SalNumber OpVerrechnung(SalSqlHandle hParSqlUpZeile, SalSqlHandle hParSqlUpKopf, SalSqlHandle hParSqlFind, SalString sParEinschränkung, SalNumber pbVorERDiff)
 		{
-			SqlLocals.OpVerrechnungLocals _loc = new SqlLocals.OpVerrechnungLocals();
-			using (new SalContext(this, _loc))
+			SqlLocals.OpVerrechnungLocals locals = new SqlLocals.OpVerrechnungLocals();
+			using (new SalContext(this, locals))
 			{
-				_loc.hParSqlUpZeile = hParSqlUpZeile;
-				_loc.hParSqlUpKopf = hParSqlUpKopf;
-				_loc.hParSqlFind = hParSqlFind;
-				_loc.sParEinschränkung = sParEinschränkung;
-				_loc.pbVorERDiff = pbVorERDiff;
+				locals.hParSqlUpZeile = hParSqlUpZeile;
+				locals.hParSqlUpKopf = hParSqlUpKopf;
+				locals.hParSqlFind = hParSqlFind;
+				locals.sParEinschränkung = sParEinschränkung;
+				locals.pbVorERDiff = pbVorERDiff;
 				General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Belegzeile"));
 				General.Var.Statics.FiHinweis.Text("");
 				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("NULL-Werte"));
 				// Both the line update and the header update are keyed only by firm and voucher,
 				// so every line of a matched voucher receives the same amounts.
 				Basis.Var.Statics.gsSqlString = (" UPDATE	fibu_belegzeile" + SalConstant.cmcCrLf + "		SET 	dec_betrag = :Betrag.nEig," + SalConstant.cmcCrLf + "			eur_betrag = :Betrag.nEur," + SalConstant.cmcCrLf + "			dec_fremdbetrag = :Betrag.nFre," + SalConstant.cmcCrLf + "			dec_steuerbetrag = :Steuer.nEig," + SalConstant.cmcCrLf + "			eur_steuerbetrag = :Steuer.nEur" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	i_beleg_refid = :nBelegRefID");
-				if (!_loc.hParSqlUpZeile.Prepare(Basis.Var.Statics.gsSqlString))
+				if (!locals.hParSqlUpZeile.Prepare(Basis.Var.Statics.gsSqlString))
 				{
-					Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+					Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 					return 0;
 				}
 				Basis.Var.Statics.gsSqlString = (" UPDATE	fibu_belegkopf" + SalConstant.cmcCrLf + "		SET 	dec_betrag = :Betrag.nEig," + SalConstant.cmcCrLf + "			eur_betrag = :Betrag.nEur," + SalConstant.cmcCrLf + "			dec_fremdbetrag = :Betrag.nFre" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	i_beleg_refid = :nBelegRefID");
-				if (!_loc.hParSqlUpKopf.Prepare(Basis.Var.Statics.gsSqlString))
+				if (!locals.hParSqlUpKopf.Prepare(Basis.Var.Statics.gsSqlString))
 				{
-					Int.GlobalSqlRollback(_loc.hParSqlUpKopf);
+					Int.GlobalSqlRollback(locals.hParSqlUpKopf);
 					return 0;
 				}
 				// Only settlement postings (c_vorgang "e") are picked. Rows remarked
 				// "Euro-Umstellung" are left out, and so are rows whose item and voucher reference
 				// match. The join keeps only voucher lines booked on the personal account of the
 				// open item.
-				Basis.Var.Statics.gsSqlString = (" 	SELECT	op_vorgang_deb.i_op_refid, op_vorgang_deb.i_beleg_refid, op_vorgang_deb.dec_nettobetrag, op_vorgang_deb.dec_fremdbetrag, op_vorgang_deb.eur_nettobetrag, op_vorgang_deb.si_zeilen_refid" + SalConstant.cmcCrLf + "		INTO	:nOpRefID, :nBelegRefID, :Betrag.nEig, :Betrag.nFre, :Betrag.nEur, :nZeilenRefID" + SalConstant.cmcCrLf + "		FROM	op_vorgang_deb, fibu_belegzeile" + SalConstant.cmcCrLf + "		WHERE	op_vorgang_deb.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "	 	AND	op_vorgang_deb.c_vorgang = " + Int.SqlFormatNullString("e") + SalConstant.cmcCrLf + "		AND	( op_vorgang_deb.c_bemerkung != " + Int.SqlFormatNullString("Euro-Umstellung") + " Or op_vorgang_deb.c_bemerkung IS NULL )" + SalConstant.cmcCrLf + "		AND 	op_vorgang_deb.i_op_refid !=  op_vorgang_deb.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_beleg_refid = op_vorgang_deb.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_konto = op_vorgang_deb.i_personenkonto" + SalConstant.cmcCrLf + "		" + _loc.sParEinschränkung);
-				if (!_loc.hParSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
+				Basis.Var.Statics.gsSqlString = (" 	SELECT	op_vorgang_deb.i_op_refid, op_vorgang_deb.i_beleg_refid, op_vorgang_deb.dec_nettobetrag, op_vorgang_deb.dec_fremdbetrag, op_vorgang_deb.eur_nettobetrag, op_vorgang_deb.si_zeilen_refid" + SalConstant.cmcCrLf + "		INTO	:nOpRefID, :nBelegRefID, :Betrag.nEig, :Betrag.nFre, :Betrag.nEur, :nZeilenRefID" + SalConstant.cmcCrLf + "		FROM	op_vorgang_deb, fibu_belegzeile" + SalConstant.cmcCrLf + "		WHERE	op_vorgang_deb.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "	 	AND	op_vorgang_deb.c_vorgang = " + Int.SqlFormatNullString("e") + SalConstant.cmcCrLf + "		AND	( op_vorgang_deb.c_bemerkung != " + Int.SqlFormatNullString("Euro-Umstellung") + " Or op_vorgang_deb.c_bemerkung IS NULL )" + SalConstant.cmcCrLf + "		AND 	op_vorgang_deb.i_op_refid !=  op_vorgang_deb.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_beleg_refid = op_vorgang_deb.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_konto = op_vorgang_deb.i_personenkonto" + SalConstant.cmcCrLf + "		" + locals.sParEinschränkung);
+				if (!locals.hParSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
 				{
-					Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+					Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 					return 0;
 				}
 				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("wird angepasst"));
-				while (_loc.hParSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+				while (locals.hParSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
 				{
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(_loc.nBelegRefID, 0));
-					_loc.Betrag.nEig += 0M;
-					_loc.Betrag.nEur += 0M;
-					_loc.Betrag.nFre += 0M;
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(locals.nBelegRefID, 0));
+					locals.Betrag.nEig += 0M;
+					locals.Betrag.nEur += 0M;
+					locals.Betrag.nFre += 0M;
 					// Tax is always written as zero here, because the line update binds both tax
 					// columns and the settlement rows carry no tax amount.
-					_loc.Steuer.nEig = 0M;
-					_loc.Steuer.nEur = 0M;
-					if (_loc.pbVorERDiff)
+					locals.Steuer.nEig = 0M;
+					locals.Steuer.nEur = 0M;
+					if (locals.pbVorERDiff)
 					{
 						// With pbVorERDiff set, each matched line and header gets a fixed 0.01 in
 						// both home currency and euro instead of the fetched amounts.
-						_loc.Betrag.nEig = 0.01M;
-						_loc.Betrag.nEur = 0.01M;
-						if (!_loc.hParSqlUpZeile.Execute())
+						locals.Betrag.nEig = 0.01M;
+						locals.Betrag.nEur = 0.01M;
+						if (!locals.hParSqlUpZeile.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+							Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 							return 0;
 						}
-						if (!_loc.hParSqlUpKopf.Execute())
+						if (!locals.hParSqlUpKopf.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpKopf);
+							Int.GlobalSqlRollback(locals.hParSqlUpKopf);
 							return 0;
 						}
 					}
 					else
 					{
-						if (!_loc.hParSqlUpZeile.Execute())
+						if (!locals.hParSqlUpZeile.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+							Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 							return 0;
 						}
-						if (!_loc.hParSqlUpKopf.Execute())
+						if (!locals.hParSqlUpKopf.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpKopf);
+							Int.GlobalSqlRollback(locals.hParSqlUpKopf);
 							return 0;
 						}
 					}
 				}
 				// One commit covers every debtor row, so a failure in any line or header update
 				// rolls back the whole debtor pass and the creditor pass never runs.
-				Int.GlobalSqlCommit(_loc.hParSqlUpZeile);
-				Basis.Var.Statics.gsSqlString = (" 	SELECT	op_vorgang_kred.i_op_refid, op_vorgang_kred.i_beleg_refid, op_vorgang_kred.dec_nettobetrag, op_vorgang_kred.dec_fremdbetrag, op_vorgang_kred.eur_nettobetrag, op_vorgang_kred.si_zeilen_refid" + SalConstant.cmcCrLf + "		INTO	:nOpRefID, :nBelegRefID, :Betrag.nEig, :Betrag.nFre, :Betrag.nEur, :nZeilenRefID" + SalConstant.cmcCrLf + "		FROM	op_vorgang_kred, fibu_belegzeile" + SalConstant.cmcCrLf + "		WHERE	op_vorgang_kred.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "	 	AND	op_vorgang_kred.c_vorgang = " + Int.SqlFormatNullString("e") + SalConstant.cmcCrLf + "		AND	( op_vorgang_kred.c_bemerkung != " + Int.SqlFormatNullString("Euro-Umstellung") + " Or op_vorgang_kred.c_bemerkung IS NULL )" + SalConstant.cmcCrLf + "		AND 	op_vorgang_kred.i_op_refid !=  op_vorgang_kred.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_beleg_refid = op_vorgang_kred.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_konto = op_vorgang_kred.i_personenkonto" + SalConstant.cmcCrLf + "		" + _loc.sParEinschränkung);
-				if (!_loc.hParSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
+				Int.GlobalSqlCommit(locals.hParSqlUpZeile);
+				Basis.Var.Statics.gsSqlString = (" 	SELECT	op_vorgang_kred.i_op_refid, op_vorgang_kred.i_beleg_refid, op_vorgang_kred.dec_nettobetrag, op_vorgang_kred.dec_fremdbetrag, op_vorgang_kred.eur_nettobetrag, op_vorgang_kred.si_zeilen_refid" + SalConstant.cmcCrLf + "		INTO	:nOpRefID, :nBelegRefID, :Betrag.nEig, :Betrag.nFre, :Betrag.nEur, :nZeilenRefID" + SalConstant.cmcCrLf + "		FROM	op_vorgang_kred, fibu_belegzeile" + SalConstant.cmcCrLf + "		WHERE	op_vorgang_kred.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "	 	AND	op_vorgang_kred.c_vorgang = " + Int.SqlFormatNullString("e") + SalConstant.cmcCrLf + "		AND	( op_vorgang_kred.c_bemerkung != " + Int.SqlFormatNullString("Euro-Umstellung") + " Or op_vorgang_kred.c_bemerkung IS NULL )" + SalConstant.cmcCrLf + "		AND 	op_vorgang_kred.i_op_refid !=  op_vorgang_kred.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_beleg_refid = op_vorgang_kred.i_beleg_refid" + SalConstant.cmcCrLf + "		AND	fibu_belegzeile.i_konto = op_vorgang_kred.i_personenkonto" + SalConstant.cmcCrLf + "		" + locals.sParEinschränkung);
+				if (!locals.hParSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
 				{
-					Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+					Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 					return 0;
 				}
 				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("wird angepasst"));
-				while (_loc.hParSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+				while (locals.hParSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
 				{
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(_loc.nBelegRefID, 0));
-					_loc.Betrag.nEig += 0M;
-					_loc.Betrag.nEur += 0M;
-					_loc.Betrag.nFre += 0M;
-					_loc.Steuer.nEig = 0M;
-					_loc.Steuer.nEur = 0M;
-					if (_loc.pbVorERDiff)
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(locals.nBelegRefID, 0));
+					locals.Betrag.nEig += 0M;
+					locals.Betrag.nEur += 0M;
+					locals.Betrag.nFre += 0M;
+					locals.Steuer.nEig = 0M;
+					locals.Steuer.nEur = 0M;
+					if (locals.pbVorERDiff)
 					{
-						_loc.Betrag.nEig = 0.01M;
-						_loc.Betrag.nEur = 0.01M;
-						if (!_loc.hParSqlUpZeile.Execute())
+						locals.Betrag.nEig = 0.01M;
+						locals.Betrag.nEur = 0.01M;
+						if (!locals.hParSqlUpZeile.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+							Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 							return 0;
 						}
-						if (!_loc.hParSqlUpKopf.Execute())
+						if (!locals.hParSqlUpKopf.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpKopf);
+							Int.GlobalSqlRollback(locals.hParSqlUpKopf);
 							return 0;
 						}
 					}
 					else
 					{
-						if (!_loc.hParSqlUpZeile.Execute())
+						if (!locals.hParSqlUpZeile.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpZeile);
+							Int.GlobalSqlRollback(locals.hParSqlUpZeile);
 							return 0;
 						}
-						if (!_loc.hParSqlUpKopf.Execute())
+						if (!locals.hParSqlUpKopf.Execute())
 						{
-							Int.GlobalSqlRollback(_loc.hParSqlUpKopf);
+							Int.GlobalSqlRollback(locals.hParSqlUpKopf);
 							return 0;
 						}
 					}
 				}
 				// The creditor pass commits separately, so debtor changes are already permanent if
 				// this pass fails.
-				Int.GlobalSqlCommit(_loc.hParSqlUpZeile);
+				Int.GlobalSqlCommit(locals.hParSqlUpZeile);
 				return 1;
 			}
 		}
@@ -239,70 +239,69 @@ namespace Pelsaria.ProFI.Fibuabgl
 		/// </summary>
 		public SalNumber EuroSteuerOp(SalNumber nParArt, SalSqlHandle hSqlPar_FindOP, SalSqlHandle hSqlPar_OPKopf, SalSqlHandle hSqlPar_OPZeile)
 		{
-			SqlLocals.EuroSteuerOpLocals _loc = new SqlLocals.EuroSteuerOpLocals();
-			using (new SalContext(this, _loc))
+			SqlLocals.EuroSteuerOpLocals locals = new SqlLocals.EuroSteuerOpLocals();
+			using (new SalContext(this, locals))
 			{
-				_loc.nParArt = nParArt;
-				_loc.hSqlPar_FindOP = hSqlPar_FindOP;
-				_loc.hSqlPar_OPKopf = hSqlPar_OPKopf;
-				_loc.hSqlPar_OPZeile = hSqlPar_OPZeile;
-				if (_loc.nParArt == 1)
+				locals.nParArt = nParArt;
+				locals.hSqlPar_FindOP = hSqlPar_FindOP;
+				locals.hSqlPar_OPKopf = hSqlPar_OPKopf;
+				locals.hSqlPar_OPZeile = hSqlPar_OPZeile;
+				if (locals.nParArt == 1)
 				{
-					_loc.sHilf = "op_debitor";
+					locals.sHilf = "op_debitor";
 				}
 				else
 				{
-					_loc.sHilf = "op_kreditor";
+					locals.sHilf = "op_kreditor";
 				}
 				// The open item currency is read per found item, so this statement binds
 				// :nOpRefID, which each fetch of the outer search updates.
-				Basis.Var.Statics.gsSqlString = (" SELECT  	c_waehrung" + SalConstant.cmcCrLf + "		INTO	:sWährung" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = :nOpRefID");
-				if (!_loc.hSqlPar_OPKopf.Prepare(Basis.Var.Statics.gsSqlString))
+				Basis.Var.Statics.gsSqlString = (" SELECT  	c_waehrung" + SalConstant.cmcCrLf + "		INTO	:sWährung" + SalConstant.cmcCrLf + "		FROM	" + locals.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = :nOpRefID");
+				if (!locals.hSqlPar_OPKopf.Prepare(Basis.Var.Statics.gsSqlString))
 				{
 					return 0;
 				}
-				if (_loc.nParArt == 1)
+				if (locals.nParArt == 1)
 				{
-					_loc.sHilf = "op_vorgang_deb";
+					locals.sHilf = "op_vorgang_deb";
 				}
 				else
 				{
-					_loc.sHilf = "op_vorgang_kred";
+					locals.sHilf = "op_vorgang_kred";
 				}
-				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_beleg_refid )" + SalConstant.cmcCrLf + "		INTO	:nBelegRefID" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = :nOpRefID");
-				if (!_loc.hSqlPar_OPZeile.Prepare(Basis.Var.Statics.gsSqlString))
+				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_beleg_refid )" + SalConstant.cmcCrLf + "		INTO	:nBelegRefID" + SalConstant.cmcCrLf + "		FROM	" + locals.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	i_op_refid = :nOpRefID");
+				if (!locals.hSqlPar_OPZeile.Prepare(Basis.Var.Statics.gsSqlString))
 				{
 					return 0;
 				}
-				if (_loc.nParArt == 1)
+				if (locals.nParArt == 1)
 				{
-					_loc.sHilf = "op_vorgang_deb";
+					locals.sHilf = "op_vorgang_deb";
 				}
 				else
 				{
-					_loc.sHilf = "op_vorgang_kred";
+					locals.sHilf = "op_vorgang_kred";
 				}
-				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_op_refid )" + SalConstant.cmcCrLf + "		INTO	:nOpRefID" + SalConstant.cmcCrLf + "		FROM	" + _loc.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	eur_steuerbetrag != 0 AND eur_steuerbetrag IS NOT NULL" + SalConstant.cmcCrLf + "		AND	( dec_steuerbetrag != 0 OR dec_steuerbetrag IS NULL ) ");
-				if (!_loc.hSqlPar_FindOP.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
+				Basis.Var.Statics.gsSqlString = (" SELECT  	DISTINCT( i_op_refid )" + SalConstant.cmcCrLf + "		INTO	:nOpRefID" + SalConstant.cmcCrLf + "		FROM	" + locals.sHilf + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " " + SalConstant.cmcCrLf + "		AND	eur_steuerbetrag != 0 AND eur_steuerbetrag IS NOT NULL" + SalConstant.cmcCrLf + "		AND	( dec_steuerbetrag != 0 OR dec_steuerbetrag IS NULL ) ");
+				if (!locals.hSqlPar_FindOP.PrepareAndExecute(Basis.Var.Statics.gsSqlString))
 				{
 					return 0;
 				}
-				while (_loc.hSqlPar_FindOP.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+				while (locals.hSqlPar_FindOP.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
 				{
-					SalBoolean flag = _loc.hSqlPar_OPKopf.Execute();
 					// Vouchers are recomputed only when the open item is in the firm currency or
 					// in EUR. Items in other currencies are skipped.
-					if ((flag && _loc.hSqlPar_OPKopf.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
-						&& (_loc.sWährung == Basis.Var.Statics.gsFirmaWährung || _loc.sWährung == "EUR")
-						&& _loc.hSqlPar_OPZeile.Execute())
+					if ((locals.hSqlPar_OPKopf.Execute() && locals.hSqlPar_OPKopf.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+						&& (locals.sWährung == Basis.Var.Statics.gsFirmaWährung || locals.sWährung == "EUR")
+						&& locals.hSqlPar_OPZeile.Execute())
 					{
-						while (_loc.hSqlPar_OPZeile.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
+						while (locals.hSqlPar_OPZeile.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
 						{
 							// Header, lines and settlement line are recomputed per voucher in this
 							// order, all on the global handles, restricted to that voucher.
-							EuroInBK(Basis.Var.Statics.ghSqlGlobal, Basis.Var.Statics.ghSqlFind, " AND i_beleg_refid =  " + Int.SqlFormatNumber(_loc.nBelegRefID, 0));
-							EuroInBZ(Basis.Var.Statics.ghSqlGlobal, Basis.Var.Statics.ghSqlFind, " AND i_beleg_refid =  " + Int.SqlFormatNumber(_loc.nBelegRefID, 0));
-							EuroERZeile(Basis.Var.Statics.ghSqlGlobal, Basis.Var.Statics.ghSqlFind, " AND i_beleg_refid =  " + Int.SqlFormatNumber(_loc.nBelegRefID, 0), 1);
+							EuroInBK(Basis.Var.Statics.ghSqlGlobal, Basis.Var.Statics.ghSqlFind, " AND i_beleg_refid =  " + Int.SqlFormatNumber(locals.nBelegRefID, 0));
+							EuroInBZ(Basis.Var.Statics.ghSqlGlobal, Basis.Var.Statics.ghSqlFind, " AND i_beleg_refid =  " + Int.SqlFormatNumber(locals.nBelegRefID, 0));
+							EuroERZeile(Basis.Var.Statics.ghSqlGlobal, Basis.Var.Statics.ghSqlFind, " AND i_beleg_refid =  " + Int.SqlFormatNumber(locals.nBelegRefID, 0), 1);
 						}
 					}
 				}

@@ -137,9 +137,9 @@ namespace Pelsaria.ProFI.Fibuabgl
 
         private HoleVersionInfosResult HoleVersionInfos()
         {
-            SqlLocals.HoleVersionInfosLocals l=new SqlLocals.HoleVersionInfosLocals();
+            SqlLocals.HoleVersionInfosLocals locals=new SqlLocals.HoleVersionInfosLocals();
             
-            using (new SalContext(this, l))
+            using (new SalContext(this, locals))
             {
                 HoleVersionInfosResult result = new HoleVersionInfosResult();
 
@@ -149,12 +149,12 @@ namespace Pelsaria.ProFI.Fibuabgl
                     "WHERE si_modulid=" + 21 + " AND i_build>=11000204";
                 if ((bool)Var.Statics.ghSqlGlobal.PrepareAndExecute(Var.Statics.gsSqlString) && (bool)Var.Statics.ghSqlGlobal.FetchNext(ref Var.Statics.gnSqlFetch))
                 {
-                    result.InstallationsDatumUnkritischeVersion = l.dtInstallationsDatumUnkritischeVersion;
+                    result.InstallationsDatumUnkritischeVersion = locals.dtInstallationsDatumUnkritischeVersion;
                 }
 
                 // Without the install date of the fixed version there is no upper bound for the
                 // window, so the dialog cannot proceed.
-                if (!(bool)l.dtInstallationsDatumUnkritischeVersion)
+                if (!(bool)locals.dtInstallationsDatumUnkritischeVersion)
                 {
                     // Datum ist nicht vorhanden.
                     throw new ApplicationException("Ermittlung Installationsdatum Version 11000204 oder neuer fehlgeschlagen");
@@ -165,25 +165,25 @@ namespace Pelsaria.ProFI.Fibuabgl
                     "FROM fibu_version \r\n" +
                     "WHERE si_modulid=" + 21 + " AND i_build>=11000100 AND i_build<11000204";
                 // Nur wenn eine Version vor 11000204 eingesetzt wurde, gibt es etwas zu korrigieren.
-                if ((bool)Var.Statics.ghSqlGlobal.PrepareAndExecute(Var.Statics.gsSqlString) && (bool)Var.Statics.ghSqlGlobal.FetchNext(ref Var.Statics.gnSqlFetch) && (bool)l.dtInstallationsDatumKritischeVersion)
+                if ((bool)Var.Statics.ghSqlGlobal.PrepareAndExecute(Var.Statics.gsSqlString) && (bool)Var.Statics.ghSqlGlobal.FetchNext(ref Var.Statics.gnSqlFetch) && (bool)locals.dtInstallationsDatumKritischeVersion)
                 {
-                    result.InstallationsDatumKritischeVersion = l.dtInstallationsDatumKritischeVersion;
+                    result.InstallationsDatumKritischeVersion = locals.dtInstallationsDatumKritischeVersion;
 
                     Var.Statics.gsSqlString = "SELECT MIN(si_jahr), MAX(si_jahr)\r\n" +
                         "INTO :geschaeftsJahrVon, :geschaeftsJahrBis\r\n" +
                         "FROM \tfibu_belegkopf \r\n" +
                         "WHERE \ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" +
-                        "\tAND d_gebucht >= " + Int.SqlFormatDateTime(l.dtInstallationsDatumKritischeVersion) + "\r\n" +
-                        "   AND d_gebucht < " + Int.SqlFormatDateTime(l.dtInstallationsDatumUnkritischeVersion) + "\r\n";
+                        "\tAND d_gebucht >= " + Int.SqlFormatDateTime(locals.dtInstallationsDatumKritischeVersion) + "\r\n" +
+                        "   AND d_gebucht < " + Int.SqlFormatDateTime(locals.dtInstallationsDatumUnkritischeVersion) + "\r\n";
                     Var.Statics.ghSqlGlobal.PrepareAndExecute(Var.Statics.gsSqlString);
                     if ((bool)Var.Statics.ghSqlGlobal.FetchNext(ref Var.Statics.gnSqlFetch))
                     {
-                        result.GeschaeftsjahrVon = l.geschaeftsJahrVon;
-                        result.GeschaeftsjahrBis = l.geschaeftsJahrBis;
+                        result.GeschaeftsjahrVon = locals.geschaeftsJahrVon;
+                        result.GeschaeftsjahrBis = locals.geschaeftsJahrBis;
                         // MIN and MAX return NULL when no document was posted in the critical
                         // window. Bookings count as found only if a year came back.
-                        if ((bool)l.geschaeftsJahrVon ||
-                            (bool)l.geschaeftsJahrBis)
+                        if ((bool)locals.geschaeftsJahrVon ||
+                            (bool)locals.geschaeftsJahrBis)
                         {
                             // Wenn keine Fälle gefunden werden kommt NULL heraus
                             result.BuchungenMitKritischerVersionGefunden = true;
@@ -228,27 +228,27 @@ namespace Pelsaria.ProFI.Fibuabgl
         /// <summary>/// KorrekturZahlungen /// </summary>
         public SalNumber KorrekturZahlungen()
         {
-            SqlLocals.KorrekturZahlungenLocals l = new SqlLocals.KorrekturZahlungenLocals();
+            SqlLocals.KorrekturZahlungenLocals locals = new SqlLocals.KorrekturZahlungenLocals();
 
-            using (new SalContext(this, l))
+            using (new SalContext(this, locals))
             {
                 #region Initialisierung
                 // The log is written to the error directory. Logging continues even if opening the
                 // file reports failure.
-                l.Protokoll.Init("Protokolldatei",Var.Statics.gsFehlerVerzeichnis + "fi_abgl_azz.txt",1);
-                if ((bool)l.Protokoll.Open())
+                locals.Protokoll.Init("Protokolldatei",Var.Statics.gsFehlerVerzeichnis + "fi_abgl_azz.txt",1);
+                if ((bool)locals.Protokoll.Open())
                 {
-                	l.Protokoll.WriteStartProtokoll();                    
+                	locals.Protokoll.WriteStartProtokoll();                    
                 }
-				l.Protokoll.WriteLine("");
-				l.Protokoll.WriteLine(dfsText.Text);
-				l.Protokoll.WriteLine("");
-				l.Protokoll.WriteLine("Mandant: "+Var.Statics.gsFirmRefID+"."+Var.Statics.gsFirmaMandantenname);
-				l.Protokoll.WriteLine("GJahr, Buchungsnummer, Zeile --> Steuerbetrag");
-				l.Protokoll.WriteLine("");
+				locals.Protokoll.WriteLine("");
+				locals.Protokoll.WriteLine(dfsText.Text);
+				locals.Protokoll.WriteLine("");
+				locals.Protokoll.WriteLine("Mandant: "+Var.Statics.gsFirmRefID+"."+Var.Statics.gsFirmaMandantenname);
+				locals.Protokoll.WriteLine("GJahr, Buchungsnummer, Zeile --> Steuerbetrag");
+				locals.Protokoll.WriteLine("");
 								
-				l.nCount=0;
-				l.nError = 0;
+				locals.nCount=0;
+				locals.nError = 0;
 
                 SalNumber vonGJ;
                 SalNumber bisGJ;
@@ -256,8 +256,8 @@ namespace Pelsaria.ProFI.Fibuabgl
 
                 // Separate handles are used so that inserts do not disturb the open result set of
                 // the outer select.
-                Pelsaria.ProFI.General.Int.FiConnect(ref l.hSqlSelect);
-                Pelsaria.ProFI.General.Int.FiConnect(ref l.hSqlUpdate);
+                Pelsaria.ProFI.General.Int.FiConnect(ref locals.hSqlSelect);
+                Pelsaria.ProFI.General.Int.FiConnect(ref locals.hSqlUpdate);
 
                 List<SalNumber> azKonten = new List<SalNumber>();
 
@@ -268,20 +268,20 @@ namespace Pelsaria.ProFI.Fibuabgl
                     ", " + 6 + 
                     ", " + 17 + 
                     ", " + 18 + ") INTO :nAZKonto, :nKostenart";
-                if ((bool)l.hSqlSelect.PrepareAndExecute(Var.Statics.gsSqlString))
+                if ((bool)locals.hSqlSelect.PrepareAndExecute(Var.Statics.gsSqlString))
                 {
-                    while ((bool)l.hSqlSelect.FetchNext(ref Var.Statics.gnSqlFetch))
+                    while ((bool)locals.hSqlSelect.FetchNext(ref Var.Statics.gnSqlFetch))
                     {
                         // Any advance-payment account that has a cost type sets the error count.
                         // That blocks the whole correction run, not just this account.
-                        if (l.nKostenart != SalNumber.Null && l.nKostenart > 0)
+                        if (locals.nKostenart != SalNumber.Null && locals.nKostenart > 0)
                         {
                             Int.MessageStop(Int.NLSTranslate("Es gibt Anzahlungskonten als Kostenkonten. Diese Variante ist (noch) nicht implementiert.\r\nKeine Korrektur durchgeführt."));
-                            l.Protokoll.WriteLine("Anzahlungskonten als Kostenkonten in diesem Mandant");
-                            l.nError++;
+                            locals.Protokoll.WriteLine("Anzahlungskonten als Kostenkonten in diesem Mandant");
+                            locals.nError++;
                         }
 
-                        azKonten.Add(l.nAZKonto);
+                        azKonten.Add(locals.nAZKonto);
                     }
                 }
                 #endregion
@@ -292,10 +292,10 @@ namespace Pelsaria.ProFI.Fibuabgl
                 {
                     // Das sind keine Fehler
                     Int.MessageStop(Int.NLSTranslate("Keine Anzahlungskonten in diesem Mandant"));
-                    l.Protokoll.WriteLine("Keine Anzahlungskonten in diesem Mandant");
+                    locals.Protokoll.WriteLine("Keine Anzahlungskonten in diesem Mandant");
                 }
 
-                if (l.nError == 0 && azKonten.Count > 0)
+                if (locals.nError == 0 && azKonten.Count > 0)
                 {
                 	#region Begin switch
                     StringBuilder sqlAzKonten = new StringBuilder (
@@ -322,12 +322,12 @@ namespace Pelsaria.ProFI.Fibuabgl
                     Var.Statics.gsSqlString = sqlAzKonten.ToString();
                     #endregion
 
-                    if ((bool)l.hSqlSelect.PrepareAndExecute(Var.Statics.gsSqlString))
+                    if ((bool)locals.hSqlSelect.PrepareAndExecute(Var.Statics.gsSqlString))
                     {
-                        while ((bool)l.hSqlSelect.FetchNext(ref Var.Statics.gnSqlFetch))
+                        while ((bool)locals.hSqlSelect.FetchNext(ref Var.Statics.gnSqlFetch))
                         {
                             Var.Statics.gsSqlString = "SELECT * FROM fibu_belegzusatz WHERE i_firm_refid = " + Var.Statics.gsFirmRefID +
-                                " AND i_beleg_refid = " + l.nBelegRefid +
+                                " AND i_beleg_refid = " + locals.nBelegRefid +
                                 " AND i_zusatz = 1 AND EXISTS(" +
                                 "SELECT * FROM fibu_anzahlung WHERE fibu_anzahlung.i_firm_refid = fibu_belegzusatz.i_firm_refid AND fibu_anzahlung.i_az_refid = fibu_belegzusatz.i_verweis_refid" +
                                 " AND NOT (fibu_anzahlung.dt_geloescht IS NULL))";
@@ -336,127 +336,127 @@ namespace Pelsaria.ProFI.Fibuabgl
                             // failing is treated the same as finding no row.
                             if (!(bool)Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString) || !(bool)Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch))
                             {
-                                l.nCount++;
+                                locals.nCount++;
 
                                 
                                 {
                                     // ------------- Zeilennummer ermitteln -------------
-                                    l.nNeueZeile = 0;
+                                    locals.nNeueZeile = 0;
                                     // Correction lines are appended after the highest existing
                                     // line number of the document. If that stays 0, the error is
                                     // counted but the lines are still inserted.
-                                    Var.Statics.gsSqlString = "SELECT MAX(i_zeilen_refid) FROM fibu_belegzeile where i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_beleg_refid = " + l.nBelegRefid + " INTO :nNeueZeile";
+                                    Var.Statics.gsSqlString = "SELECT MAX(i_zeilen_refid) FROM fibu_belegzeile where i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_beleg_refid = " + locals.nBelegRefid + " INTO :nNeueZeile";
                                     if ((bool)Var.Statics.ghSqlFind.PrepareAndExecute((string)Var.Statics.gsSqlString) && !Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch))
                                     {
-                                        l.nError++;
-                                        l.Protokoll.WriteLine("Fehler Buchungsnummer Suche max. Zeilennummer: " + l.nBelegRefid);
+                                        locals.nError++;
+                                        locals.Protokoll.WriteLine("Fehler Buchungsnummer Suche max. Zeilennummer: " + locals.nBelegRefid);
                                     }
-                                    if (l.nNeueZeile == (SalNumber)0)
+                                    if (locals.nNeueZeile == (SalNumber)0)
                                     {
-                                        l.nError++;
-                                        l.Protokoll.WriteLine("Fehler Buchungsnummer Suche max. Zeilennummer: " + l.nBelegRefid);
+                                        locals.nError++;
+                                        locals.Protokoll.WriteLine("Fehler Buchungsnummer Suche max. Zeilennummer: " + locals.nBelegRefid);
                                     }
 
                                     // --------------- Steuerbetrag ermitteln -------------
-                                    l.isEgErwerb = false;
-                                    Var.Statics.gsSqlString = "SELECT si_eg_erwerb FROM fibu_steuerart WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_steuerart_refid = (SELECT i_steuerart_refid FROM fibu_steuertabelle WHERE fibu_steuertabelle.i_firm_refid = fibu_steuerart.i_firm_refid" + " AND i_steuer_refid = " + l.nSteuerRefid + ") INTO :nEGErwerb";
+                                    locals.isEgErwerb = false;
+                                    Var.Statics.gsSqlString = "SELECT si_eg_erwerb FROM fibu_steuerart WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_steuerart_refid = (SELECT i_steuerart_refid FROM fibu_steuertabelle WHERE fibu_steuertabelle.i_firm_refid = fibu_steuerart.i_firm_refid" + " AND i_steuer_refid = " + locals.nSteuerRefid + ") INTO :nEGErwerb";
                                     if ((bool)Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString))
                                     {
                                         if (!Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch))
                                         {
-                                            l.nError++;
-                                            l.Protokoll.WriteLine("Fehler Suche Steuerart zu Steuersatz " + l.nSteuerRefid);
+                                            locals.nError++;
+                                            locals.Protokoll.WriteLine("Fehler Suche Steuerart zu Steuersatz " + locals.nSteuerRefid);
                                         }
-                                        if (l.nEGErwerb == 1)
+                                        if (locals.nEGErwerb == 1)
                                         {
-                                            l.isEgErwerb = true;
+                                            locals.isEgErwerb = true;
                                         }
                                     }
-                                    if (l.isEgErwerb)
+                                    if (locals.isEgErwerb)
                                     {
-                                        Var.Statics.gsSqlString = "SELECT i_steuerkonto, i_nnf_steuerkonto, i_eg_gegenkonto, i_nnf_eg_konto FROM fibu_steuertabelle WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_steuer_refid = " + l.nSteuerRefid + " INTO :nEGSteuer, :nEGNNFSteuer, :nEGGegen, :nEGNNFGegen";
+                                        Var.Statics.gsSqlString = "SELECT i_steuerkonto, i_nnf_steuerkonto, i_eg_gegenkonto, i_nnf_eg_konto FROM fibu_steuertabelle WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_steuer_refid = " + locals.nSteuerRefid + " INTO :nEGSteuer, :nEGNNFSteuer, :nEGGegen, :nEGNNFGegen";
                                         if ((bool)Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString) && !Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch))
                                         {
-                                            l.nError++;
-                                            l.Protokoll.WriteLine("Fehler Suche Steuersatz " + l.nSteuerRefid);
+                                            locals.nError++;
+                                            locals.Protokoll.WriteLine("Fehler Suche Steuersatz " + locals.nSteuerRefid);
                                         }
                                     }
 
-                                    l.Steuerbetrag.Clear();
-                                    if (l.isEgErwerb)
+                                    locals.Steuerbetrag.Clear();
+                                    if (locals.isEgErwerb)
                                     {
                                         // Bei einem EG-Anreicherungsfall ist der Bruttobetrag gleich dem Nettobetrag, der rein-
                                         // brutto gerechnet wird. Deswegen wird hier der gegebene Betrag als richtig angenommen.
-                                        l.Steuerbetrag.nFre = Int.NumberRound(l.nBetrag * l.nSteuersatz / 100, 2);
+                                        locals.Steuerbetrag.nFre = Int.NumberRound(locals.nBetrag * locals.nSteuersatz / 100, 2);
                                     }
                                     else
                                     {
                                         // Non-EG case: the stored foreign amount is gross, so the
                                         // tax is extracted from it. For example, 119.00 at 19 %
                                         // gives 119 * 19 / 119 = 19.00.
-                                        l.Steuerbetrag.nFre = Int.NumberRound(l.nBetrag * l.nSteuersatz / (100 + l.nSteuersatz), 2);
+                                        locals.Steuerbetrag.nFre = Int.NumberRound(locals.nBetrag * locals.nSteuersatz / (100 + locals.nSteuersatz), 2);
                                     }
-                                    l.Steuerbetrag.sWährung = l.sWaehrung;
-                                    Pelsaria.ProFI.General.Int.FiBuchGetEigenEurobetrag(l.Steuerbetrag.Fremd, l.sWaehrung, l.dBeleg, ref l.Steuerbetrag.nEig, ref l.Steuerbetrag.nEur);
+                                    locals.Steuerbetrag.sWährung = locals.sWaehrung;
+                                    Pelsaria.ProFI.General.Int.FiBuchGetEigenEurobetrag(locals.Steuerbetrag.Fremd, locals.sWaehrung, locals.dBeleg, ref locals.Steuerbetrag.nEig, ref locals.Steuerbetrag.nEur);
                                     
-                                    l.Protokoll.WriteLine(l.nGeJahr + ", " + l.nBelegRefid + ", " + l.nZeilenRefid + " --> " + l.Steuerbetrag.Fremd + " " + l.sWaehrung);
+                                    locals.Protokoll.WriteLine(locals.nGeJahr + ", " + locals.nBelegRefid + ", " + locals.nZeilenRefid + " --> " + locals.Steuerbetrag.Fremd + " " + locals.sWaehrung);
                                     bool bInsertOk = false;
 
-									if(l.isEgErwerb){
+									if(locals.isEgErwerb){
 										#region Eg-Erwerb
 										// ----------------------------------------------------
 										// -------------- EG-Erwerb-Umbuchungen ---------------
 										// ----------------------------------------------------
 
-										l.dtGebucht=(SalDateTime)DateTime.Now;
+										locals.dtGebucht=(SalDateTime)DateTime.Now;
 
 										sqlAzKonten.Clear();
 
 										// Each inserted line takes the next number, so one
 										// document gains two lines per pass.
-										l.nNeueZeile += 1;	// Neue Zeile
+										locals.nNeueZeile += 1;	// Neue Zeile
 
 										sqlAzKonten.Append("INSERT INTO fibu_belegzeile (i_firm_refid, si_jahr, si_periode, si_rel_periode, i_beleg_refid, i_zeilen_refid, c_kennung, i_buchungskreis, i_konto, c_sollhabenkz, i_gegenkonto, dec_betrag, c_waehrung, dec_fremdbetrag, eur_betrag, d_beleg, d_gebucht, c_urbelegid, si_belegart, c_buchtext, c_abstimm_user");
                                         sqlAzKonten.Append(", i_steuer_refid, dec_steuer, dec_steuerbetrag, eur_steuerbetrag, dec_fremdsteuerbetrag)");
-										sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + l.nGeJahr + ", " + l.nPeriode + ", " + l.nRelPeriode + ", " + l.nBelegRefid + ", " + l.nNeueZeile + ", 'EG', " + l.nBK + ", " + l.nSteuerkonto);
-										sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(l.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(l.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Euro, 2));
-										sqlAzKonten.Append(", " + Int.SqlFormatDate(l.dBeleg) + ", " + Int.SqlFormatDateTime(l.dtGebucht) + ", :sBelegnr, " + l.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
+										sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + locals.nGeJahr + ", " + locals.nPeriode + ", " + locals.nRelPeriode + ", " + locals.nBelegRefid + ", " + locals.nNeueZeile + ", 'EG', " + locals.nBK + ", " + locals.nSteuerkonto);
+										sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(locals.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(locals.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(locals.Steuerbetrag.Euro, 2));
+										sqlAzKonten.Append(", " + Int.SqlFormatDate(locals.dBeleg) + ", " + Int.SqlFormatDateTime(locals.dtGebucht) + ", :sBelegnr, " + locals.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
 										sqlAzKonten.Append(", 'pelsaria', 0, 0, 0, 0, 0)");
                                         
 										Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										bInsertOk = (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = (bool)locals.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 
 										sqlAzKonten.Clear();
 
-										l.nNeueZeile += 1;	// Neue Zeile
+										locals.nNeueZeile += 1;	// Neue Zeile
 										// The EG counter-line reverses the debit/credit flag of
 										// the first line, so the two lines cancel on the same
 										// amount.
-										if(l.sSH=="S"){
-											l.sSH="H";
+										if(locals.sSH=="S"){
+											locals.sSH="H";
 										}else{
-											l.sSH="S";
+											locals.sSH="S";
 										}
 
 										// The counter-account depends on which tax account the
 										// original line used. The regular EG tax account maps to
 										// the EG counter-account, and any other maps to the NNF
 										// counter-account.
-										if(l.nSteuerkonto==l.nEGSteuer){
-											l.nSteuerkonto=l.nEGGegen;
+										if(locals.nSteuerkonto==locals.nEGSteuer){
+											locals.nSteuerkonto=locals.nEGGegen;
 										}else{
-											l.nSteuerkonto=l.nEGNNFGegen;
+											locals.nSteuerkonto=locals.nEGNNFGegen;
 										}
 										
 										sqlAzKonten.Append("INSERT INTO fibu_belegzeile (i_firm_refid, si_jahr, si_periode, si_rel_periode, i_beleg_refid, i_zeilen_refid, c_kennung, i_buchungskreis, i_konto, c_sollhabenkz, i_gegenkonto, dec_betrag, c_waehrung, dec_fremdbetrag, eur_betrag, d_beleg, d_gebucht, c_urbelegid, si_belegart, c_buchtext, c_abstimm_user");
                                         sqlAzKonten.Append(", i_steuer_refid, dec_steuer, dec_steuerbetrag, eur_steuerbetrag, dec_fremdsteuerbetrag)");
-										sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + l.nGeJahr + ", " + l.nPeriode + ", " + l.nRelPeriode + ", " + l.nBelegRefid + ", " + l.nNeueZeile + ", 'EG', " + l.nBK + ", " + l.nSteuerkonto);
-										sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(l.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(l.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Euro, 2));
-										sqlAzKonten.Append(", " + Int.SqlFormatDate(l.dBeleg) + ", " + Int.SqlFormatDateTime(l.dtGebucht) + ", :sBelegnr, " + l.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
+										sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + locals.nGeJahr + ", " + locals.nPeriode + ", " + locals.nRelPeriode + ", " + locals.nBelegRefid + ", " + locals.nNeueZeile + ", 'EG', " + locals.nBK + ", " + locals.nSteuerkonto);
+										sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(locals.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(locals.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(locals.Steuerbetrag.Euro, 2));
+										sqlAzKonten.Append(", " + Int.SqlFormatDate(locals.dBeleg) + ", " + Int.SqlFormatDateTime(locals.dtGebucht) + ", :sBelegnr, " + locals.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
 										sqlAzKonten.Append(", 'pelsaria', 0, 0, 0, 0, 0)");
                                         
 										Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										bInsertOk = bInsertOk && (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = bInsertOk && (bool)locals.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 										#endregion
 									}else{
 										#region nicht-EG-Erwerb
@@ -464,11 +464,11 @@ namespace Pelsaria.ProFI.Fibuabgl
 										// --------- nicht EG-Erwerb-Umbuchungen ------------
 										// ----------------------------------------------------
 
-                                        l.dtGebucht=(SalDateTime)DateTime.Now;
+                                        locals.dtGebucht=(SalDateTime)DateTime.Now;
 
                                         sqlAzKonten.Clear();
 
-                                        l.nNeueZeile += 1;	// Neue Zeile
+                                        locals.nNeueZeile += 1;	// Neue Zeile
 										sqlAzKonten.Append("INSERT INTO fibu_belegzeile (i_firm_refid, si_jahr, si_periode, si_rel_periode, i_beleg_refid, i_zeilen_refid, c_kennung, i_buchungskreis, i_konto, c_sollhabenkz, i_gegenkonto, dec_betrag, c_waehrung, dec_fremdbetrag, eur_betrag, d_beleg, d_gebucht, c_urbelegid, si_belegart, c_buchtext, c_abstimm_user");
                                         sqlAzKonten.Append(", i_steuer_refid, dec_steuer, dec_steuerbetrag, eur_steuerbetrag, dec_fremdsteuerbetrag)");
 										// The first line reverses the tax part on the original
@@ -476,27 +476,27 @@ namespace Pelsaria.ProFI.Fibuabgl
 										// the tax key, rate and amounts. The second line posts the
 										// positive amounts to the tax account, so the document
 										// stays balanced.
-										sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + l.nGeJahr + ", " + l.nPeriode + ", " + l.nRelPeriode + ", " + l.nBelegRefid + ", " + l.nNeueZeile + ", 'KO', " + l.nBK + ", " + l.nKonto);
-										sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(-l.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(-l.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(-l.Steuerbetrag.Euro, 2));
-										sqlAzKonten.Append(", " + Int.SqlFormatDate(l.dBeleg) + ", " + Int.SqlFormatDateTime(l.dtGebucht) + ", :sBelegnr, " + l.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
-										sqlAzKonten.Append(", 'pelsaria', " + Int.SqlFormatNumber(l.nSteuerRefid, 0) + ", " + Int.SqlFormatNumber(l.nSteuersatz, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Eigen, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Euro, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Fremd, 2) + ")");
+										sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + locals.nGeJahr + ", " + locals.nPeriode + ", " + locals.nRelPeriode + ", " + locals.nBelegRefid + ", " + locals.nNeueZeile + ", 'KO', " + locals.nBK + ", " + locals.nKonto);
+										sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(-locals.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(-locals.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(-locals.Steuerbetrag.Euro, 2));
+										sqlAzKonten.Append(", " + Int.SqlFormatDate(locals.dBeleg) + ", " + Int.SqlFormatDateTime(locals.dtGebucht) + ", :sBelegnr, " + locals.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
+										sqlAzKonten.Append(", 'pelsaria', " + Int.SqlFormatNumber(locals.nSteuerRefid, 0) + ", " + Int.SqlFormatNumber(locals.nSteuersatz, 2) + ", " + Int.SqlFormatNumber(locals.Steuerbetrag.Eigen, 2) + ", " + Int.SqlFormatNumber(locals.Steuerbetrag.Euro, 2) + ", " + Int.SqlFormatNumber(locals.Steuerbetrag.Fremd, 2) + ")");
 
                                         Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										bInsertOk = (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = (bool)locals.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 
-                                        l.nNeueZeile += 1;	// Neue Zeile
+                                        locals.nNeueZeile += 1;	// Neue Zeile
 
                                         sqlAzKonten.Clear();
 
                                         sqlAzKonten.Append("INSERT INTO fibu_belegzeile (i_firm_refid, si_jahr, si_periode, si_rel_periode, i_beleg_refid, i_zeilen_refid, c_kennung, i_buchungskreis, i_konto, c_sollhabenkz, i_gegenkonto, dec_betrag, c_waehrung, dec_fremdbetrag, eur_betrag, d_beleg, d_gebucht, c_urbelegid, si_belegart, c_buchtext, c_abstimm_user");
                                         sqlAzKonten.Append(", i_steuer_refid, dec_steuer, dec_steuerbetrag, eur_steuerbetrag, dec_fremdsteuerbetrag)");
-                                        sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + l.nGeJahr + ", " + l.nPeriode + ", " + l.nRelPeriode + ", " + l.nBelegRefid + ", " + l.nNeueZeile + ", 'KO', " + l.nBK + ", " + l.nSteuerkonto);
-                                        sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(l.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(l.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(l.Steuerbetrag.Euro, 2));
-                                        sqlAzKonten.Append(", " + Int.SqlFormatDate(l.dBeleg) + ", " + Int.SqlFormatDateTime(l.dtGebucht) + ", :sBelegnr, " + l.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
+                                        sqlAzKonten.Append("\r\n VALUES(" + Var.Statics.gnFirmRefID + ", " + locals.nGeJahr + ", " + locals.nPeriode + ", " + locals.nRelPeriode + ", " + locals.nBelegRefid + ", " + locals.nNeueZeile + ", 'KO', " + locals.nBK + ", " + locals.nSteuerkonto);
+                                        sqlAzKonten.Append(", :sSH, 0, " + Int.SqlFormatNumber(locals.Steuerbetrag.Eigen, 2) + ", :sWaehrung, " + Int.SqlFormatNumber(locals.Steuerbetrag.Fremd, 2) + ", " + Int.SqlFormatNumber(locals.Steuerbetrag.Euro, 2));
+                                        sqlAzKonten.Append(", " + Int.SqlFormatDate(locals.dBeleg) + ", " + Int.SqlFormatDateTime(locals.dtGebucht) + ", :sBelegnr, " + locals.nBelegart + ", 'Korrektur AZ Steuerbetrag'");
                                         sqlAzKonten.Append(", 'pelsaria', 0, 0, 0, 0, 0)");
                                         
                                         Var.Statics.gsSqlString = sqlAzKonten.ToString();
-										bInsertOk = bInsertOk && (bool)l.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
+										bInsertOk = bInsertOk && (bool)locals.hSqlUpdate.PrepareAndExecute(Var.Statics.gsSqlString);
 										#endregion
 									}
 
@@ -505,14 +505,14 @@ namespace Pelsaria.ProFI.Fibuabgl
                                     // corrected.
                                     if (bInsertOk)
                                     {
-                                        Int.GlobalSqlCommit(l.hSqlUpdate);
+                                        Int.GlobalSqlCommit(locals.hSqlUpdate);
                                     }
                                     else
                                     {
-                                        l.hSqlUpdate.Rollback();
-                                        l.nCount--;
-                                        l.nError++;
-                                        l.Protokoll.WriteLine("Fehler Einfügen Korrekturzeilen Buchungsnummer: " + l.nBelegRefid);
+                                        locals.hSqlUpdate.Rollback();
+                                        locals.nCount--;
+                                        locals.nError++;
+                                        locals.Protokoll.WriteLine("Fehler Einfügen Korrekturzeilen Buchungsnummer: " + locals.nBelegRefid);
                                     }
                                 }
 							}
@@ -520,31 +520,31 @@ namespace Pelsaria.ProFI.Fibuabgl
                     }
                 }
 
-            l.hSqlSelect.Disconnect();
-            l.hSqlUpdate.Disconnect();
+            locals.hSqlSelect.Disconnect();
+            locals.hSqlUpdate.Disconnect();
 
-			l.Protokoll.WriteLine("");
-			l.Protokoll.WriteLine("Anzahl:  "+Int.SqlFormatNumber(l.nCount,0));
-            if (l.nCount > 0)
+			locals.Protokoll.WriteLine("");
+			locals.Protokoll.WriteLine("Anzahl:  "+Int.SqlFormatNumber(locals.nCount,0));
+            if (locals.nCount > 0)
             {
                 // Once any document has been corrected, closing the dialog opens the period
                 // balance reconciliation.
                 bFibuAbgleich = true;
             }
 
-			if((bool)l.nError){
-				l.Protokoll.WriteLine("Fehler:  "+Int.SqlFormatNumber(l.nError,0));
+			if((bool)locals.nError){
+				locals.Protokoll.WriteLine("Fehler:  "+Int.SqlFormatNumber(locals.nError,0));
 			}
-			l.Protokoll.WriteLine("");
+			locals.Protokoll.WriteLine("");
 			
-			l.Protokoll.WriteLine("");
-			l.Protokoll.WriteLine("Ende "+dfsText.Text);
-			l.Protokoll.WriteLine("");
+			locals.Protokoll.WriteLine("");
+			locals.Protokoll.WriteLine("Ende "+dfsText.Text);
+			locals.Protokoll.WriteLine("");
 			
-			l.Protokoll.WriteEndeProtokoll();
-			l.Protokoll.Close();
+			locals.Protokoll.WriteEndeProtokoll();
+			locals.Protokoll.Close();
 			if((bool)Pelsaria.ProFI.General.Int.FiFrage(Int.NLSTranslate("Lauf beendet.\r\nMöchten Sie die Protokoll- bzw. Fehlerdatei ansehen?"))){
-				l.Protokoll.ZeigeDatei();
+				locals.Protokoll.ZeigeDatei();
 			}
 
             return 0;

@@ -81,31 +81,31 @@ namespace Pelsaria.ProFI.Fibuabgl
 
         public SalNumber OpSkontiKorrigieren(SalString sPar_Einschränkung, SalSqlHandle hSqlHoleVorgang, SalSqlHandle hSqlHoleSkontoBelegzeile, SalSqlHandle hSqlHoleSteuerBelegzeile, SalSqlHandle hSqlKorrigiereVorgang, SalSqlHandle hSqlKorrigiereBuchungSkontozeile, SalSqlHandle hSqlKorrigiereBuchungSteuerzeile, SalSqlHandle hSqlHoleBuchungEGSteuerzeile, SalSqlHandle hSqlKorrigiereBuchungEGSteuerzeile, SalSqlHandle hSqlHoleKore, SalSqlHandle hSqlKorrigiereKore, SalString sPar_PkKennung, ref SalString sRPar_Fehlermeldung, ref SalNumber nPar_Anzahl)
         {
-            SqlLocals.OpSkontiKorrigierenLocals _ = new SqlLocals.OpSkontiKorrigierenLocals();
+            SqlLocals.OpSkontiKorrigierenLocals locals = new SqlLocals.OpSkontiKorrigierenLocals();
 
-            using (new SalContext(this, _))
+            using (new SalContext(this, locals))
             {
                 try
                 {
-                    _.sPar_Einschränkung = sPar_Einschränkung;
-                    _.hSqlHoleVorgang = hSqlHoleVorgang;
-                    _.hSqlHoleSkontoBelegzeile = hSqlHoleSkontoBelegzeile;
-                    _.hSqlHoleSteuerBelegzeile = hSqlHoleSteuerBelegzeile;
-                    _.hSqlKorrigiereVorgang = hSqlKorrigiereVorgang;
-                    _.hSqlKorrigiereBuchungSkontozeile = hSqlKorrigiereBuchungSkontozeile;
-                    _.hSqlKorrigiereBuchungSteuerzeile = hSqlKorrigiereBuchungSteuerzeile;
-                    _.hSqlHoleBuchungEGSteuerzeile = hSqlHoleBuchungEGSteuerzeile;
-                    _.hSqlKorrigiereBuchungEGSteuerzeile = hSqlKorrigiereBuchungEGSteuerzeile;
-                    _.hSqlHoleKore = hSqlHoleKore;
-                    _.hSqlKorrigiereKore = hSqlKorrigiereKore;
-                    _.sPar_PkKennung = sPar_PkKennung;
-                    _.sRPar_Fehlermeldung = sRPar_Fehlermeldung;
-                    _.nPar_Anzahl = nPar_Anzahl;
+                    locals.sPar_Einschränkung = sPar_Einschränkung;
+                    locals.hSqlHoleVorgang = hSqlHoleVorgang;
+                    locals.hSqlHoleSkontoBelegzeile = hSqlHoleSkontoBelegzeile;
+                    locals.hSqlHoleSteuerBelegzeile = hSqlHoleSteuerBelegzeile;
+                    locals.hSqlKorrigiereVorgang = hSqlKorrigiereVorgang;
+                    locals.hSqlKorrigiereBuchungSkontozeile = hSqlKorrigiereBuchungSkontozeile;
+                    locals.hSqlKorrigiereBuchungSteuerzeile = hSqlKorrigiereBuchungSteuerzeile;
+                    locals.hSqlHoleBuchungEGSteuerzeile = hSqlHoleBuchungEGSteuerzeile;
+                    locals.hSqlKorrigiereBuchungEGSteuerzeile = hSqlKorrigiereBuchungEGSteuerzeile;
+                    locals.hSqlHoleKore = hSqlHoleKore;
+                    locals.hSqlKorrigiereKore = hSqlKorrigiereKore;
+                    locals.sPar_PkKennung = sPar_PkKennung;
+                    locals.sRPar_Fehlermeldung = sRPar_Fehlermeldung;
+                    locals.nPar_Anzahl = nPar_Anzahl;
 
                     // Statements are prepared with bind variables that are read from the locals
                     // and the dialog fields on each Execute, so they only need preparing once per
                     // run.
-                    Var.Statics.gsSqlString = "UPDATE " + Basis.Int.StringIFF(_.sPar_PkKennung == "DE", "op_vorgang_deb", "op_vorgang_kred") + " SET\r\n" +
+                    Var.Statics.gsSqlString = "UPDATE " + Basis.Int.StringIFF(locals.sPar_PkKennung == "DE", "op_vorgang_deb", "op_vorgang_kred") + " SET\r\n" +
                                               "\tsi_zeilen_refid=:nZeilenRefID,\r\n" +
                                               "\tdec_nettobetrag=:VorgangNetto.inEigen,\r\n" +
                                               "\tdec_steuerbetrag=:VorgangSteuer.inEigen,\r\n" +
@@ -113,7 +113,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                               "\teur_steuerbetrag=:VorgangSteuer.inEuro,\r\n" +
                                               "\tdec_fremdbetrag=:VorgangNetto.inFremd\r\n" +
                                               "WHERE ROWID=:sVorgangRowID";
-                    _.hSqlKorrigiereVorgang.Prepare(Var.Statics.gsSqlString);
+                    locals.hSqlKorrigiereVorgang.Prepare(Var.Statics.gsSqlString);
 
                     Var.Statics.gsSqlString = "UPDATE fibu_belegzeile SET\r\n" +
                                               "\tdec_betrag=:BuchungSkonto.inEigen,\r\n" +
@@ -123,7 +123,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                               "\teur_steuerbetrag=:BuchungSteuer.inEuro\r\n" +
                                               "WHERE i_firm_refid=" + Var.Statics.gsFirmRefID + "\r\n" +
                                               "\tAND i_beleg_refid=" + Basis.Int.SqlConvertToInteger(":dfnAktuelleBelegRefID") + " AND i_zeilen_refid=" + Basis.Int.SqlConvertToInteger(":nZeilenRefID");
-                    _.hSqlKorrigiereBuchungSkontozeile.Prepare(Var.Statics.gsSqlString);
+                    locals.hSqlKorrigiereBuchungSkontozeile.Prepare(Var.Statics.gsSqlString);
 
                     // The tax line is taken to be the line right after the skonto line, with
                     // marker "ST".
@@ -133,9 +133,9 @@ namespace Pelsaria.ProFI.Fibuabgl
                                               "\tdec_fremdbetrag=:BuchungSteuer.inFremd\r\n" +
                                               "WHERE i_firm_refid=" + Var.Statics.gsFirmRefID + " AND c_kennung='" + "ST" + "'\r\n" +
                                               "\tAND i_beleg_refid=" + Basis.Int.SqlConvertToInteger(":dfnAktuelleBelegRefID") + " AND i_zeilen_refid=1+" + Basis.Int.SqlConvertToInteger(":nZeilenRefID");
-                    _.hSqlKorrigiereBuchungSteuerzeile.Prepare(Var.Statics.gsSqlString);
+                    locals.hSqlKorrigiereBuchungSteuerzeile.Prepare(Var.Statics.gsSqlString);
 
-                    if (_.sPar_PkKennung == "KE")
+                    if (locals.sPar_PkKennung == "KE")
                     {
                         Var.Statics.gsSqlString = "UPDATE fibu_belegzeile SET\r\n" +
                                                   "\tdec_betrag=:BuchungSteuer.inEigen,\r\n" +
@@ -143,7 +143,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                                   "\tdec_fremdbetrag=:BuchungSteuer.inFremd\r\n" +
                                                   "WHERE i_firm_refid=" + Var.Statics.gsFirmRefID + " AND c_kennung='" + "EG" + "'\r\n" +
                                                   "\tAND i_beleg_refid=" + Basis.Int.SqlConvertToInteger(":nEGBelegRefID") + " ";
-                        _.hSqlKorrigiereBuchungEGSteuerzeile.Prepare(Var.Statics.gsSqlString);
+                        locals.hSqlKorrigiereBuchungEGSteuerzeile.Prepare(Var.Statics.gsSqlString);
 
                         // The EG line sits in a later voucher. It is found as a pair of
                         // neighbouring lines that book the tax account and the EG account in
@@ -160,7 +160,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                                                   "\tAND \tb1.c_urbelegid = :sUrbelegid\r\n" +
                                                   "\tAND \tb1.c_kennung=" + Basis.Int.SqlFormatNullString("EG") + "\r\n" +
                                                   "ORDER BY b1.i_beleg_refid ";
-                        _.hSqlHoleBuchungEGSteuerzeile.Prepare(Var.Statics.gsSqlString);
+                        locals.hSqlHoleBuchungEGSteuerzeile.Prepare(Var.Statics.gsSqlString);
                     }
 
                     // Skonto lines ("SK") are matched on skonto account and tax account. A line
@@ -176,22 +176,22 @@ namespace Pelsaria.ProFI.Fibuabgl
                                               "ORDER BY i_beleg_refid, i_zeilen_refid\r\n" +
                                               "INTO :dfnAktuelleBelegRefID, :nZeilenRefID, :cSollHabenKz, :nGeschäftsjahr, :dBelegdatum,\r\n" +
                                               "\t:BuchungSkonto.inEigen, :BuchungSkonto.inFremd, :BuchungSkonto.inEuro, :BuchungAltSteuer.inEigen, :BuchungAltSteuer.inEuro, :sUrbelegid ";
-                    _.hSqlHoleSkontoBelegzeile.Prepare(Var.Statics.gsSqlString);
+                    locals.hSqlHoleSkontoBelegzeile.Prepare(Var.Statics.gsSqlString);
 
                     Var.Statics.gsSqlString = "SELECT dec_betrag, dec_fremdbetrag, eur_betrag\r\n" +
                                               "FROM fibu_belegzeile\r\n" +
                                               "WHERE i_firm_refid=" + Var.Statics.gsFirmRefID + " AND c_kennung='" + "ST" + "'\r\n" +
                                               "\tAND i_beleg_refid=" + Basis.Int.SqlConvertToInteger(":dfnAktuelleBelegRefID") + " AND i_zeilen_refid=1+" + Basis.Int.SqlConvertToInteger(":nZeilenRefID") + "\r\n" +
                                               "INTO :BuchungSteuer.inEigen, :BuchungSteuer.inFremd, :BuchungSteuer.inEuro ";
-                    _.hSqlHoleSteuerBelegzeile.Prepare(Var.Statics.gsSqlString);
+                    locals.hSqlHoleSteuerBelegzeile.Prepare(Var.Statics.gsSqlString);
 
-                    if (_.sPar_PkKennung == "DE")
+                    if (locals.sPar_PkKennung == "DE")
                     {
                         Var.Statics.gsSqlString = "op_vorgang_deb";
                         Var.Statics.gsSqlIntoVars = SalString.Null;
                         Var.Statics.gsSqlColumns = SalString.Null;
                     }
-                    else if (_.sPar_PkKennung == "KE")
+                    else if (locals.sPar_PkKennung == "KE")
                     {
                         Var.Statics.gsSqlString = "op_vorgang_kred";
                         Var.Statics.gsSqlIntoVars = ", :nVorgangEGKonto";
@@ -201,59 +201,59 @@ namespace Pelsaria.ProFI.Fibuabgl
                     {
                         // Only "DE" and "KE" are handled. Any other code returns before any row is
                         // read, with the message set.
-                        _.sRPar_Fehlermeldung = Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate("falsches Peko-Kürzel: ##1"), _.sPar_PkKennung);
+                        locals.sRPar_Fehlermeldung = Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate("falsches Peko-Kürzel: ##1"), locals.sPar_PkKennung);
                         return +0;
                     }
 
                     // The EG account starts at zero because the debtor query does not fetch it.
                     // Only the creditor query fills it through the extra column.
-                    _.nVorgangEGKonto = 0;
+                    locals.nVorgangEGKonto = 0;
                     // Only skonto records ("S") with a tax rate above zero are read. Unless "all
                     // vouchers" is checked, records that already carry a line reference are left
                     // out, so a second run skips the ones already corrected.
                     Var.Statics.gsSqlString = "SELECT ROWID, i_op_refid, i_beleg_refid, dec_steuerproz, i_skontokonto, i_steuerkonto,\r\n" +
                                               "\tdec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, eur_nettobetrag, eur_steuerbetrag " + Var.Statics.gsSqlColumns + "\r\n" +
                                               "FROM " + Var.Statics.gsSqlString + "\r\n" +
-                                              "WHERE i_firm_refid=" + Var.Statics.gsFirmRefID + _.sPar_Einschränkung + "\r\n" +
+                                              "WHERE i_firm_refid=" + Var.Statics.gsFirmRefID + locals.sPar_Einschränkung + "\r\n" +
                                               "\tAND c_vorgang='" + "S" + "'\r\n" +
                                               "\tAND dec_steuerproz>0.0 " + Basis.Int.StringIFF((SalNumber)cbMitAllenBelegen.Checked, "", "AND si_zeilen_refid IS NULL") + "\r\n" +
                                               "ORDER BY i_beleg_refid, i_skontokonto, dec_fremdbetrag\r\n" +
                                               "INTO :sVorgangRowID, :nOpRefID, :dfnAktuelleBelegRefID, :nVorgangSteuerproz, :nVorgangSkontokonto, :nVorgangSteuerkonto,\r\n" +
                                               "\t:VorgangNetto.inEigen, :VorgangSteuer.inEigen, :VorgangNetto.inFremd, :VorgangNetto.inEuro, :VorgangSteuer.inEuro " + Var.Statics.gsSqlIntoVars + " ";
 
-                    if (_.hSqlHoleVorgang.PrepareAndExecute(Var.Statics.gsSqlString))
+                    if (locals.hSqlHoleVorgang.PrepareAndExecute(Var.Statics.gsSqlString))
                     {
-                        while (_.hSqlHoleVorgang.FetchNext(ref Var.Statics.gnSqlFetch))
+                        while (locals.hSqlHoleVorgang.FetchNext(ref Var.Statics.gnSqlFetch))
                         {
                             // The foreign tax amount starts at zero before the split. After the
                             // split it is added back into the foreign net amount, because the open
                             // item keeps only one foreign amount column.
-                            _.VorgangSteuer.inFremd = 0.0m;
-                            Int.ZerlegeBeträgeNeu(_.VorgangNetto, _.VorgangSteuer, _.nVorgangSteuerproz, _.nVorgangEGKonto);
-                            _.VorgangNetto.inFremd += _.VorgangSteuer.inFremd;
+                            locals.VorgangSteuer.inFremd = 0.0m;
+                            Int.ZerlegeBeträgeNeu(locals.VorgangNetto, locals.VorgangSteuer, locals.nVorgangSteuerproz, locals.nVorgangEGKonto);
+                            locals.VorgangNetto.inFremd += locals.VorgangSteuer.inFremd;
 
                             // The row count decides the path: 0 lines means only a log entry, 1
                             // line means a single correction with duplicate suppression, and more
                             // means every line is corrected.
-                            _.hSqlHoleSkontoBelegzeile.Execute();
-                            Var.Statics.gnSqlFetch = _.hSqlHoleSkontoBelegzeile.GetResultSetCount();
+                            locals.hSqlHoleSkontoBelegzeile.Execute();
+                            Var.Statics.gnSqlFetch = locals.hSqlHoleSkontoBelegzeile.GetResultSetCount();
                             switch ((int)Var.Statics.gnSqlFetch)
                             {
                                 case 0:
                                     // No skonto line was found, so only a log line is written and
                                     // this record is not changed.
-                                    this.Protokoll.WriteLine(Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate(" >>> Fehler: keine BZ zu (BelegRefID=##1), (SkKto=##2), (StKto=##3), (StSatz=##4%) gefunden!"), Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + "~" + _.nVorgangSkontokonto.ToString(0) + "~" + _.nVorgangSteuerkonto.ToString(0) + "~" + (100.0m * _.nVorgangSteuerproz).ToString(2)));
+                                    this.Protokoll.WriteLine(Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate(" >>> Fehler: keine BZ zu (BelegRefID=##1), (SkKto=##2), (StKto=##3), (StSatz=##4%) gefunden!"), Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + "~" + locals.nVorgangSkontokonto.ToString(0) + "~" + locals.nVorgangSteuerkonto.ToString(0) + "~" + (100.0m * locals.nVorgangSteuerproz).ToString(2)));
                                     break;
 
                                 case 1:
-                                    if (_.hSqlHoleSkontoBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
+                                    if (locals.hSqlHoleSkontoBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
                                     {
-                                        _.hSqlHoleSteuerBelegzeile.Execute();
-                                        if (!_.hSqlHoleSteuerBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
+                                        locals.hSqlHoleSteuerBelegzeile.Execute();
+                                        if (!locals.hSqlHoleSteuerBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
                                         {
                                             // If there is no ST line, the tax is set to zero and
                                             // the split is done from the skonto amount alone.
-                                            _.BuchungSteuer.Setze(0.0m);
+                                            locals.BuchungSteuer.Setze(0.0m);
                                         }
                                     }
 
@@ -262,72 +262,72 @@ namespace Pelsaria.ProFI.Fibuabgl
                                     // handled. Several open-item records that point at the same
                                     // skonto line correct that line once, yet each record still
                                     // gets its own update.
-                                    if (_.nAlteBelegRefID != dfnAktuelleBelegRefID.Number || _.nAlteZeilenRefID != _.nZeilenRefID)
+                                    if (locals.nAlteBelegRefID != dfnAktuelleBelegRefID.Number || locals.nAlteZeilenRefID != locals.nZeilenRefID)
                                     {
-                                        _.nAlteBelegRefID = ((SalDataField)dfnAktuelleBelegRefID).Number;
-                                        _.nAlteZeilenRefID = _.nZeilenRefID;
+                                        locals.nAlteBelegRefID = ((SalDataField)dfnAktuelleBelegRefID).Number;
+                                        locals.nAlteZeilenRefID = locals.nZeilenRefID;
 
                                         // The voucher line's skonto amount is split again with the
                                         // record's tax rate and EG account, so the ledger line and
                                         // the open item end up with the same net and tax split.
-                                        Int.ZerlegeBeträgeNeu(_.BuchungSkonto, _.BuchungSteuer, _.nVorgangSteuerproz, _.nVorgangEGKonto);
+                                        Int.ZerlegeBeträgeNeu(locals.BuchungSkonto, locals.BuchungSteuer, locals.nVorgangSteuerproz, locals.nVorgangEGKonto);
                                         // With a non-zero EG account, the tax is added back onto
                                         // the skonto line, and the tax correction goes to an EG
                                         // line in a separate voucher instead of the following ST
                                         // line.
-                                        if (_.nVorgangEGKonto != 0)
+                                        if (locals.nVorgangEGKonto != 0)
                                         {
                                             // From here on BuchungSkonto holds net plus tax. Both
                                             // the skonto line update and the cost-accounting
                                             // amount computed below use this gross value.
-                                            _.BuchungSkonto.Add(_.BuchungSteuer);
-                                            _.hSqlKorrigiereBuchungSkontozeile.Execute();
+                                            locals.BuchungSkonto.Add(locals.BuchungSteuer);
+                                            locals.hSqlKorrigiereBuchungSkontozeile.Execute();
                                             // The EG lookup matches on the tax amount the line had
                                             // before correction (BuchungAltSteuer), the voucher
                                             // date and the source document id. It needs the values
                                             // fetched with the skonto line, so it has to run after
                                             // that fetch.
-                                            _.hSqlHoleBuchungEGSteuerzeile.Execute();
+                                            locals.hSqlHoleBuchungEGSteuerzeile.Execute();
                                             // If no matching EG line is found, that line is left
                                             // as it is. Processing still goes on to the
                                             // cost-accounting step and the commit.
-                                            if (_.hSqlHoleBuchungEGSteuerzeile.FetchNext(ref Var.Statics.gnSqlFetch))
+                                            if (locals.hSqlHoleBuchungEGSteuerzeile.FetchNext(ref Var.Statics.gnSqlFetch))
                                             {
-                                                _.hSqlKorrigiereBuchungEGSteuerzeile.Execute();
+                                                locals.hSqlKorrigiereBuchungEGSteuerzeile.Execute();
                                             }
                                         }
                                         else
                                         {
-                                            _.hSqlKorrigiereBuchungSkontozeile.Execute();
-                                            _.hSqlKorrigiereBuchungSteuerzeile.Execute();
+                                            locals.hSqlKorrigiereBuchungSkontozeile.Execute();
+                                            locals.hSqlKorrigiereBuchungSteuerzeile.Execute();
                                         }
 
                                         // Cost accounting uses the euro column when euro is the
                                         // home currency for that fiscal year and date, and the
                                         // own-currency column otherwise.
-                                        if (Basis.Int.FiIsEuroHauswährung(_.nGeschäftsjahr, _.dBelegdatum))
+                                        if (Basis.Int.FiIsEuroHauswährung(locals.nGeschäftsjahr, locals.dBelegdatum))
                                         {
                                             // The cost-accounting amount has the opposite sign to
                                             // the skonto amount, and a credit ("H") line flips it
                                             // once more. Example: a skonto of 12.50 on a debit
                                             // line gives -12.50, and on a credit line gives
                                             // +12.50.
-                                            _.nKoreBetrag = -_.BuchungSkonto.inEuro;
+                                            locals.nKoreBetrag = -locals.BuchungSkonto.inEuro;
                                         }
                                         else
                                         {
-                                            _.nKoreBetrag = -_.BuchungSkonto.inEigen;
+                                            locals.nKoreBetrag = -locals.BuchungSkonto.inEigen;
                                         }
 
-                                        if (_.cSollHabenKz == "H")
-                                            _.nKoreBetrag = -_.nKoreBetrag;
+                                        if (locals.cSollHabenKz == "H")
+                                            locals.nKoreBetrag = -locals.nKoreBetrag;
 
                                         // If the cost-accounting correction fails, everything on
                                         // this connection is rolled back and the whole run stops.
                                         // Records committed earlier stay committed.
-                                        if (!Int.KoreKorrektur(_.hSqlHoleKore, _.hSqlKorrigiereKore, dfnAktuelleBelegRefID.Number, _.nZeilenRefID, _.nKoreBetrag, ref _.sRPar_Fehlermeldung))
+                                        if (!Int.KoreKorrektur(locals.hSqlHoleKore, locals.hSqlKorrigiereKore, dfnAktuelleBelegRefID.Number, locals.nZeilenRefID, locals.nKoreBetrag, ref locals.sRPar_Fehlermeldung))
                                         {
-                                            Basis.Int.GlobalSqlRollback(_.hSqlKorrigiereVorgang);
+                                            Basis.Int.GlobalSqlRollback(locals.hSqlKorrigiereVorgang);
                                             return +0;
                                         }
                                     }
@@ -335,92 +335,92 @@ namespace Pelsaria.ProFI.Fibuabgl
                                     // including records whose skonto line was skipped as a
                                     // duplicate. In that case it writes the amounts that are still
                                     // held from the previous record.
-                                    _.hSqlKorrigiereVorgang.Execute();
+                                    locals.hSqlKorrigiereVorgang.Execute();
 
                                     // Each record is committed on its own, so a failure later in
                                     // the run cannot undo corrections that are already done.
-                                    Basis.Int.GlobalSqlCommit(_.hSqlKorrigiereVorgang);
-                                    Basis.Int.GlobalSqlCommit(_.hSqlKorrigiereBuchungSkontozeile);
-                                    Basis.Int.GlobalSqlCommit(_.hSqlKorrigiereBuchungSteuerzeile);
-                                    if (_.nVorgangEGKonto != 0)
+                                    Basis.Int.GlobalSqlCommit(locals.hSqlKorrigiereVorgang);
+                                    Basis.Int.GlobalSqlCommit(locals.hSqlKorrigiereBuchungSkontozeile);
+                                    Basis.Int.GlobalSqlCommit(locals.hSqlKorrigiereBuchungSteuerzeile);
+                                    if (locals.nVorgangEGKonto != 0)
                                     {
-                                        this.Protokoll.WriteLine("      OK(E: " + _.nEGBelegRefID.ToString(0) + "):\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + _.nZeilenRefID.ToString(0) + ",\t" + _.nOpRefID.ToString(0));
+                                        this.Protokoll.WriteLine("      OK(E: " + locals.nEGBelegRefID.ToString(0) + "):\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + locals.nZeilenRefID.ToString(0) + ",\t" + locals.nOpRefID.ToString(0));
                                     }
                                     else
                                     {
-                                        this.Protokoll.WriteLine("      OK:\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + _.nZeilenRefID.ToString(0) + ",\t" + _.nOpRefID.ToString(0));
+                                        this.Protokoll.WriteLine("      OK:\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + locals.nZeilenRefID.ToString(0) + ",\t" + locals.nOpRefID.ToString(0));
                                     }
 
-                                    _.nPar_Anzahl++;
+                                    locals.nPar_Anzahl++;
                                     break;
 
                                 default:
                                     // When several skonto lines match, each one is corrected and
                                     // logged, and each one adds to the count.
-                                    while (_.hSqlHoleSkontoBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
+                                    while (locals.hSqlHoleSkontoBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
                                     {
-                                        _.hSqlHoleSteuerBelegzeile.Execute();
-                                        if (!_.hSqlHoleSteuerBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
+                                        locals.hSqlHoleSteuerBelegzeile.Execute();
+                                        if (!locals.hSqlHoleSteuerBelegzeile.FetchNext(ref Var.Statics.gnSqlFetch))
                                         {
-                                            _.BuchungSteuer.Setze(0.0m);
+                                            locals.BuchungSteuer.Setze(0.0m);
                                         }
 
-                                        Int.ZerlegeBeträgeNeu(_.BuchungSkonto, _.BuchungSteuer, _.nVorgangSteuerproz, _.nVorgangEGKonto);
+                                        Int.ZerlegeBeträgeNeu(locals.BuchungSkonto, locals.BuchungSteuer, locals.nVorgangSteuerproz, locals.nVorgangEGKonto);
                                         // In the several-lines branch, the same open-item row is
                                         // rewritten for each matching line. After the loop,
                                         // si_zeilen_refid points to the last line that was
                                         // fetched.
-                                        _.hSqlKorrigiereVorgang.Execute();
-                                        if (_.nVorgangEGKonto != 0)
+                                        locals.hSqlKorrigiereVorgang.Execute();
+                                        if (locals.nVorgangEGKonto != 0)
                                         {
-                                            _.BuchungSkonto.Add(_.BuchungSteuer);
-                                            _.hSqlKorrigiereBuchungSkontozeile.Execute();
-                                            _.hSqlHoleBuchungEGSteuerzeile.Execute();
-                                            if (_.hSqlHoleBuchungEGSteuerzeile.FetchNext(ref Var.Statics.gnSqlFetch))
+                                            locals.BuchungSkonto.Add(locals.BuchungSteuer);
+                                            locals.hSqlKorrigiereBuchungSkontozeile.Execute();
+                                            locals.hSqlHoleBuchungEGSteuerzeile.Execute();
+                                            if (locals.hSqlHoleBuchungEGSteuerzeile.FetchNext(ref Var.Statics.gnSqlFetch))
                                             {
-                                                _.hSqlKorrigiereBuchungEGSteuerzeile.Execute();
+                                                locals.hSqlKorrigiereBuchungEGSteuerzeile.Execute();
                                             }
                                         }
                                         else
                                         {
-                                            _.hSqlKorrigiereBuchungSkontozeile.Execute();
-                                            _.hSqlKorrigiereBuchungSteuerzeile.Execute();
+                                            locals.hSqlKorrigiereBuchungSkontozeile.Execute();
+                                            locals.hSqlKorrigiereBuchungSteuerzeile.Execute();
                                         }
 
-                                        if (Basis.Int.FiIsEuroHauswährung(_.nGeschäftsjahr, _.dBelegdatum))
+                                        if (Basis.Int.FiIsEuroHauswährung(locals.nGeschäftsjahr, locals.dBelegdatum))
                                         {
-                                            _.nKoreBetrag = -_.BuchungSkonto.inEuro;
+                                            locals.nKoreBetrag = -locals.BuchungSkonto.inEuro;
                                         }
                                         else
                                         {
-                                            _.nKoreBetrag = -_.BuchungSkonto.inEigen;
+                                            locals.nKoreBetrag = -locals.BuchungSkonto.inEigen;
                                         }
 
-                                        if (_.cSollHabenKz == "H")
-                                            _.nKoreBetrag = -_.nKoreBetrag;
+                                        if (locals.cSollHabenKz == "H")
+                                            locals.nKoreBetrag = -locals.nKoreBetrag;
 
-                                        if (Int.KoreKorrektur(_.hSqlHoleKore, _.hSqlKorrigiereKore, dfnAktuelleBelegRefID.Number, _.nZeilenRefID, _.nKoreBetrag, ref _.sRPar_Fehlermeldung))
+                                        if (Int.KoreKorrektur(locals.hSqlHoleKore, locals.hSqlKorrigiereKore, dfnAktuelleBelegRefID.Number, locals.nZeilenRefID, locals.nKoreBetrag, ref locals.sRPar_Fehlermeldung))
                                         {
-                                            Basis.Int.GlobalSqlCommit(_.hSqlKorrigiereVorgang);
-                                            Basis.Int.GlobalSqlCommit(_.hSqlKorrigiereBuchungSkontozeile);
-                                            Basis.Int.GlobalSqlCommit(_.hSqlKorrigiereBuchungSteuerzeile);
+                                            Basis.Int.GlobalSqlCommit(locals.hSqlKorrigiereVorgang);
+                                            Basis.Int.GlobalSqlCommit(locals.hSqlKorrigiereBuchungSkontozeile);
+                                            Basis.Int.GlobalSqlCommit(locals.hSqlKorrigiereBuchungSteuerzeile);
                                         }
                                         else
                                         {
-                                            Basis.Int.GlobalSqlRollback(_.hSqlKorrigiereVorgang);
+                                            Basis.Int.GlobalSqlRollback(locals.hSqlKorrigiereVorgang);
                                             return +0;
                                         }
 
-                                        if (_.nVorgangEGKonto != 0)
+                                        if (locals.nVorgangEGKonto != 0)
                                         {
-                                            this.Protokoll.WriteLine("       ok(e: " + _.nEGBelegRefID.ToString(0) + "):\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + _.nZeilenRefID.ToString(0) + ",\t" + _.nOpRefID.ToString(0));
+                                            this.Protokoll.WriteLine("       ok(e: " + locals.nEGBelegRefID.ToString(0) + "):\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + locals.nZeilenRefID.ToString(0) + ",\t" + locals.nOpRefID.ToString(0));
                                         }
                                         else
                                         {
-                                            this.Protokoll.WriteLine("       ok:\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + _.nZeilenRefID.ToString(0) + ",\t" + _.nOpRefID.ToString(0));
+                                            this.Protokoll.WriteLine("       ok:\t" + Sal.NumberToStrX(dfnAktuelleBelegRefID.Number, 0) + ", " + locals.nZeilenRefID.ToString(0) + ",\t" + locals.nOpRefID.ToString(0));
                                         }
 
-                                        _.nPar_Anzahl++;
+                                        locals.nPar_Anzahl++;
                                     }
                                     break;
                             }
@@ -428,7 +428,7 @@ namespace Pelsaria.ProFI.Fibuabgl
                     }
                     else
                     {
-                        _.sRPar_Fehlermeldung = Basis.Int.NLSTranslate("SQL-Kommando fehlerhaft");
+                        locals.sRPar_Fehlermeldung = Basis.Int.NLSTranslate("SQL-Kommando fehlerhaft");
                         return 0;
                     }
 
@@ -438,8 +438,8 @@ namespace Pelsaria.ProFI.Fibuabgl
                 {
                     // The out-parameters are copied back in finally, so the error text and the
                     // count reach the caller on every return path.
-                    sRPar_Fehlermeldung = _.sRPar_Fehlermeldung;
-                    nPar_Anzahl = _.nPar_Anzahl;
+                    sRPar_Fehlermeldung = locals.sRPar_Fehlermeldung;
+                    nPar_Anzahl = locals.nPar_Anzahl;
                 }
             }
         }
