@@ -16,31 +16,31 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		public Pelsaria.ProFI.General.clsFi_dfdDatum dfdDatumVon;
 		protected Pelsaria.ProFI.Basis.clsGlobalLabel label2;
 		public Pelsaria.ProFI.General.clsFi_dfdDatum dfdDatumBis;
-		public SalNumber nBelegRefID = (SalNumber)(0);
-		public SalNumber nEigBetrag = (SalNumber)(0);
-		public SalNumber nEigNetto = (SalNumber)(0);
-		public SalNumber nEigSteuer = (SalNumber)(0);
-		public SalNumber nEurBetrag = (SalNumber)(0);
-		public SalNumber nEurNetto = (SalNumber)(0);
-		public SalNumber nEurSteuer = (SalNumber)(0);
-		public SalNumber nFreBetrag = (SalNumber)(0);
-		public SalNumber nFremd = (SalNumber)(0);
-		public SalNumber nZeilenRefID = (SalNumber)(0);
+		public SalNumber nBelegRefID = 0;
+		public SalNumber nEigBetrag = 0;
+		public SalNumber nEigNetto = 0;
+		public SalNumber nEigSteuer = 0;
+		public SalNumber nEurBetrag = 0;
+		public SalNumber nEurNetto = 0;
+		public SalNumber nEurSteuer = 0;
+		public SalNumber nFreBetrag = 0;
+		public SalNumber nFremd = 0;
+		public SalNumber nZeilenRefID = 0;
 		public SalDateTime dtVorgang = SalDateTime.Null;
-		public SalNumber nVorSteuerProzent = (SalNumber)(0);
-		public SalNumber nVorEigSteuer = (SalNumber)(0);
-		public SalNumber nVorEurSteuer = (SalNumber)(0);
-		public SalNumber nVorEurBetrag = (SalNumber)(0);
-		public SalNumber nAltEurBetrag = (SalNumber)(0);
-		public SalNumber nAltEurSteuer = (SalNumber)(0);
-		public SalNumber nIndex = (SalNumber)(0);
+		public SalNumber nVorSteuerProzent = 0;
+		public SalNumber nVorEigSteuer = 0;
+		public SalNumber nVorEurSteuer = 0;
+		public SalNumber nVorEurBetrag = 0;
+		public SalNumber nAltEurBetrag = 0;
+		public SalNumber nAltEurSteuer = 0;
+		public SalNumber nIndex = 0;
 		public fcFi_ListNum ErrBeleg = new fcFi_ListNum();
 		public fcFi_Belegzeile BZ = new fcFi_Belegzeile();
-		public SalString sEinschränkung = (SalString)("");
+		public SalString sEinschränkung = "";
 		public SalDateTime dtVon = SalDateTime.Null;
 		public SalDateTime dtBis = SalDateTime.Null;
-		public SalNumber nAnzahl = (SalNumber)(0);
-		public SalNumber nSumEurBetrag = (SalNumber)(0);
+		public SalNumber nAnzahl = 0;
+		public SalNumber nSumEurBetrag = 0;
 		public SalSqlHandle hSql_DeleteER = SalSqlHandle.Null;
 		public SalSqlHandle hSql_UpdateBZ = SalSqlHandle.Null;
 		public SalSqlHandle hSql_SelectBZ = SalSqlHandle.Null;
@@ -51,10 +51,10 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		public SalSqlHandle hSql_UpdateVorgangKred = SalSqlHandle.Null;
 		public SalSqlHandle hSql_UpdateKred = SalSqlHandle.Null;
 		public SalSqlHandle hSql_SelectVorgangKred = SalSqlHandle.Null;
-		public SalNumber bSteuerNull = (SalNumber)(0);
-		public SalNumber bDebitor = (SalNumber)(0);
-		public SalNumber bKreditor = (SalNumber)(0);
-		public SalString sKennung = (SalString)("");
+		public SalNumber bSteuerNull = 0;
+		public SalNumber bDebitor = 0;
+		public SalNumber bKreditor = 0;
+		public SalString sKennung = "";
 		public dlgEuEuroRundungsdifferenzen() : 
 				base() {
 			//
@@ -87,20 +87,20 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		#region WindowActions for dlgEuEuroRundungsdifferenzen
 		private void dlgEuEuroRundungsdifferenzen_OnUMSG_Create(object sender, WindowActionsEventArgs e) {
 			e.Handled = true;
-			Sal.WaitCursor((SalBoolean)(true));
+			Sal.WaitCursor(true);
 			CenterWindow();
 			pbEsc.SetDefaultButton();
-			dfsAktion.Text = Int.NLSTranslate((SalString)("Es werden Buchungen, bei denen die Euro-Rundungs-" + "Differenz falsch gebucht wurde, gesucht und korrigiert.\r\n" + "Danach müssen Sie die Periodensalden abgleichen."));
-			Int.SqlConnectAndPreserve(ref hSql_DeleteER, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_UpdateBZ, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_SelectBZ, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_SelectVorBZ, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_UpdateVorgangDeb, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_UpdateDeb, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_SelectVorgangDeb, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_UpdateVorgangKred, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_UpdateKred, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
-			Int.SqlConnectAndPreserve(ref hSql_SelectVorgangKred, (SalNumber)(Var.Statics.gnDatabaseBrand == 8));
+			dfsAktion.Text = Int.NLSTranslate("Es werden Buchungen, bei denen die Euro-Rundungs-" + "Differenz falsch gebucht wurde, gesucht und korrigiert.\r\n" + "Danach müssen Sie die Periodensalden abgleichen.");
+			Int.SqlConnectAndPreserve(ref hSql_DeleteER, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_UpdateBZ, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_SelectBZ, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_SelectVorBZ, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_UpdateVorgangDeb, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_UpdateDeb, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_SelectVorgangDeb, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_UpdateVorgangKred, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_UpdateKred, Var.Statics.gnDatabaseBrand == 8);
+			Int.SqlConnectAndPreserve(ref hSql_SelectVorgangKred, Var.Statics.gnDatabaseBrand == 8);
 			dfdDatumVon.SetFocus();
 		}
 		private void dlgEuEuroRundungsdifferenzen_OnUMSG_Destroy(object sender, WindowActionsEventArgs e) {
@@ -115,7 +115,7 @@ namespace Pelsaria.ProFI.Fibuabgl {
 			hSql_UpdateVorgangKred.Disconnect();
 			hSql_UpdateKred.Disconnect();
 			hSql_SelectVorgangKred.Disconnect();
-			Sal.WaitCursor((SalBoolean)(false));
+			Sal.WaitCursor(false);
 		}
 		#endregion
 		private void dfdDatumVon_WindowActions(object sender, WindowActionsEventArgs e) {
@@ -128,8 +128,8 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		#region WindowActions for dfdDatumVon
 		private void dfdDatumVon_OnSAM_Validate(object sender, WindowActionsEventArgs e) {
 			e.Handled = true;
-			if (Sal.SendClassMessage((SalNumber)(8204), (SalNumber)(0), (SalNumber)(0)) == 1) {
-				if (dfdDatumVon.DateTime > dfdDatumBis.DateTime && (SalBoolean)(dfdDatumBis.DateTime) == true) {
+			if (Sal.SendClassMessage(Sys.SAM_Validate, 0, 0) == 1) {
+				if (dfdDatumVon.DateTime > dfdDatumBis.DateTime && dfdDatumBis.DateTime) {
 					dfdDatumBis.DateTime = dfdDatumVon.DateTime;
 				}
 			}
@@ -148,8 +148,8 @@ namespace Pelsaria.ProFI.Fibuabgl {
 		#region WindowActions for dfdDatumBis
 		private void dfdDatumBis_OnSAM_Validate(object sender, WindowActionsEventArgs e) {
 			e.Handled = true;
-			if (Sal.SendClassMessage((SalNumber)(8204), (SalNumber)(0), (SalNumber)(0)) == 1) {
-				if (dfdDatumBis.DateTime < dfdDatumVon.DateTime && (SalBoolean)(dfdDatumVon.DateTime) == true) {
+			if (Sal.SendClassMessage(Sys.SAM_Validate, 0, 0) == 1) {
+				if (dfdDatumBis.DateTime < dfdDatumVon.DateTime && dfdDatumVon.DateTime) {
 					dfdDatumVon.DateTime = dfdDatumBis.DateTime;
 				}
 			}
@@ -164,584 +164,584 @@ namespace Pelsaria.ProFI.Fibuabgl {
 					pbOk_OnSAM_Click(sender, e);
 					// Escape and the cursor come back however the run ends, a failed step included.
 					pbEsc.EnableWindow();
-					Sal.WaitCursor((SalBoolean)(false));
+					Sal.WaitCursor(false);
 					break;
 			}
 		}
 		#region WindowActions for pbOk
 		private void pbOk_OnSAM_Click(object sender, WindowActionsEventArgs e) {
 			e.Handled = true;
-			if ((SalBoolean)(!(Int.__SingleUser((SalSqlHandle)Var.Statics.ghSqlGlobal, (SalString)("Euro"))))) {
-				General.Int.FiBeep(Int.NLSTranslate((SalString)("Eine Aktion kann nur erfolgen, wenn im gleichen " + "Mandanten keine anderen Benutzer angemeldet " + "sind und außer dem Abgleich kein anderes Modul " + "geöffnet ist.")));
-				e.Return = (SalNumber)(false);
+			if (!(Int.__SingleUser(Var.Statics.ghSqlGlobal, "Euro"))) {
+				General.Int.FiBeep(Int.NLSTranslate("Eine Aktion kann nur erfolgen, wenn im gleichen " + "Mandanten keine anderen Benutzer angemeldet " + "sind und außer dem Abgleich kein anderes Modul " + "geöffnet ist."));
+				e.Return = false;
 				return;
 			}
-			if ((SalBoolean)(!(General.Int.FiFrage(Int.NLSTranslate((SalString)("Möchten Sie die Euro-Differenz-" + "Buchungen kontrollieren?")))))) {
-				e.Return = (SalNumber)(false);
+			if (!(General.Int.FiFrage(Int.NLSTranslate("Möchten Sie die Euro-Differenz-" + "Buchungen kontrollieren?")))) {
+				e.Return = false;
 				return;
 			}
-			Sal.WaitCursor((SalBoolean)(true));
+			Sal.WaitCursor(true);
 			pbEsc.DisableWindow();
 			// clear
-			sEinschränkung = (SalString)("");
-			if ((SalBoolean)(dfdDatumVon.DateTime) == true && 
-					(SalBoolean)(dfdDatumBis.DateTime) == true) {
+			sEinschränkung = "";
+			if (dfdDatumVon.DateTime && 
+					dfdDatumBis.DateTime) {
 				if (dfdDatumVon.DateTime > dfdDatumBis.DateTime) {
 					dfdDatumBis.DateTime = dfdDatumVon.DateTime;
 				}
 			}
-			sEinschränkung = (SalString)("");
+			sEinschränkung = "";
 			dtVon = Var.Statics.FIEU_dtEuroStart;
 			dtBis = SalDateTime.Null;
 			if (dfdDatumVon.DateTime > Var.Statics.FIEU_dtEuroStart) {
 				dtVon = dfdDatumVon.DateTime;
 			}
-			if ((SalBoolean)(dfdDatumBis.DateTime) == true) {
+			if (dfdDatumBis.DateTime) {
 				if (dfdDatumBis.DateTime > dtVon || dfdDatumBis.DateTime == dtVon) {
 					dtBis = dfdDatumBis.DateTime;
 				}
 			}
-			if ((SalBoolean)(dtBis)) {
+			if (dtBis) {
 				if (dtBis == dtVon) {
-					sEinschränkung = (SalString)(" AND d_beleg = " + Int.SqlFormatDate(dtVon) + " ");
+					sEinschränkung = " AND d_beleg = " + Int.SqlFormatDate(dtVon) + " ";
 				}
 				else {
-					sEinschränkung = (SalString)(" AND d_beleg BETWEEN " + Int.SqlFormatDate(dtVon) + " "
-						+ "AND  " + Int.SqlFormatDate(dtBis) + " ");
+					sEinschränkung = " AND d_beleg BETWEEN " + Int.SqlFormatDate(dtVon) + " "
+						+ "AND  " + Int.SqlFormatDate(dtBis) + " ";
 				}
 			}
 			else {
-				sEinschränkung = (SalString)(" AND d_beleg > " + Int.SqlFormatDate(dtVon - 1) + " ");
+				sEinschränkung = " AND d_beleg > " + Int.SqlFormatDate(dtVon - 1) + " ";
 			}
-			sEinschränkung = sEinschränkung + (SalString)(" AND si_jahr > " + Int.SqlFormatNumber(Int.GlobalErmJahr(Var.Statics.gdtFirmaLetzterAbschluß), (SalNumber)(0)) + " ");
+			sEinschränkung = sEinschränkung + (" AND si_jahr > " + Int.SqlFormatNumber(Int.GlobalErmJahr(Var.Statics.gdtFirmaLetzterAbschluß), 0) + " ");
 			// clear
 			ErrBeleg.Clear();
-			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 1")));
-			General.Var.Statics.FiHinweis.Text((SalString)(""));
-			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("initialisieren")));
-			Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid, i_zeilen_refid, dec_betrag, dec_steuerbetrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag, :nEigSteuer\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\t( eur_betrag > " + Int.SqlFormatNumber((SalNumber)(0.05), (SalNumber)(2)) + "  OR eur_betrag < " + Int.SqlFormatNumber((SalNumber)(-0.05), (SalNumber)(2)) + " )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-			if ((SalBoolean)(!Var.Statics.ghSqlFind.PrepareAndExecute((string)(Var.Statics.gsSqlString)))) {
-				e.Return = (SalNumber)(false);
+			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Euro-Differenz-Buchungen Teil 1"));
+			General.Var.Statics.FiHinweis.Text("");
+			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("initialisieren"));
+			Var.Statics.gsSqlString = " SELECT i_beleg_refid, i_zeilen_refid, dec_betrag, dec_steuerbetrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag, :nEigSteuer\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\t( eur_betrag > " + Int.SqlFormatNumber(0.05, 2) + "  OR eur_betrag < " + Int.SqlFormatNumber(-0.05, 2) + " )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+			if (!Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString)) {
+				e.Return = false;
 				return;
 			}
-			while ((SalBoolean)(Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
+			while (Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) {
+				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
 				ErrBeleg.Add(nBelegRefID);
 			}
-			if ((SalBoolean)(ErrBeleg.ItemCount())) {
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Vorbereitung")));
-				Var.Statics.gsSqlString = (SalString)("\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-				if ((SalBoolean)(!hSql_DeleteER.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+			if (ErrBeleg.ItemCount()) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Vorbereitung"));
+				Var.Statics.gsSqlString = "\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+				if (!hSql_DeleteER.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE\tfibu_belegzeile\r\n" + "\t\tSET \teur_betrag = :nEurBetrag,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID ");
-				if ((SalBoolean)(!hSql_UpdateBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE\tfibu_belegzeile\r\n" + "\t\tSET \teur_betrag = :nEurBetrag,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID ";
+				if (!hSql_UpdateBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid, i_zeilen_refid, dec_betrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\t( eur_betrag = 0 Or eur_betrag IS NULL )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ST")));
-				if ((SalBoolean)(!hSql_SelectBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT i_beleg_refid, i_zeilen_refid, dec_betrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\t( eur_betrag = 0 Or eur_betrag IS NULL )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ST");
+				if (!hSql_SelectBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_steuer, dec_steuerbetrag, eur_steuerbetrag, eur_betrag\r\n" + "\t\tINTO\t:nVorSteuerProzent, :nVorEigSteuer, :nVorEurSteuer, :nVorEurBetrag\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID - 1 ");
-				if ((SalBoolean)(!hSql_SelectVorBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_steuer, dec_steuerbetrag, eur_steuerbetrag, eur_betrag\r\n" + "\t\tINTO\t:nVorSteuerProzent, :nVorEigSteuer, :nVorEurSteuer, :nVorEurBetrag\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID - 1 ";
+				if (!hSql_SelectVorBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_vorgang_deb\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer");
-				if ((SalBoolean)(!hSql_UpdateVorgangDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_vorgang_deb\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer";
+				if (!hSql_UpdateVorgangDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_deb\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString((SalString)("P")));
-				if ((SalBoolean)(!hSql_SelectVorgangDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_deb\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString("P");
+				if (!hSql_SelectVorgangDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_vorgang_kred\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer");
-				if ((SalBoolean)(!hSql_UpdateVorgangKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_vorgang_kred\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer";
+				if (!hSql_UpdateVorgangKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_kred\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString((SalString)("P")));
-				if ((SalBoolean)(!hSql_SelectVorgangKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_kred\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString("P");
+				if (!hSql_SelectVorgangKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Beleg kontrollieren")));
-				for (nIndex = (SalNumber)(0); nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Beleg kontrollieren"));
+				for (nIndex = 0; nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
 					nBelegRefID = ErrBeleg.Item(nIndex);
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
-					bSteuerNull = (SalNumber)(0);
-					if ((SalBoolean)(!hSql_SelectBZ.Execute())) {
-						e.Return = (SalNumber)(false);
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
+					bSteuerNull = 0;
+					if (!hSql_SelectBZ.Execute()) {
+						e.Return = false;
 						return;
 					}
-					while ((SalBoolean)(hSql_SelectBZ.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-						if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigBetrag, ref nEurBetrag))) {
-							nEurBetrag = (SalNumber)(0);
+					while (hSql_SelectBZ.FetchNext(ref Var.Statics.gnSqlFetch)) {
+						if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigBetrag, ref nEurBetrag)) {
+							nEurBetrag = 0;
 						}
-						nEurBetrag = nEurBetrag + (SalNumber)(0);
-						nEurSteuer = (SalNumber)(0);
-						if ((SalBoolean)(hSql_SelectVorBZ.Execute()) == true && (SalBoolean)(hSql_SelectVorBZ.FetchNext(ref Var.Statics.gnSqlFetch)) == true && nVorEigSteuer == nEigBetrag && (SalBoolean)(!nVorEurSteuer) == true && (SalBoolean)(nVorSteuerProzent) == true && (SalBoolean)(nVorEurBetrag) == true) {
+						nEurBetrag = nEurBetrag + 0;
+						nEurSteuer = 0;
+						if (hSql_SelectVorBZ.Execute() && hSql_SelectVorBZ.FetchNext(ref Var.Statics.gnSqlFetch) && nVorEigSteuer == nEigBetrag && !nVorEurSteuer && nVorSteuerProzent && nVorEurBetrag) {
 							nVorEurSteuer = Int.__EuroRunde(nVorEurBetrag * nVorSteuerProzent / 100);
 						}
-						if ((SalBoolean)(!hSql_UpdateBZ.Execute())) {
-							e.Return = (SalNumber)(false);
+						if (!hSql_UpdateBZ.Execute()) {
+							e.Return = false;
 							return;
 						}
-						bSteuerNull = (SalNumber)(1);
+						bSteuerNull = 1;
 					}
 					if (bSteuerNull == 1) {
-						if ((SalBoolean)(!hSql_DeleteER.Execute())) {
-							e.Return = (SalNumber)(false);
+						if (!hSql_DeleteER.Execute()) {
+							e.Return = false;
 							return;
 						}
-						if ((SalBoolean)(!hSql_SelectVorgangDeb.Execute())) {
-							e.Return = (SalNumber)(false);
+						if (!hSql_SelectVorgangDeb.Execute()) {
+							e.Return = false;
 							return;
 						}
-						while ((SalBoolean)(hSql_SelectVorgangDeb.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigNetto, ref nEurNetto))) {
-								nEurNetto = (SalNumber)(0);
+						while (hSql_SelectVorgangDeb.FetchNext(ref Var.Statics.gnSqlFetch)) {
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigNetto, ref nEurNetto)) {
+								nEurNetto = 0;
 							}
-							nEurNetto = nEurNetto + (SalNumber)(0);
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-								nEurSteuer = (SalNumber)(0);
+							nEurNetto = nEurNetto + 0;
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+								nEurSteuer = 0;
 							}
-							nEurSteuer = nEurSteuer + (SalNumber)(0);
-							if ((SalBoolean)(!hSql_UpdateVorgangDeb.Execute())) {
-								e.Return = (SalNumber)(false);
+							nEurSteuer = nEurSteuer + 0;
+							if (!hSql_UpdateVorgangDeb.Execute()) {
+								e.Return = false;
 								return;
 							}
 						}
-						if ((SalBoolean)(!hSql_SelectVorgangKred.Execute())) {
-							e.Return = (SalNumber)(false);
+						if (!hSql_SelectVorgangKred.Execute()) {
+							e.Return = false;
 							return;
 						}
-						while ((SalBoolean)(hSql_SelectVorgangKred.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigNetto, ref nEurNetto))) {
-								nEurNetto = (SalNumber)(0);
+						while (hSql_SelectVorgangKred.FetchNext(ref Var.Statics.gnSqlFetch)) {
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigNetto, ref nEurNetto)) {
+								nEurNetto = 0;
 							}
-							nEurNetto = nEurNetto + (SalNumber)(0);
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-								nEurSteuer = (SalNumber)(0);
+							nEurNetto = nEurNetto + 0;
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+								nEurSteuer = 0;
 							}
-							nEurSteuer = nEurSteuer + (SalNumber)(0);
-							if ((SalBoolean)(!hSql_UpdateVorgangKred.Execute())) {
-								e.Return = (SalNumber)(false);
+							nEurSteuer = nEurSteuer + 0;
+							if (!hSql_UpdateVorgangKred.Execute()) {
+								e.Return = false;
 								return;
 							}
 						}
-						if ((SalBoolean)(BZ.KorrEuroDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-							Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+						if (BZ.KorrEuroDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+							Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 						}
 					}
 				}
 			}
 			ErrBeleg.Clear();
-			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 2")));
-			General.Var.Statics.FiHinweis.Text((SalString)(""));
-			General.Var.Statics.FiHinweis.Unten((SalString)("initialisieren"));
-			Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\t( eur_betrag > " + Int.SqlFormatNumber((SalNumber)(0.05), (SalNumber)(2)) + "  OR eur_betrag < " + Int.SqlFormatNumber((SalNumber)(-0.05), (SalNumber)(2)) + " )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-			if ((SalBoolean)(!Var.Statics.ghSqlFind.PrepareAndExecute((string)(Var.Statics.gsSqlString)))) {
-				e.Return = (SalNumber)(false);
+			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Euro-Differenz-Buchungen Teil 2"));
+			General.Var.Statics.FiHinweis.Text("");
+			General.Var.Statics.FiHinweis.Unten("initialisieren");
+			Var.Statics.gsSqlString = " SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\t( eur_betrag > " + Int.SqlFormatNumber(0.05, 2) + "  OR eur_betrag < " + Int.SqlFormatNumber(-0.05, 2) + " )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+			if (!Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString)) {
+				e.Return = false;
 				return;
 			}
-			while ((SalBoolean)(Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
+			while (Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) {
+				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
 				ErrBeleg.Add(nBelegRefID);
 			}
-			if ((SalBoolean)(ErrBeleg.ItemCount())) {
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Vorbereitung")));
-				Var.Statics.gsSqlString = (SalString)("\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-				if ((SalBoolean)(!hSql_DeleteER.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+			if (ErrBeleg.ItemCount()) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Vorbereitung"));
+				Var.Statics.gsSqlString = "\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+				if (!hSql_DeleteER.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE\tfibu_belegzeile\r\n" + "\t\tSET \teur_betrag = :nEurBetrag,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID ");
-				if ((SalBoolean)(!hSql_UpdateBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE\tfibu_belegzeile\r\n" + "\t\tSET \teur_betrag = :nEurBetrag,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID ";
+				if (!hSql_UpdateBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid, i_zeilen_refid, dec_betrag, c_kennung, eur_betrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag, :sKennung, :nAltEurBetrag\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung IN ( " + Int.SqlFormatNullString((SalString)("DB")) + ", " + Int.SqlFormatNullString((SalString)("DE")) + ", " + Int.SqlFormatNullString((SalString)("KE")) + " )");
-				if ((SalBoolean)(!hSql_SelectBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT i_beleg_refid, i_zeilen_refid, dec_betrag, c_kennung, eur_betrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag, :sKennung, :nAltEurBetrag\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung IN ( " + Int.SqlFormatNullString("DB") + ", " + Int.SqlFormatNullString("DE") + ", " + Int.SqlFormatNullString("KE") + " )";
+				if (!hSql_SelectBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_debitor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ");
-				if ((SalBoolean)(!hSql_UpdateDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_debitor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ";
+				if (!hSql_UpdateDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_vorgang_deb\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer");
-				if ((SalBoolean)(!hSql_UpdateVorgangDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_vorgang_deb\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer";
+				if (!hSql_UpdateVorgangDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_deb\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString((SalString)("P")));
-				if ((SalBoolean)(!hSql_SelectVorgangDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_deb\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString("P");
+				if (!hSql_SelectVorgangDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_kreditor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ");
-				if ((SalBoolean)(!hSql_UpdateKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_kreditor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ";
+				if (!hSql_UpdateKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_vorgang_kred\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer");
-				if ((SalBoolean)(!hSql_UpdateVorgangKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_vorgang_kred\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer";
+				if (!hSql_UpdateVorgangKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_kred\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString((SalString)("P")));
-				if ((SalBoolean)(!hSql_SelectVorgangKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_kred\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString("P");
+				if (!hSql_SelectVorgangKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Belege kontrollieren")));
-				for (nIndex = (SalNumber)(0); nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Belege kontrollieren"));
+				for (nIndex = 0; nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
 					nBelegRefID = ErrBeleg.Item(nIndex);
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
-					bKreditor = (SalNumber)(0);
-					bDebitor = (SalNumber)(0);
-					if ((SalBoolean)(!hSql_SelectBZ.Execute())) {
-						e.Return = (SalNumber)(false);
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
+					bKreditor = 0;
+					bDebitor = 0;
+					if (!hSql_SelectBZ.Execute()) {
+						e.Return = false;
 						return;
 					}
-					while ((SalBoolean)(hSql_SelectBZ.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-						if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigBetrag, ref nEurBetrag))) {
-							nEurBetrag = (SalNumber)(0);
+					while (hSql_SelectBZ.FetchNext(ref Var.Statics.gnSqlFetch)) {
+						if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigBetrag, ref nEurBetrag)) {
+							nEurBetrag = 0;
 						}
-						nEurBetrag = nEurBetrag + (SalNumber)(0);
-						nEurSteuer = (SalNumber)(0);
+						nEurBetrag = nEurBetrag + 0;
+						nEurSteuer = 0;
 						if (nEurBetrag != nAltEurBetrag) {
-							if ((SalBoolean)(!hSql_UpdateBZ.Execute())) {
-								e.Return = (SalNumber)(false);
+							if (!hSql_UpdateBZ.Execute()) {
+								e.Return = false;
 								return;
 							}
 							if (sKennung == "DE") {
-								bDebitor = (SalNumber)(1);
+								bDebitor = 1;
 							}
 							else if (sKennung == "KE") {
-								bKreditor = (SalNumber)(1);
+								bKreditor = 1;
 							}
 						}
 					}
-					if ((SalBoolean)(bDebitor) || (SalBoolean)(bKreditor)) {
-						if ((SalBoolean)(!hSql_DeleteER.Execute())) {
-							e.Return = (SalNumber)(false);
+					if (bDebitor || bKreditor) {
+						if (!hSql_DeleteER.Execute()) {
+							e.Return = false;
 							return;
 						}
 					}
-					if ((SalBoolean)(bDebitor)) {
-						nSumEurBetrag = (SalNumber)(0);
-						if ((SalBoolean)(!hSql_SelectVorgangDeb.Execute())) {
-							e.Return = (SalNumber)(false);
+					if (bDebitor) {
+						nSumEurBetrag = 0;
+						if (!hSql_SelectVorgangDeb.Execute()) {
+							e.Return = false;
 							return;
 						}
-						while ((SalBoolean)(hSql_SelectVorgangDeb.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigNetto, ref nEurNetto))) {
-								nEurNetto = (SalNumber)(0);
+						while (hSql_SelectVorgangDeb.FetchNext(ref Var.Statics.gnSqlFetch)) {
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigNetto, ref nEurNetto)) {
+								nEurNetto = 0;
 							}
-							nEurNetto = nEurNetto + (SalNumber)(0);
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-								nEurSteuer = (SalNumber)(0);
+							nEurNetto = nEurNetto + 0;
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+								nEurSteuer = 0;
 							}
-							nEurSteuer = nEurSteuer + (SalNumber)(0);
-							if ((SalBoolean)(!hSql_UpdateVorgangDeb.Execute())) {
-								e.Return = (SalNumber)(false);
+							nEurSteuer = nEurSteuer + 0;
+							if (!hSql_UpdateVorgangDeb.Execute()) {
+								e.Return = false;
 								return;
 							}
 							nSumEurBetrag = nSumEurBetrag + nEurNetto + nEurSteuer;
 						}
-						if ((SalBoolean)(nSumEurBetrag)) {
-							if ((SalBoolean)(!hSql_UpdateDeb.Execute())) {
-								e.Return = (SalNumber)(false);
+						if (nSumEurBetrag) {
+							if (!hSql_UpdateDeb.Execute()) {
+								e.Return = false;
 								return;
 							}
 						}
 					}
-					if ((SalBoolean)(bKreditor)) {
-						nSumEurBetrag = (SalNumber)(0);
-						if ((SalBoolean)(!hSql_SelectVorgangKred.Execute())) {
-							e.Return = (SalNumber)(false);
+					if (bKreditor) {
+						nSumEurBetrag = 0;
+						if (!hSql_SelectVorgangKred.Execute()) {
+							e.Return = false;
 							return;
 						}
-						while ((SalBoolean)(hSql_SelectVorgangKred.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigNetto, ref nEurNetto))) {
-								nEurNetto = (SalNumber)(0);
+						while (hSql_SelectVorgangKred.FetchNext(ref Var.Statics.gnSqlFetch)) {
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigNetto, ref nEurNetto)) {
+								nEurNetto = 0;
 							}
-							nEurNetto = nEurNetto + (SalNumber)(0);
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-								nEurSteuer = (SalNumber)(0);
+							nEurNetto = nEurNetto + 0;
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+								nEurSteuer = 0;
 							}
-							nEurSteuer = nEurSteuer + (SalNumber)(0);
-							if ((SalBoolean)(!hSql_UpdateVorgangKred.Execute())) {
-								e.Return = (SalNumber)(false);
+							nEurSteuer = nEurSteuer + 0;
+							if (!hSql_UpdateVorgangKred.Execute()) {
+								e.Return = false;
 								return;
 							}
 							nSumEurBetrag = nSumEurBetrag + nEurNetto + nEurSteuer;
 						}
-						if ((SalBoolean)(nSumEurBetrag)) {
-							if ((SalBoolean)(!hSql_UpdateKred.Execute())) {
-								e.Return = (SalNumber)(false);
+						if (nSumEurBetrag) {
+							if (!hSql_UpdateKred.Execute()) {
+								e.Return = false;
 								return;
 							}
 						}
 					}
-					if ((SalBoolean)(bDebitor) || (SalBoolean)(bKreditor)) {
-						if ((SalBoolean)(BZ.KorrEuroDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-							Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+					if (bDebitor || bKreditor) {
+						if (BZ.KorrEuroDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+							Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 						}
 					}
 				}
 			}
 			ErrBeleg.Clear();
-			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 3")));
-			General.Var.Statics.FiHinweis.Text((SalString)(""));
-			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("initialisieren")));
-			Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\t( eur_betrag > " + Int.SqlFormatNumber((SalNumber)(0.05), (SalNumber)(2)) + "  OR eur_betrag < " + Int.SqlFormatNumber((SalNumber)(-0.05), (SalNumber)(2)) + " )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-			if ((SalBoolean)(!Var.Statics.ghSqlFind.PrepareAndExecute((string)(Var.Statics.gsSqlString)))) {
-				e.Return = (SalNumber)(false);
+			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Euro-Differenz-Buchungen Teil 3"));
+			General.Var.Statics.FiHinweis.Text("");
+			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("initialisieren"));
+			Var.Statics.gsSqlString = " SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\t( eur_betrag > " + Int.SqlFormatNumber(0.05, 2) + "  OR eur_betrag < " + Int.SqlFormatNumber(-0.05, 2) + " )\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+			if (!Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString)) {
+				e.Return = false;
 				return;
 			}
-			while ((SalBoolean)(Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
+			while (Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) {
+				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
 				ErrBeleg.Add(nBelegRefID);
 			}
-			if ((SalBoolean)(ErrBeleg.ItemCount())) {
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Vorbereitung")));
-				Var.Statics.gsSqlString = (SalString)("\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-				if ((SalBoolean)(!hSql_DeleteER.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+			if (ErrBeleg.ItemCount()) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Vorbereitung"));
+				Var.Statics.gsSqlString = "\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+				if (!hSql_DeleteER.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE\tfibu_belegzeile\r\n" + "\t\tSET \teur_betrag = :nEurBetrag,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID ");
-				if ((SalBoolean)(!hSql_UpdateBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE\tfibu_belegzeile\r\n" + "\t\tSET \teur_betrag = :nEurBetrag,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\ti_zeilen_refid = :nZeilenRefID ";
+				if (!hSql_UpdateBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid, i_zeilen_refid, dec_betrag, dec_steuerbetrag, c_kennung, eur_betrag,  eur_steuerbetrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag, :nEigSteuer, :sKennung, :nAltEurBetrag, :nAltEurSteuer\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID ");
-				if ((SalBoolean)(!hSql_SelectBZ.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT i_beleg_refid, i_zeilen_refid, dec_betrag, dec_steuerbetrag, c_kennung, eur_betrag,  eur_steuerbetrag\r\n" + "\t\tINTO\t:nBelegRefID, :nZeilenRefID, :nEigBetrag, :nEigSteuer, :sKennung, :nAltEurBetrag, :nAltEurSteuer\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID ";
+				if (!hSql_SelectBZ.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_debitor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ");
-				if ((SalBoolean)(!hSql_UpdateDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_debitor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ";
+				if (!hSql_UpdateDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_vorgang_deb\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer");
-				if ((SalBoolean)(!hSql_UpdateVorgangDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_vorgang_deb\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer";
+				if (!hSql_UpdateVorgangDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_deb\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString((SalString)("P")));
-				if ((SalBoolean)(!hSql_SelectVorgangDeb.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_deb\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString("P");
+				if (!hSql_SelectVorgangDeb.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_kreditor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ");
-				if ((SalBoolean)(!hSql_UpdateKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_kreditor\r\n" + "\t\tSET \teur_bruttobetrag = :nSumEurBetrag\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID ";
+				if (!hSql_UpdateKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" UPDATE op_vorgang_kred\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer");
-				if ((SalBoolean)(!hSql_UpdateVorgangKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " UPDATE op_vorgang_kred\r\n" + "\t\tSET \teur_nettobetrag = :nEurNetto,\r\n" + "\t\t\teur_steuerbetrag = :nEurSteuer\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tdt_datum = :dtVorgang\r\n" + "\t\tAND\tdec_nettobetrag = :nEigNetto\r\n" + "\t\tAND\tdec_steuerbetrag = :nEigSteuer";
+				if (!hSql_UpdateVorgangKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				Var.Statics.gsSqlString = (SalString)(" SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_kred\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString((SalString)("P")));
-				if ((SalBoolean)(!hSql_SelectVorgangKred.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+				Var.Statics.gsSqlString = " SELECT dec_nettobetrag, dec_steuerbetrag, dec_fremdbetrag, dt_datum\r\n" + "\t\tINTO\t:nEigNetto, :nEigSteuer, :nFreBetrag, :dtVorgang\r\n" + "\t\tFROM\top_vorgang_kred\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_op_refid = :nBelegRefID\r\n" + "\t\tAND\tc_vorgang = " + Int.SqlFormatNullString("P");
+				if (!hSql_SelectVorgangKred.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Belege kontrollieren")));
-				for (nIndex = (SalNumber)(0); nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Belege kontrollieren"));
+				for (nIndex = 0; nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
 					nBelegRefID = ErrBeleg.Item(nIndex);
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
-					bKreditor = (SalNumber)(0);
-					bDebitor = (SalNumber)(0);
-					if ((SalBoolean)(!hSql_SelectBZ.Execute())) {
-						e.Return = (SalNumber)(false);
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
+					bKreditor = 0;
+					bDebitor = 0;
+					if (!hSql_SelectBZ.Execute()) {
+						e.Return = false;
 						return;
 					}
-					while ((SalBoolean)(hSql_SelectBZ.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-						if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigBetrag, ref nEurBetrag))) {
-							nEurBetrag = (SalNumber)(0);
+					while (hSql_SelectBZ.FetchNext(ref Var.Statics.gnSqlFetch)) {
+						if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigBetrag, ref nEurBetrag)) {
+							nEurBetrag = 0;
 						}
-						nEurBetrag = nEurBetrag + (SalNumber)(0);
-						if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-							nEurSteuer = (SalNumber)(0);
+						nEurBetrag = nEurBetrag + 0;
+						if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+							nEurSteuer = 0;
 						}
-						nEurSteuer = nEurSteuer + (SalNumber)(0);
+						nEurSteuer = nEurSteuer + 0;
 						if (nEurBetrag != nAltEurBetrag) {
-							if ((SalBoolean)(!hSql_UpdateBZ.Execute())) {
-								e.Return = (SalNumber)(false);
+							if (!hSql_UpdateBZ.Execute()) {
+								e.Return = false;
 								return;
 							}
 							if (sKennung == "DE") {
-								bDebitor = (SalNumber)(1);
+								bDebitor = 1;
 							}
 							else if (sKennung == "KE") {
-								bKreditor = (SalNumber)(1);
+								bKreditor = 1;
 							}
 						}
 					}
-					if ((SalBoolean)(!hSql_DeleteER.Execute())) {
-						e.Return = (SalNumber)(false);
+					if (!hSql_DeleteER.Execute()) {
+						e.Return = false;
 						return;
 					}
-					if ((SalBoolean)(bDebitor)) {
-						nSumEurBetrag = (SalNumber)(0);
-						if ((SalBoolean)(!hSql_SelectVorgangDeb.Execute())) {
-							e.Return = (SalNumber)(false);
+					if (bDebitor) {
+						nSumEurBetrag = 0;
+						if (!hSql_SelectVorgangDeb.Execute()) {
+							e.Return = false;
 							return;
 						}
-						while ((SalBoolean)(hSql_SelectVorgangDeb.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigNetto, ref nEurNetto))) {
-								nEurNetto = (SalNumber)(0);
+						while (hSql_SelectVorgangDeb.FetchNext(ref Var.Statics.gnSqlFetch)) {
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigNetto, ref nEurNetto)) {
+								nEurNetto = 0;
 							}
-							nEurNetto = nEurNetto + (SalNumber)(0);
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-								nEurSteuer = (SalNumber)(0);
+							nEurNetto = nEurNetto + 0;
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+								nEurSteuer = 0;
 							}
-							nEurSteuer = nEurSteuer + (SalNumber)(0);
-							if ((SalBoolean)(!hSql_UpdateVorgangDeb.Execute())) {
-								e.Return = (SalNumber)(false);
+							nEurSteuer = nEurSteuer + 0;
+							if (!hSql_UpdateVorgangDeb.Execute()) {
+								e.Return = false;
 								return;
 							}
 							nSumEurBetrag = nSumEurBetrag + nEurNetto + nEurSteuer;
 						}
-						if ((SalBoolean)(nSumEurBetrag)) {
-							if ((SalBoolean)(!hSql_UpdateDeb.Execute())) {
-								e.Return = (SalNumber)(false);
+						if (nSumEurBetrag) {
+							if (!hSql_UpdateDeb.Execute()) {
+								e.Return = false;
 								return;
 							}
 						}
 					}
-					if ((SalBoolean)(bKreditor)) {
-						nSumEurBetrag = (SalNumber)(0);
-						if ((SalBoolean)(!hSql_SelectVorgangKred.Execute())) {
-							e.Return = (SalNumber)(false);
+					if (bKreditor) {
+						nSumEurBetrag = 0;
+						if (!hSql_SelectVorgangKred.Execute()) {
+							e.Return = false;
 							return;
 						}
-						while ((SalBoolean)(hSql_SelectVorgangKred.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigNetto, ref nEurNetto))) {
-								nEurNetto = (SalNumber)(0);
+						while (hSql_SelectVorgangKred.FetchNext(ref Var.Statics.gnSqlFetch)) {
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigNetto, ref nEurNetto)) {
+								nEurNetto = 0;
 							}
-							nEurNetto = nEurNetto + (SalNumber)(0);
-							if ((SalBoolean)(!Int.EuroEigenBetrag((SalString)(Var.Statics.gsFirmaWährung), Var.Statics.FIEU_dtEuroStart, (SalNumber)(0), (SalNumber)(0), ref nFreBetrag, nEigSteuer, ref nEurSteuer))) {
-								nEurSteuer = (SalNumber)(0);
+							nEurNetto = nEurNetto + 0;
+							if (!Int.EuroEigenBetrag(Var.Statics.gsFirmaWährung, Var.Statics.FIEU_dtEuroStart, 0, 0, ref nFreBetrag, nEigSteuer, ref nEurSteuer)) {
+								nEurSteuer = 0;
 							}
-							nEurSteuer = nEurSteuer + (SalNumber)(0);
-							if ((SalBoolean)(!hSql_UpdateVorgangKred.Execute())) {
-								e.Return = (SalNumber)(false);
+							nEurSteuer = nEurSteuer + 0;
+							if (!hSql_UpdateVorgangKred.Execute()) {
+								e.Return = false;
 								return;
 							}
 							nSumEurBetrag = nSumEurBetrag + nEurNetto + nEurSteuer;
 						}
-						if ((SalBoolean)(nSumEurBetrag)) {
-							if ((SalBoolean)(!hSql_UpdateKred.Execute())) {
-								e.Return = (SalNumber)(false);
+						if (nSumEurBetrag) {
+							if (!hSql_UpdateKred.Execute()) {
+								e.Return = false;
 								return;
 							}
 						}
 					}
-					if ((SalBoolean)(BZ.KorrEuroDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-						Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+					if (BZ.KorrEuroDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+						Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 					}
 				}
 			}
 			ErrBeleg.Clear();
-			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 4")));
-			General.Var.Statics.FiHinweis.Text((SalString)(""));
-			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("initialisieren")));
-			Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\teur_betrag != 0 AND dec_betrag != 0\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-			if ((SalBoolean)(!Var.Statics.ghSqlFind.PrepareAndExecute((string)(Var.Statics.gsSqlString)))) {
-				e.Return = (SalNumber)(false);
+			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Euro-Differenz-Buchungen Teil 4"));
+			General.Var.Statics.FiHinweis.Text("");
+			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("initialisieren"));
+			Var.Statics.gsSqlString = " SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\teur_betrag != 0 AND dec_betrag != 0\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+			if (!Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString)) {
+				e.Return = false;
 				return;
 			}
-			while ((SalBoolean)(Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
+			while (Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) {
+				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
 				ErrBeleg.Add(nBelegRefID);
 			}
-			if ((SalBoolean)(ErrBeleg.ItemCount())) {
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Vorbereitung")));
-				Var.Statics.gsSqlString = (SalString)("\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-				if ((SalBoolean)(!hSql_DeleteER.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+			if (ErrBeleg.ItemCount()) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Vorbereitung"));
+				Var.Statics.gsSqlString = "\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+				if (!hSql_DeleteER.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Belege kontrollieren")));
-				for (nIndex = (SalNumber)(0); nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Belege kontrollieren"));
+				for (nIndex = 0; nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
 					nBelegRefID = ErrBeleg.Item(nIndex);
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
-					if ((SalBoolean)(!hSql_DeleteER.Execute())) {
-						e.Return = (SalNumber)(false);
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
+					if (!hSql_DeleteER.Execute()) {
+						e.Return = false;
 						return;
 					}
-					if ((SalBoolean)(BZ.KorrEuroDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-						Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+					if (BZ.KorrEuroDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+						Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 					}
-					if ((SalBoolean)(BZ.KorrEigenDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-						Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+					if (BZ.KorrEigenDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+						Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 					}
 				}
 			}
 			ErrBeleg.Clear();
-			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate((SalString)("Euro-Differenz-Buchungen Teil 5")));
-			General.Var.Statics.FiHinweis.Text((SalString)(""));
-			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("initialisieren")));
-			Var.Statics.gsSqlString = (SalString)(" SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\teur_betrag = 0 AND dec_betrag = 0\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-			if ((SalBoolean)(!Var.Statics.ghSqlFind.PrepareAndExecute((string)(Var.Statics.gsSqlString)))) {
-				e.Return = (SalNumber)(false);
+			General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Euro-Differenz-Buchungen Teil 5"));
+			General.Var.Statics.FiHinweis.Text("");
+			General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("initialisieren"));
+			Var.Statics.gsSqlString = " SELECT i_beleg_refid\r\n" + "\t\tINTO\t:nBelegRefID\r\n" + "\t\tFROM\tfibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + " " + sEinschränkung + "\r\n" + "\t\tAND\teur_betrag = 0 AND dec_betrag = 0\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+			if (!Var.Statics.ghSqlFind.PrepareAndExecute(Var.Statics.gsSqlString)) {
+				e.Return = false;
 				return;
 			}
-			while ((SalBoolean)(Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) == true) {
-				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
+			while (Var.Statics.ghSqlFind.FetchNext(ref Var.Statics.gnSqlFetch)) {
+				General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
 				ErrBeleg.Add(nBelegRefID);
 			}
-			if ((SalBoolean)(ErrBeleg.ItemCount())) {
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Vorbereitung")));
-				Var.Statics.gsSqlString = (SalString)("\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString((SalString)("ER")));
-				if ((SalBoolean)(!hSql_DeleteER.Prepare((string)(Var.Statics.gsSqlString)))) {
-					e.Return = (SalNumber)(false);
+			if (ErrBeleg.ItemCount()) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Vorbereitung"));
+				Var.Statics.gsSqlString = "\tDELETE FROM fibu_belegzeile\r\n" + "\t\tWHERE\ti_firm_refid = " + Var.Statics.gsFirmRefID + "\r\n" + "\t\tAND\ti_beleg_refid = :nBelegRefID\r\n" + "\t\tAND\tc_kennung = " + Int.SqlFormatNullString("ER");
+				if (!hSql_DeleteER.Prepare(Var.Statics.gsSqlString)) {
+					e.Return = false;
 					return;
 				}
-				General.Var.Statics.FiHinweis.Text((SalString)(""));
-				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate((SalString)("Belege kontrollieren")));
-				for (nIndex = (SalNumber)(0); nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
+				General.Var.Statics.FiHinweis.Text("");
+				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("Belege kontrollieren"));
+				for (nIndex = 0; nIndex < ErrBeleg.ItemCount(); nIndex = nIndex + 1) {
 					nBelegRefID = ErrBeleg.Item(nIndex);
-					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, (SalNumber)(0)));
-					if ((SalBoolean)(!hSql_DeleteER.Execute())) {
-						e.Return = (SalNumber)(false);
+					General.Var.Statics.FiHinweis.Text(Int.SqlFormatNumber(nBelegRefID, 0));
+					if (!hSql_DeleteER.Execute()) {
+						e.Return = false;
 						return;
 					}
-					if ((SalBoolean)(BZ.KorrEuroDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-						Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+					if (BZ.KorrEuroDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+						Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 					}
-					if ((SalBoolean)(BZ.KorrEigenDifferenz((SalSqlHandle)(Var.Statics.ghSqlGlobal), (SalNumber)(nBelegRefID)))) {
-						Int.GlobalSqlCommit((SalSqlHandle)(Var.Statics.ghSqlGlobal));
+					if (BZ.KorrEigenDifferenz(Var.Statics.ghSqlGlobal, nBelegRefID)) {
+						Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal);
 					}
 				}
 			}
 			General.Var.Statics.FiHinweis.Ende();
 			pbEsc.EnableWindow();
-			Sal.WaitCursor((SalBoolean)(false));
-			General.Int.FiBeep(Int.NLSTranslate((SalString)("Die Aktion wurde erfolgreich ausgeführt.")));
+			Sal.WaitCursor(false);
+			General.Int.FiBeep(Int.NLSTranslate("Die Aktion wurde erfolgreich ausgeführt."));
 		}
 		#endregion
 		#region Windows Form Designer generated code
