@@ -118,8 +118,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 				}
 				if(bAbgeschlossen)
 				{
-					// Style 4 shows Yes/No buttons, and 6 is the Yes result.
-					if(Int.MessageAsk(Int.NLSTranslate("Sie haben einen Zeitraum zur Überprüfung ausgewählt, der in der Kostenrechnung bereits (teilweise) abgeschlossen ist. Falls fehlende Kostenbuchungen gefunden werden und Sie diese nacherfassen, so werden Kostenrechnungswerte für den abgeschlossenen Zeitraum verändert. Möchten Sie trotzdem die Überprüfung vornehmen?"), 4) == 6)
+					if(Int.MessageAsk(Int.NLSTranslate("Sie haben einen Zeitraum zur Überprüfung ausgewählt, der in der Kostenrechnung bereits (teilweise) abgeschlossen ist. Falls fehlende Kostenbuchungen gefunden werden und Sie diese nacherfassen, so werden Kostenrechnungswerte für den abgeschlossenen Zeitraum verändert. Möchten Sie trotzdem die Überprüfung vornehmen?"), Sys.MB_YesNo) == Sys.IDYES)
 					{
 						return true;
 					}

@@ -344,7 +344,7 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
         // ################################################################
         e.Handled = true;
         // Nothing runs unless the user answers Yes.
-        if (Basis.Int.MessageAsk(Basis.Int.NLSTranslate("Möchten Sie den Abgleich der Kostenbuchungen jetzt durchführen?"), 260) == 6) {
+        if (Basis.Int.MessageAsk(Basis.Int.NLSTranslate("Möchten Sie den Abgleich der Kostenbuchungen jetzt durchführen?"), Sys.MB_YesNo | Sys.MB_DefButton2) == Sys.IDYES) {
             Sal.WaitCursor(true);
 
             // Anweisungen zum Update der Belegnummer vorbereiten
@@ -582,7 +582,7 @@ public class dlgAbgleichKoreBeleg : clsGlobalDialog {
         // ### Auch die frei definierten Buchungsparameter werden ergänzt bzw. geprüft.
         // ################################################################
         e.Handled = true;
-        if (Basis.Int.MessageAsk(Basis.Int.NLSTranslate("Im Folgenden werden die bebuchten Kostenstellen sowie die frei definierten Buchungsparameter mit den jeweiligen Stammsatz-Tabellen abgeglichen.\r\nSollten Sie bei der Belegerfassung nicht mehr als 10-stellige Schlüssel verwendet haben, so brauchen Sie diesen Abgleich nicht durchzuführen.\r\n\r\nACHTUNG: Sollten Ihre Schlüssel innerhalb der ersten 10 Stellen keine Eindeutigkeit besitzen, so ist der Abgleich wirkungslos.\r\nBitte verständigen Sie in dem Fall Ihren Support.\r\n\r\nMöchten Sie den Abgleich jetzt durchführen?"), 260) == 6) {
+        if (Basis.Int.MessageAsk(Basis.Int.NLSTranslate("Im Folgenden werden die bebuchten Kostenstellen sowie die frei definierten Buchungsparameter mit den jeweiligen Stammsatz-Tabellen abgeglichen.\r\nSollten Sie bei der Belegerfassung nicht mehr als 10-stellige Schlüssel verwendet haben, so brauchen Sie diesen Abgleich nicht durchzuführen.\r\n\r\nACHTUNG: Sollten Ihre Schlüssel innerhalb der ersten 10 Stellen keine Eindeutigkeit besitzen, so ist der Abgleich wirkungslos.\r\nBitte verständigen Sie in dem Fall Ihren Support.\r\n\r\nMöchten Sie den Abgleich jetzt durchführen?"), Sys.MB_YesNo | Sys.MB_DefButton2) == Sys.IDYES) {
             // A nonzero return means at least one key was changed.
             if (BuchParamErgänzen()) {
                 Sal.MessageBeep(0);

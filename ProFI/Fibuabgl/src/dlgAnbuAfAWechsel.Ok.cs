@@ -72,9 +72,9 @@ public partial class dlgAnbuAfAWechsel : clsGlobalDialog
         nRowFlag = 4;
       }
 
-      if (Int.MessageAsk(Int.NLSTranslate("Sind Sie sich über die Konsequenzen der Änderung bewusst und möchten Sie die Änderung der AfA-Methode(n) jetzt durchführen?"), 260) == 6)
+      if (Int.MessageAsk(Int.NLSTranslate("Sind Sie sich über die Konsequenzen der Änderung bewusst und möchten Sie die Änderung der AfA-Methode(n) jetzt durchführen?"), Sys.MB_YesNo | Sys.MB_DefButton2) == Sys.IDYES)
       {
-        if (Int.MessageAsk(Int.NLSTranslate("Sind Sie wirklich sicher, dass Sie die Änderung jetzt durchführen wollen?"), 260) == 6)
+        if (Int.MessageAsk(Int.NLSTranslate("Sind Sie wirklich sicher, dass Sie die Änderung jetzt durchführen wollen?"), Sys.MB_YesNo | Sys.MB_DefButton2) == Sys.IDYES)
         {
           Sal.WaitCursor(true);
           // The change runs only when no other user is active in the client; otherwise nothing is
@@ -110,7 +110,7 @@ public partial class dlgAnbuAfAWechsel : clsGlobalDialog
                     // message shows as a percentage and offers to use instead.
                     if (!NormalAfA[nAfARefID].CheckFaktor(tblAuswahl.cnNutzdauer.Number, dfnAfAProz.Number, ref nDummy))
                     {
-                      if (Int.MessageAsk(Int.NLSStrReplaceX(Int.NLSTranslate("Der Prozentsatz der gewählten AfA-Methode darf das ##1-fache des linearen Satzes (=##2%) nicht überschreiten.\r\nMöchten Sie den Prozentsatz übernehmen?"), NormalAfA[nAfARefID].nFaktor.ToString(0) + "~" + (nDummy * 100).ToString(2)), 4) == 6)
+                      if (Int.MessageAsk(Int.NLSStrReplaceX(Int.NLSTranslate("Der Prozentsatz der gewählten AfA-Methode darf das ##1-fache des linearen Satzes (=##2%) nicht überschreiten.\r\nMöchten Sie den Prozentsatz übernehmen?"), NormalAfA[nAfARefID].nFaktor.ToString(0) + "~" + (nDummy * 100).ToString(2)), Sys.MB_YesNo) == Sys.IDYES)
                       {
                         tblAuswahl.cnAfAProz.Number = nDummy;
                       }

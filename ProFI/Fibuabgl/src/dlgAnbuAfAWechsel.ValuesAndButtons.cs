@@ -125,7 +125,7 @@ namespace Pelsaria.ProFI.Fibuabgl
 
 			if (!dfnNutzdauer.IsEmpty())
 			{
-				if (Int.MessageAsk(Int.NLSTranslate("Sind Sie sicher, dass Sie die angegebene Nutzungsdauer für alle zu ändernden Stammsätze übernehmen möchten?"), 260) == 7) // 260 == MB_YESNO | MB_DEFBUTTON2
+				if (Int.MessageAsk(Int.NLSTranslate("Sind Sie sicher, dass Sie die angegebene Nutzungsdauer für alle zu ändernden Stammsätze übernehmen möchten?"), Sys.MB_YesNo | Sys.MB_DefButton2) == Sys.IDNO) // 260 == MB_YESNO | MB_DEFBUTTON2
 				{
 					// Runs only when the user answers No (7) to the bulk prompt: the field is
 					// reset to the value derived from the asset's method instead of being kept.
