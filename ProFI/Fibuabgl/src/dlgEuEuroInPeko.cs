@@ -167,7 +167,12 @@ namespace Pelsaria.ProFI.Fibuabgl
 		private void pbOk_WindowActions(Object sender, WindowActionsEventArgs e)
 		{
 			switch (e.ActionType) {
-			case (int) WindowActionsTypes.EventType.SAM_Click: this.pbOk_OnSAM_Click(sender, e); break;
+			case (int) WindowActionsTypes.EventType.SAM_Click:
+				this.pbOk_OnSAM_Click(sender, e);
+				// Escape and the cursor come back however the run ends, a failed update included.
+				pbEsc.EnableWindow();
+				Sal.WaitCursor(SalBoolean.False);
+				break;
 			}
 		}
 
@@ -219,11 +224,9 @@ namespace Pelsaria.ProFI.Fibuabgl
 				this.dfnDebitorenUmgestellt.Number = this.hSqlUpdate.GetModifiedRows();
 				Int.GlobalSqlCommit(this.hSqlUpdate);
 			} else {
-				// On failure the method re-enables pbEsc and resets the wait cursor before
-				// returning.
+				// On failure the method returns; pbOk_WindowActions enables pbEsc again and
+				// resets the wait cursor.
 				Int.GlobalSqlRollback(this.hSqlUpdate);
-				pbEsc.EnableWindow();
-				Sal.WaitCursor(SalBoolean.False);
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)
@@ -242,8 +245,6 @@ namespace Pelsaria.ProFI.Fibuabgl
 				Int.GlobalSqlCommit(this.hSqlUpdate);
 			} else {
 				Int.GlobalSqlRollback(this.hSqlUpdate);
-				pbEsc.EnableWindow();
-				Sal.WaitCursor(SalBoolean.False);
 				e.Return = (SalNumber) false;
 				return;
 			} // if (....)

@@ -170,6 +170,9 @@ namespace Pelsaria.ProFI.Fibuabgl
             {
                 case Sys.SAM_Click:
                     this.pbOk_OnSAM_Click(sender, e);
+                    // Escape and the cursor come back however the run ends, a failed year included.
+                    pbEsc.EnableWindow();
+                    Sal.WaitCursor(false);
                     return;
             }
         }
@@ -255,8 +258,6 @@ namespace Pelsaria.ProFI.Fibuabgl
                     // Every exit after processing has started calls FiHinweis.Ende, the failure
                     // paths included.
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00055
-                    pbEsc.EnableWindow();
-                    Sal.WaitCursor(false);
                     e.Return = false;                                                                                                                                       // FIBUABGL.00056
                     return;                                                                                                                                                 // FIBUABGL.00057
                 }                                                                                                                                                           // FIBUABGL.00058
@@ -269,8 +270,6 @@ namespace Pelsaria.ProFI.Fibuabgl
                     if((bool) JahrAbschluß.SakoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), 0, (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_EURO) == false)           // FIBUABGL.00061
                     {                                                                                                                                                       // FIBUABGL.00062
                         General.Var.Statics.FiHinweis.Ende();                                                                                                               // FIBUABGL.00063
-                        pbEsc.EnableWindow();
-                        Sal.WaitCursor(false);
                         e.Return = false;                                                                                                                                   // FIBUABGL.00064
                         return;                                                                                                                                             // FIBUABGL.00065
                     }                                                                                                                                                       // FIBUABGL.00066
@@ -278,8 +277,6 @@ namespace Pelsaria.ProFI.Fibuabgl
                     if((bool) JahrAbschluß.SakoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), 0, (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_JEUEROOHNÖKOREU) == false)// FIBUABGL.00067
                     {                                                                                                                                                       // FIBUABGL.00068
                         General.Var.Statics.FiHinweis.Ende();                                                                                                               // FIBUABGL.00069
-                        pbEsc.EnableWindow();
-                        Sal.WaitCursor(false);
                         e.Return = false;                                                                                                                                   // FIBUABGL.00070
                         return;                                                                                                                                             // FIBUABGL.00071
                     }                                                                                                                                                       // FIBUABGL.00072
@@ -288,8 +285,6 @@ namespace Pelsaria.ProFI.Fibuabgl
                 if((bool) JahrAbschluß.PekoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), KonteneinschränkungX(), (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_EURO) == false)// FIBUABGL.00074
                 {                                                                                                                                                           // FIBUABGL.00075
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00076
-                    pbEsc.EnableWindow();
-                    Sal.WaitCursor(false);
                     e.Return = false;                                                                                                                                       // FIBUABGL.00077
                     return;                                                                                                                                                 // FIBUABGL.00078
                 }                                                                                                                                                           // FIBUABGL.00079
@@ -297,8 +292,6 @@ namespace Pelsaria.ProFI.Fibuabgl
                 if((bool) JahrAbschluß.PekoSaldenVortrag(hSql1, Ausgewählt.Item(nIndex), KonteneinschränkungX(), (SalNumber) FI_PeriodenSaldo.FI_PERIODENSALDO_JEUEROOHNÖKOREU) == false)// FIBUABGL.00080
                 {                                                                                                                                                           // FIBUABGL.00081
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00082
-                    pbEsc.EnableWindow();
-                    Sal.WaitCursor(false);
                     e.Return = false;                                                                                                                                       // FIBUABGL.00083
                     return;                                                                                                                                                 // FIBUABGL.00084
                 }                                                                                                                                                           // FIBUABGL.00085
@@ -312,8 +305,6 @@ namespace Pelsaria.ProFI.Fibuabgl
                                        ))                                                                                                                                   // FIBUABGL.00087SA
                 {                                                                                                                                                           // FIBUABGL.00088
                     General.Var.Statics.FiHinweis.Ende();                                                                                                                   // FIBUABGL.00089
-                    pbEsc.EnableWindow();
-                    Sal.WaitCursor(false);
                     General.Int.FiBeep(Basis.Int.NLSTranslate("Die Euro-Periodensalden wurden nicht bestimmt. Das Commit schlug fehl."));                                  // FIBUABGL.00090
                     e.Return = false;                                                                                                                                       // FIBUABGL.00091
                     return;                                                                                                                                                 // FIBUABGL.00092
