@@ -203,13 +203,10 @@ namespace Pelsaria.ProFI.Fibuabgl
                 {
                     if ((bool)dfdBuchungBis.DateTime)
                     {
-                        // Equal bounds select that whole day: the upper bound is formatted as a
-                        // datetime, so the whole end day is included. A missing bound leaves that
+                        // The upper bound is formatted as a datetime, so the whole end day is
+                        // included (equal bounds select that day). A missing bound leaves that
                         // side open, and no dates at all add no restriction.
-                        if (dfdBuchungVon.DateTime == dfdBuchungBis.DateTime)
-                        	return " AND d_gebucht BETWEEN " + Int.SqlFormatDate(dfdBuchungVon.DateTime) + " AND " + Int.SqlFormatDateAsDateTimeX(dfdBuchungVon.DateTime, 0);
-                        else
-                        	return " AND d_gebucht BETWEEN " + Int.SqlFormatDate(dfdBuchungVon.DateTime) + " AND " + Int.SqlFormatDateAsDateTimeX(dfdBuchungBis.DateTime, 0);
+                        return " AND d_gebucht BETWEEN " + Int.SqlFormatDate(dfdBuchungVon.DateTime) + " AND " + Int.SqlFormatDateAsDateTimeX(dfdBuchungBis.DateTime, 0);
                     }
                     else
                     {
