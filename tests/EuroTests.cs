@@ -207,16 +207,22 @@ namespace Abgleich.Tests
             Assert.Equal(dialog, name);
         }
 
-        // overwrite (17) asks first: yes overwrites an existing euro amount, no leaves everything
+        // overwrite (17) asks first: yes overwrites an existing euro amount, no leaves everything; with the differences (3)
+        // each line of an offsetting voucher (a debtor's two items against a creditor's two) takes its own item's amounts
         [Theory]
         [InlineData(6, 100)] [InlineData(7, 50)]
         public void FehlendeEuroWerte_OverwriteOnlyAfterItsQuestion(int antwort, decimal eur)
         {
             Reset();
             Kopf(2, 2001, 195.58m, 50);
+            Beleg(4, "2001-03-15", ("DE", "H", 10000, 100, 50), ("DE", "H", 10000, 16, 50), ("KE", "S", 70000, 100, 50), ("KE", "S", 70000, 16, 50));
+            foreach (var (tabelle, op, zeile, konto, dec, eurOp) in new[] { ("deb", 3, 1, 10000, 100, 51.13m), ("deb", 5, 2, 10000, 16, 8.18m), ("kred", 8, 3, 70000, 100, 51.13m), ("kred", 9, 4, 70000, 16, 8.18m) })
+                Db.Exec($"INSERT INTO op_vorgang_{tabelle} (i_firm_refid, i_op_refid, i_beleg_refid, si_zeilen_refid, i_personenkonto, c_vorgang, dt_datum, dec_nettobetrag, eur_nettobetrag) "
+                    + "VALUES (1, @p0, 4, @p1, @p2, 'e', now(), @p3, @p4)", op, zeile, konto, dec, eurOp);
             Program.Answer = antwort;
-            FehlendeEuroWerte(d => { d.lbAuswahl.SetSelected(1, true); d.lbAuswahl.SetSelected(17, true); d.cmbGeschäftsjahr.Text = "2001"; d.pbOk.PerformClick(); });
+            FehlendeEuroWerte(d => { foreach (var i in new[] { 1, 3, 17 }) d.lbAuswahl.SetSelected(i, true); d.cmbGeschäftsjahr.Text = "2001"; d.pbOk.PerformClick(); });
             Assert.Equal(eur, KopfEur(2));
+            Assert.Equal(antwort == 6 ? "DEH10000:100/51.13 DEH10000:16/8.18 KES70000:100/51.13 KES70000:16/8.18" : "DEH10000:100/50 DEH10000:16/50 KES70000:100/50 KES70000:16/50", Zeilen(4));
             Assert.StartsWith("Das Überschrieben der Eurowerte", Program.Messages[0]);
         }
 

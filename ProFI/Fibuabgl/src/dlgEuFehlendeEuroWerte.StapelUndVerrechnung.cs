@@ -114,9 +114,9 @@ namespace Pelsaria.ProFI.Fibuabgl
 				General.Var.Statics.FiHinweis.Oben(Int.NLSTranslate("Belegzeile"));
 				General.Var.Statics.FiHinweis.Text("");
 				General.Var.Statics.FiHinweis.Unten(Int.NLSTranslate("NULL-Werte"));
-				// Both the line update and the header update are keyed only by firm and voucher,
-				// so every line of a matched voucher receives the same amounts.
-				Basis.Var.Statics.gsSqlString = (" UPDATE	fibu_belegzeile" + SalConstant.cmcCrLf + "		SET 	dec_betrag = :Betrag.nEig," + SalConstant.cmcCrLf + "			eur_betrag = :Betrag.nEur," + SalConstant.cmcCrLf + "			dec_fremdbetrag = :Betrag.nFre," + SalConstant.cmcCrLf + "			dec_steuerbetrag = :Steuer.nEig," + SalConstant.cmcCrLf + "			eur_steuerbetrag = :Steuer.nEur" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	i_beleg_refid = :nBelegRefID");
+				// The line update is keyed by the fetched voucher line, the header update by the
+				// voucher alone.
+				Basis.Var.Statics.gsSqlString = (" UPDATE	fibu_belegzeile" + SalConstant.cmcCrLf + "		SET 	dec_betrag = :Betrag.nEig," + SalConstant.cmcCrLf + "			eur_betrag = :Betrag.nEur," + SalConstant.cmcCrLf + "			dec_fremdbetrag = :Betrag.nFre," + SalConstant.cmcCrLf + "			dec_steuerbetrag = :Steuer.nEig," + SalConstant.cmcCrLf + "			eur_steuerbetrag = :Steuer.nEur" + SalConstant.cmcCrLf + "		WHERE	i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + SalConstant.cmcCrLf + "		AND	i_beleg_refid = :nBelegRefID" + SalConstant.cmcCrLf + "		AND	i_zeilen_refid = :nZeilenRefID");
 				if (!locals.hParSqlUpZeile.Prepare(Basis.Var.Statics.gsSqlString))
 				{
 					Int.GlobalSqlRollback(locals.hParSqlUpZeile);
